@@ -1,0 +1,31 @@
+using PureMVC.Interfaces;
+using com.avalon.gameRoomScene;
+using UnityEngine;
+
+
+namespace com.avalon.commander
+{
+	/// <summary>
+	/// Stops all audio and video for the local player when leaving a room.
+	/// </summary>
+	public class LeaveRoomCommander : AvalonBaseCommander
+	{
+		public override void Execute (INotification notification)
+		{
+			try{
+				com.avalon.entity.Account account = com.avalon.entity.App.getAccount (m_AppId);
+				account.stopAllPlay();
+				// Only state 1 publishes, matching one of the states in which JoinRoomCommander
+				// starts publishing.
+				if (account.GetState().Id() == 1) {
+					account.stopPublish();
+				}
+
+				SoundManager.GetInstance ().stopSound ();
+			} catch (System.Exception e) {
+				Debug.Log ("BroadcastMessageCommand.cs: " + e.Message);
+			}
+		}
+			
+	}
+}

@@ -1,0 +1,28 @@
+using com.game.core;
+using com.avalon.entity;
+using com.avalon.constant;
+using PureMVC.Interfaces;
+namespace com.avalon.commander
+{
+	/// <summary>
+	/// Removes a player who left the room, stopping any playback for them first.
+	/// </summary>
+	public class PlayerLeaveRoomCommander : AvalonBaseCommander
+	{
+		public override void Execute (INotification notification)
+		{
+			JsonPacket jp = notification.Body as JsonPacket;
+			Room priRoom = App.getRoom(m_AppId);
+			int playerId = jp.GetInt("playerId");
+			// The player is looked up before removal; if the id is not found, the Nickname read
+			// below throws.
+			Player player = priRoom.findPlayer(playerId);
+			App.getAccount(m_AppId).stopPlay(playerId);
+			// The view gets the player before they are removed from the room.
+			SendNotification(AvalonConstants.PLAYER_LEAVE_ROOM, player);
+			priRoom.removePlayer(playerId);
+			priRoom.addMsg(Player.newInstanc(2), MSGType.SYSTEM,"mes1002", player.Nickname);
+			SendNotification (AvalonConstants.UPDATE_VIEWER_COUNT);
+		}
+	}
+}

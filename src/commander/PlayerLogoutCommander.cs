@@ -1,0 +1,52 @@
+using com.avalon.constant;
+using com.avalon.entity;
+using com.game.core;
+using com.game.pureMVC;
+using PureMVC.Interfaces;
+
+
+namespace com.avalon.commander
+{
+    public class PlayerLogoutCommander : AvalonBaseCommander
+    {
+        public override void Execute(INotification notification)
+        {
+            // Applies to the room if one exists, otherwise to the lobby. The "player" key holds a
+            // player id.
+            JsonPacket data = notification.Body as JsonPacket;
+            int playerId = data.GetInt("player");
+            Room room = App.getRoom(m_AppId);
+            if (room != null)
+            {
+                Player p = room.findPlayer(playerId);
+                if (p != null)
+                {
+                    Account account = App.getAccount(m_AppId);
+                    // Stop playing the leaving player's audio stream before the player is dropped
+                    // from the room.
+                    account.stopPlay(p.Id);
+                    room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1002", p.Nickname);
+                    // The notification is sent before removePlayer so listeners can still find the
+                    // player in the room while tearing down its view.
+                    this.SendNotification(AvalonConstants.PLAYER_LOGOUT, p);
+                    room.removePlayer(playerId);
+                    this.SendNotification(AvalonConstants.UPDATE_VIEWER_COUNT);
+
+                }
+               
+            }
+            else
+            {
+                Lobby lobby = App.getLobby(m_AppId);
+                // The lobby branch has no null check, unlike the room branch, so PLAYER_LOGOUT may
+                // carry a null player.
+                Player p = lobby.findPlayer(playerId);
+                this.SendNotification(AvalonConstants.PLAYER_LOGOUT, p);
+                lobby.removePlayer(playerId);
+
+            }
+           
+        }
+
+    }
+}

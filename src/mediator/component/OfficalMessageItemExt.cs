@@ -1,0 +1,44 @@
+using UnityEngine;
+using com.game.pureMVC;
+using com.avalon.entity;
+using com.avalon.constant;
+using com.avalon.proxy;
+using PureMVC.Interfaces;
+using com.avalon.utils;
+using com.avalon.mediator.dialog;
+using com.avalon.gameRoomScene;
+using com.avalon.mediator.scene;
+using UnityEngine.UI;
+using com.avalon.platform.utils;
+
+namespace com.avalon.mediator.component
+{
+    /// <summary>
+    /// Message list row. A temporary Player holding only the Id and Head is built so the avatar
+    /// cache can be used.
+    /// </summary>
+    public class OfficalMessageItemExt : AvalonAppMediator
+    {
+        public Text TxtMessage;
+        public Text TxtNickname;
+        public Text TxtDate;
+
+        public SmallAvatarMediator SmallAvatarMediator;
+        PersonalMessageVO _mi;
+
+        public void SetItem(PersonalMessageVO mi)
+        {
+            _mi = mi;
+            TxtNickname.text = _mi.FromPlayerNickname;
+            // The "hh" format is a 12-hour clock with no AM/PM marker, so 14:05 is shown as
+            // "02:05".
+            TxtDate.text = DateUtils.GetDateTime(_mi.CreateTime).ToString("yyyy/MM/dd hh:mm:ss");
+            TxtMessage.text = _mi.Content;
+            Player player = new Player();
+            player.Id = _mi.FromPlayer;
+            player.Head = _mi.FromPlayerHead;
+            SmallAvatarMediator.loadHeadImageWithCache(true, player);
+        }
+
+    }
+}

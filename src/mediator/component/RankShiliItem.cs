@@ -1,0 +1,67 @@
+using UnityEngine;
+using com.game.pureMVC;
+using com.avalon.entity;
+using UnityEngine.UI;
+using PureMVC.Interfaces;
+using com.avalon.constant;
+using com.avalon.mediator.dialog;
+using com.avalon.gameRoomScene;
+using com.avalon.utils;
+
+namespace com.avalon.mediator.component
+{
+    /// <summary>
+    /// Strength leaderboard row, showing Player.Score. Orders 1 to 3 use a medal sprite and any
+    /// other order shows its number as text.
+    /// </summary>
+    public class RankShiliItem : AvalonAppMediator
+    {
+        public int order;
+        public Image ImgNum1;
+        public SmallAvatarMediator Head;
+        public Text Nickname;
+        public Text Shili;
+        public Text TxtOrder;
+        public PlayerOrderVO Item;
+        public Button BtnDetail;
+
+        /// <summary>
+        /// SetItem and order must be set first. Only one of the medal or the number is turned on,
+        /// so both should start inactive.
+        /// </summary>
+        public void show()
+        {
+            Nickname.text = Item.Player.Nickname;
+
+            switch (order)
+            {
+                case 1:
+                    ImgNum1.sprite = Resources.Load<Sprite>("Images/排行榜/1");
+                    ImgNum1.gameObject.SetActive(true);
+                    break;
+                case 2:
+                    ImgNum1.sprite = Resources.Load<Sprite>("Images/排行榜/2");
+                    ImgNum1.gameObject.SetActive(true);
+                    break;
+                case 3:
+                    ImgNum1.sprite = Resources.Load<Sprite>("Images/排行榜/3");
+                    ImgNum1.gameObject.SetActive(true);
+                    break;
+                default:
+                    TxtOrder.gameObject.SetActive(true);
+                    TxtOrder.text = order.ToString();
+                    break;
+            }
+            
+
+            Shili.text = Item.Player.Score.ToString();
+
+            Head.loadHeadImageWithCache(true, Item.Player);
+        }
+
+        public void SetItem(PlayerOrderVO mi)
+        {
+            Item = mi;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using com.avalon.constant;
+using com.avalon.entity;
+using com.avalon.mediator;
+using com.avalon.state;
+
+namespace script.avalon.ext.com.avalon.state
+{
+    public class RoomFairyCheckState : AbsRoomState
+    {
+        
+
+        public override void updateInputMediator(InputMediator mediator)
+        {
+            Account account = App.getAccount(App.APP_ID);
+            Room room = App.getRoom(App.APP_ID);
+            switch (account.Role)
+            {
+                case Role.MORDRED:
+                case Role.MORGANA:
+                case Role.ASSASSIN:
+                case Role.HENCHMEN:
+                    if (room.getCurrentMission().Times > 0)
+                    {
+                        mediator.showXianDaoButton();
+                    }
+                    break;
+                default:
+                    break;
+            }
+
+            if (account.Index > -1)
+            {
+                mediator.showSendButton();
+            }
+        }
+
+        public override int Id()
+        {
+            return 2;
+        }
+    }
+}
