@@ -1,5 +1,4 @@
 using System;
-using com.avalon.app;
 using com.avalon.commander;
 using com.avalon.constant;
 using com.avalon.entity;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.avalon.app;
 using com.avalon.commander;
 using com.avalon.constant;
 using com.avalon.entity;

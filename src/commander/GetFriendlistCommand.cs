@@ -2,7 +2,6 @@ using PureMVC.Interfaces;
 using System.Collections.Generic;
 using com.avalon.constant;
 using com.game.core;
-using com.avalon.headalon;
 using com.avalon.entity;
 using UnityEngine;
 

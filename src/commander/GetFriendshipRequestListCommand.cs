@@ -3,7 +3,6 @@ using com.game.core;
 using com.avalon.constant;
 using System.Collections.Generic;
 using com.avalon.entity;
-using com.avalon.headalon;
 using com.avalon.platform.utils;
 using UnityEngine;
 

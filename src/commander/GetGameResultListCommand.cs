@@ -3,7 +3,6 @@ using PureMVC.Interfaces;
 using com.avalon.constant;
 using com.game.core;
 using com.avalon.entity;
-using com.avalon.headalon;
 using LitJson;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using PureMVC.Interfaces;
 using com.avalon.entity;
 using com.avalon.constant;
-using com.avalon.headalon;
 using com.game.core;
 
 namespace com.avalon.commander

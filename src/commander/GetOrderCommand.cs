@@ -3,7 +3,6 @@ using com.avalon.constant;
 using com.game.core;
 using System.Collections.Generic;
 using com.avalon.entity;
-using com.avalon.headalon;
 using UnityEngine;
 
 namespace com.avalon.commander

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using com.game.core;
 using com.avalon.entity;
-using com.avalon.headalon;
 
 namespace com.avalon.commander
 {

@@ -1,7 +1,6 @@
 using PureMVC.Interfaces;
 using com.avalon.constant;
 using com.game.core;
-using com.avalon.headalon;
 using UnityEngine;
 
 namespace com.avalon.commander

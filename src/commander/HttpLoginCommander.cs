@@ -3,7 +3,6 @@ using com.avalon.entity;
 using com.avalon.constant;
 using UnityEngine;
 using com.game.core;
-using com.avalon.headalon;
 using com.avalon.proxy;
 
 namespace com.avalon.commander

@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using com.avalon.constant;
-using com.avalon.headalon;
 using com.game.core;
 using com.avalon.entity;
 

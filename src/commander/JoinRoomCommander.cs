@@ -2,7 +2,6 @@ using PureMVC.Interfaces;
 using com.avalon.entity;
 using com.avalon.constant;
 using com.game.core;
-using com.avalon.headalon;
 using System;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using com.avalon.entity;
 using com.avalon.constant;
 using com.game.core;
-using com.avalon.headalon;
 using LitJson;
 using System;
 using UnityEngine;

@@ -2,7 +2,6 @@ using PureMVC.Interfaces;
 using com.avalon.constant;
 using System;
 using com.avalon.entity;
-using com.avalon.headalon;
 using com.game.core;
 using UnityEngine;
 

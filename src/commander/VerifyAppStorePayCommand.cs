@@ -1,10 +1,8 @@
 using System;
 using com.game.core;
 using PureMVC.Interfaces;
-using com.avalon.logsystem;
 using UnityEngine;
 using com.avalon.constant;
-using com.avalon.uiaction;
 using LitJson;
 using com.avalon.entity;
 using com.avalon.platform.utils;

@@ -8,6 +8,8 @@ namespace com.avalon.constant
     public class AvalonConstants
 	{
 		public static int CostumeListPageSize = 20;
+		// The code of a successful reply.
+		public const int SUCCESS = 0;
 
 		/// <summary>
 		/// User-facing text shown in hints; the same text also appears as MSG.NETWORK_ERROR.

@@ -368,6 +368,8 @@ namespace com.avalon.entity
         {
             return base.GetHashCode().ToString();
         }
+        // Player.Type of the system sender (PlayerType.System).
+        public const int SYSTEM_PLAYER_ID = 2;
         /// <summary>
         /// The default type is 2.
         /// </summary>

@@ -10,7 +10,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using com.avalon.utils;
 using com.avalon.constant;
-using com.game.data;
 using com.game.utils;
 
 namespace com.avalon.entity

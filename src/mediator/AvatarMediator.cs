@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using com.avalon.mediator.component;
 using PureMVC.Interfaces;
-using com.avalon.gameRoomScene.managed;
 using com.avalon.utils;
 using com.avalon.constant;
 using com.avalon.entity;
@@ -12,7 +11,6 @@ using com.avalon.platform.utils;
 using com.avalon.proxy;
 using PureMVC.Patterns;
 using System.Linq;
-using PureMVC.Core;
 
 namespace com.avalon.mediator
 {

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using PureMVC.Interfaces;
 using com.avalon.constant;
 using com.avalon.entity;
-using com.avalon.gameRoomScene.managed;
 using com.avalon.mediator.component;
 using com.avalon.platform.utils;
 using com.avalon.proxy;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using com.avalon.constant;
 using com.avalon.entity;
 using com.avalon.gameRoomScene.BottomRight;
-using com.avalon.gameRoomScene.managed;
 using com.avalon.mediator;
 using com.game.pureMVC;
 using PureMVC.Interfaces;

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using com.avalon.mediator.component;
 using PureMVC.Interfaces;
-using com.avalon.gameRoomScene.managed;
 using com.avalon.utils;
 using com.avalon.constant;
 using com.avalon.entity;

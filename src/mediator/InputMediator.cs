@@ -1,5 +1,4 @@
 using DG.Tweening;
-using SimpleGF.Platform.iPhone;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,9 +7,7 @@ using com.avalon.mediator.component;
 using com.avalon.entity;
 using PureMVC.Interfaces;
 using com.avalon.constant;
-using com.avalon.net;
 using com.avalon.utils;
-using com.avalon.dialog;
 using com.avalon.gameRoomScene;
 using com.avalon.proxy;
 using WebSocketSharp;

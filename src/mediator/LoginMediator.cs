@@ -10,8 +10,6 @@ using System;
 using com.avalon.entity;
 using com.avalon.messageHandler;
 using com.avalon.utils;
-using TableWidget;
-using Algorithm;
 using com.avalon.proxy;
 using System.IO;
 using com.avalon.signWithApple;

@@ -5,14 +5,11 @@ using com.avalon.gameRoomScene;
 using PureMVC.Interfaces;
 using UnityEngine;
 using UnityEngine.UI;
-using Algorithm;
 using com.avalon.messageHandler;
 using com.avalon.utils;
-using TableWidget;
 using System.Collections.Generic;
 using com.avalon.platform.utils;
 using com.avalon.proxy;
-using com.avalon.task;
 using com.game.pureMVC;
 
 namespace com.avalon.mediator

@@ -10,13 +10,9 @@ using com.game.manager;
 using com.game.pureMVC;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using proto.cs;
-using SimpleGF;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using ZalviFen.com.game.manager;
-using HttpsConstant = com.werewolf.constant.HttpsConstant;
 using Protocol = com.avalon.constant.Protocol;
 using Application = UnityEngine.Application;
 
@@ -39,10 +35,10 @@ namespace com.avalon.mediator
         {
             // Four login routes share one command type, so that type has to handle each of these
             // responses.
-            commands[Protocol.HTTP_LOGIN.ToString()] = typeof(HttpLoginCommander);
-            commands[Protocol.REGISTER.ToString()] = typeof(HttpLoginCommander);
+            commands[Protocol.WECHAT_LOGIN.ToString()] = typeof(HttpLoginCommander);
+            commands[Protocol.LOGIN_GUEST.ToString()] = typeof(HttpLoginCommander);
             commands[Protocol.LOGIN_QQ.ToString()] = typeof(HttpLoginCommander);
-            commands[Protocol.CUSTOM.ToString()] = typeof(HttpLoginCommander);
+            commands[Protocol.LOGIN_APPLE.ToString()] = typeof(HttpLoginCommander);
 
             commands[Protocol.LOGIN.ToString()] = typeof(LoginCommander);
             commands[Protocol.JOIN_ROOM.ToString()] = typeof(JoinRoomCommander);
@@ -54,13 +50,13 @@ namespace com.avalon.mediator
             commands[Protocol.PLAYER_JOIN_LOBBY.ToString()] = typeof(PlayerJoinLobbyCommander);
             commands[Protocol.PLAYER_LEAVE_LOBBY.ToString()] = typeof(PlayerLeaveLobbyCommander);
             commands[Protocol.MVP_VOTE.ToString()] = typeof(MVPVoteCommander);
-            commands[Protocol.REQUEST_CONFIG.ToString()] = typeof(RequestConfigCommand);
+            commands[Protocol.LOAD_CONFIG.ToString()] = typeof(RequestConfigCommand);
             commands[Protocol.PLAYER_JOIN_ROOM.ToString()] = typeof(PlayerJoinRoomCommander);
             commands[Protocol.PLAYER_LEAVE_ROOM.ToString()] = typeof(PlayerLeaveRoomCommander);
             commands[Protocol.GET_GIFT_LIST.ToString()] = typeof(GetGiftListCommand);
             commands[Protocol.STANDUP.ToString()] = typeof(StandupCommander);
             commands[Protocol.SITDOWN.ToString()] = typeof(SitdownCommander);
-            commands[Protocol.EDIT_INFOMATION.ToString()] = typeof(LoadMyInfoCommand);
+            commands[Protocol.LOAD_MY_INFO.ToString()] = typeof(LoadMyInfoCommand);
             commands[Protocol.CHANGE_NICKNAME.ToString()] = typeof(ChangeNickNameCommand);
             commands[Protocol.GET_ORDER.ToString()] = typeof(GetOrderCommand);
             commands[Protocol.PLAYER_LOGOUT.ToString()] = typeof(PlayerLogoutCommander);
@@ -68,7 +64,7 @@ namespace com.avalon.mediator
             commands[Protocol.READY.ToString()] = typeof(ReadyCommander);
             commands[Protocol.DAN_MU.ToString()] = typeof(DanmuCommander);
             commands[Protocol.LEAVE_ROOM.ToString()] = typeof(LeaveRoomCommander);
-            commands[Protocol.LOAD_MY_FRIENDS.ToString()] = typeof(GetFriendshipRequestListCommand);
+            commands[Protocol.GET_FRIENDSHIP_REQUEST_LIST.ToString()] = typeof(GetFriendshipRequestListCommand);
             commands[Protocol.SPEECH.ToString()] = typeof(SpeechCommander);
             commands[Protocol.SPEAK_IN_GAME.ToString()] = typeof(BeginSpeakCommander);
             commands[Protocol.SPEAK_OVER_IN_GAME.ToString()] = typeof(EndSpeakCommander);
@@ -81,10 +77,10 @@ namespace com.avalon.mediator
             commands[Protocol.SEND_MESSAGE.ToString()] = typeof(SendMessageCommander);
             commands[Protocol.PLAYER_TRUST.ToString()] = typeof(PlayerTrustCommander);
             commands[Protocol.SELECT_ROLE.ToString()] = typeof(SelectRoleCommander);
-            commands[Protocol.AGREE_FRIENDSHIP_REQUEST.ToString()] = typeof(AcceptFriendshipRequestCommand);
+            commands[Protocol.ACCEPT_FRIENDSHIP_REQUEST.ToString()] = typeof(AcceptFriendshipRequestCommand);
             commands[Protocol.DELETE_FRIEND.ToString()] = typeof(DeleteFriendCommand);
             commands[Protocol.COMMIT_TEAM.ToString()] = typeof(CommitMemberCommander);
-            commands[Protocol.LOAD_MY_FRIEND_LIST.ToString()] = typeof(GetFriendlistCommand);
+            commands[Protocol.GET_FRIEND_LIST.ToString()] = typeof(GetFriendlistCommand);
             commands[Protocol.START_VOTE.ToString()] = typeof(StartVoteCommander);
             commands[Protocol.STOP_VOTE.ToString()] = typeof(StopVoteCommander);
             commands[Protocol.VOTE.ToString()] = typeof(VoteCommander);
@@ -105,12 +101,12 @@ namespace com.avalon.mediator
             commands[Protocol.STOP_MVP_VOTE.ToString()] = typeof(StopMVPVoteCommander);
             commands[Protocol.GET_GAME_RESULT_LIST.ToString()] = typeof(GetGameResultListCommand);
             commands[Protocol.LOAD_DAILY_TASK.ToString()] = typeof(LoadDailyTaskCommand);
-            commands[Protocol.LOAD_MALL_ITEM.ToString()] = typeof(LoadMallItemCommand);
+            commands[Protocol.LIST_ITEM.ToString()] = typeof(LoadMallItemCommand);
             // This entry and the ones for USE_AVATAR and THROW_BUFF give fully qualified type
             // names, which keeps them from resolving to a same-named type in one of the imported
             // namespaces.
-            commands[Protocol.LOAD_CLOTH_LIST.ToString()] = typeof(com.werewolf.command.gameLobbyScene.UserCenter.LoadClothListCommand);
-            commands[Protocol.LOAD_AVATAR_LIST.ToString()] = typeof(BuyAvatarCommand);
+            commands[Protocol.LOAD_AVATAR_LIST.ToString()] = typeof(com.werewolf.command.gameLobbyScene.UserCenter.LoadClothListCommand);
+            commands[Protocol.BUY_AVATAR.ToString()] = typeof(BuyAvatarCommand);
             commands[Protocol.USE_AVATAR.ToString()] = typeof(com.werewolf.command.gameLobbyScene.UserCenter.UseAvatarCommand);
             commands[Protocol.CHANGE_SEAT.ToString()] = typeof(ChangeSeatCommander);
             commands[Protocol.GAME_START.ToString()] = typeof(GameStartCommander);
@@ -127,32 +123,32 @@ namespace com.avalon.mediator
             commands[Protocol.KAI_HUANG.ToString()] = typeof(ReclamationCommand);
             commands[Protocol.SEND_FRIENDSHIP_REQUEST.ToString()] = typeof(RequestFriendCommand);
             commands[Protocol.HANDLE_REQUEST_FRIEND.ToString()] = typeof(HandleFriendRequestCommand);
-            commands[Protocol.LOAD_MY_LIVING_SOCIAL.ToString()] = typeof(LoadPlayerLivingSocialCommand);
+            commands[Protocol.LOAD_PLAYER_LIVING_SOCIAL.ToString()] = typeof(LoadPlayerLivingSocialCommand);
             commands[Protocol.OTHER_LOGIN.ToString()] = typeof(OtherLocationLoginCommand);
             commands[Protocol.LOAD_LEAGUE_INFO.ToString()] = typeof(LoadLeagueCommand);
             commands[Protocol.CHANGE_ROOM.ToString()] = typeof(ChangeRoomCommander);
             commands[Protocol.LOAD_LEAGUE_LIST.ToString()] = typeof(LoadLeagueListCommand);
-            commands[Protocol.LOAD_LEAGUE_DETAIL.ToString()] = typeof(LoadLeagueDetailCommand);
+            commands[Protocol.LOAD_LEAGUE_DETAIL_INFO.ToString()] = typeof(LoadLeagueDetailCommand);
             commands[Protocol.CREATE_LEAGUE.ToString()] = typeof(OnCreateLeagueCommand);
-            commands[Protocol.UPDATE_LEAGUE.ToString()] = typeof(OnUpdateLeagueCommander);
-            commands[Protocol.CREATE_LEAGUE_ROOM.ToString()] = typeof(OnCreateLeagueRoomCommander);
+            commands[Protocol.UPDATE_LEAGUE_INFO.ToString()] = typeof(OnUpdateLeagueCommander);
+            commands[Protocol.CREATE_ROOM.ToString()] = typeof(OnCreateLeagueRoomCommander);
             commands[Protocol.LOAD_LEAGUE_REQUEST_MEMBER.ToString()] = typeof(OnLoadLeagueRequestListCommand);
-            commands[Protocol.LOAD_LEAGUE_MEMBER.ToString()] = typeof(OnLoadLeagueMemberListCommand);
-            commands[Protocol.HANDLE_LEAGUE_REQUEST.ToString()] = typeof(HandleLeagueRequestCommander);
-            commands[Protocol.REMOVE_LEAGUE_MEMBER.ToString()] = typeof(RemoveLeagueMemberCommander);
-            commands[Protocol.SEND_JOIN_LEAGUE_REQUEST.ToString()] = typeof(OnSendRequestJoinLeagueCommand);
+            commands[Protocol.GET_LEAGUE_MEMBER_LIST.ToString()] = typeof(OnLoadLeagueMemberListCommand);
+            commands[Protocol.DEAL_WITH_NEW_MEMBER_REQUEST.ToString()] = typeof(HandleLeagueRequestCommander);
+            commands[Protocol.DELETE_LEAGUE_MEMBER.ToString()] = typeof(RemoveLeagueMemberCommander);
+            commands[Protocol.APPLY_LEAGUE.ToString()] = typeof(OnSendRequestJoinLeagueCommand);
             commands[Protocol.QUIT_LEAGUE.ToString()] = typeof(OnQuitLeagueCommand);
-            commands[Protocol.UPDATE_LEAGUE_MEMBER.ToString()] = typeof(OnUpdateLeagueMemberCommand);
+            commands[Protocol.UPDATE_LEAGUE_MEMBER_PRIVILEGE.ToString()] = typeof(OnUpdateLeagueMemberCommand);
             commands[Protocol.UPDATE_PLAYER_PROFILE.ToString()] = typeof(OnPlayerProfileUpdateCommander);
             commands[Protocol.REPEAT_COMMIT.ToString()] = typeof(RepeatCommitCommander);
             commands[Protocol.GET_ONLINE_GAME_PRIZE.ToString()] = typeof(GetOnlineGamePrizeCommand);
-            commands[Protocol.LOAD_SIGN.ToString()] = typeof(LoadSignCommander);
+            commands[Protocol.LOAD_SIGN_IN_DATA.ToString()] = typeof(LoadSignCommander);
             commands[Protocol.SIGN.ToString()] = typeof(SignCommander);
             commands[Protocol.SEND_ME_QUITING_NOTICE.ToString()] = typeof(DisconnectedCommander);
-            commands[Protocol.GET_DAILYTASK_PRIZE.ToString()] = typeof(GetDailyTaskPrizeCommander);
+            commands[Protocol.GET_DAILY_TASK_PRIZE.ToString()] = typeof(GetDailyTaskPrizeCommander);
             commands[Protocol.GET_NEWS_LIST.ToString()] = typeof(NewsCommander);
             commands[Protocol.GET_PERSONAL_INFO_LIST.ToString()] = typeof(GetPersonalInfoListCommand);
-            commands[Protocol.LOGIN_AS_TOURISTS.ToString()] = typeof(UnloginCommander);
+            commands[Protocol.UNLOGIN.ToString()] = typeof(UnloginCommander);
             commands[Protocol.VERIFY_APP_STORE_PAY.ToString()] = typeof(VerifyAppStorePayCommand);
             commands[Protocol.WE_CHAT_PAY.ToString()] = typeof(WeChatPayCommand);
             commands[Protocol.TRANSFORM_HISTORY.ToString()] = typeof(ListTransformHistoryCommand);

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using com.avalon.mediator.component;
 using PureMVC.Interfaces;
 using com.avalon.gameRoomScene;
-using com.avalon.gameRoomScene.managed;
 using System;
 using com.avalon.utils;
 using com.avalon.constant;

@@ -5,12 +5,10 @@ using DG.Tweening;
 using DG.Tweening.Plugins.Core.PathCore;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using com.avalon.entity;
 using com.avalon.constant;
 using com.game.utils;
-using com.avalon.view;
 using com.avalon.platform.utils;
 
 namespace com.avalon.utils

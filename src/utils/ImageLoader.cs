@@ -4,7 +4,6 @@ using System.IO;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Events;
-using com.avalon.view;
 using com.avalon.platform.utils;
 
 namespace com.avalon.utils

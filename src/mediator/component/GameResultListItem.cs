@@ -1,6 +1,6 @@
-using Assets.Scripts;
 using com.avalon.constant;
 using com.avalon.entity;
+using com.avalon.gameRoomScene;
 using com.avalon.mediator.dialog;
 using com.avalon.platform.utils;
 using com.avalon.utils;

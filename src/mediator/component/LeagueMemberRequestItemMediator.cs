@@ -1,5 +1,6 @@
 using com.avalon.constant;
 using com.avalon.entity;
+using com.avalon.gameRoomScene;
 using com.avalon.mediator.dialog;
 using com.avalon.utils;
 using com.game.pureMVC;

@@ -7,7 +7,6 @@ using PureMVC.Interfaces;
 using com.avalon.utils;
 using com.avalon.mediator.dialog;
 using com.avalon.gameRoomScene;
-using com.avalon.mediator.scene;
 using UnityEngine.UI;
 using com.avalon.platform.utils;
 

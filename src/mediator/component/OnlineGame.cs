@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using PureMVC.Interfaces;
 using System.Collections.Generic;
 using com.game.pureMVC;
-using com.avalon.loading;
 using com.avalon.proxy;
 using com.avalon.constant;
 using com.avalon.entity;

@@ -12,7 +12,6 @@ using PureMVC.Interfaces;
 using com.avalon.utils;
 
 using WebSocketSharp;
-using com.avalon.mediator.scene;
 using com.avalon.proxy;
 
 namespace com.avalon.mediator.component

@@ -1,5 +1,4 @@
 using PureMVC.Interfaces;
-using com.avalon.platform.common;
 using com.game.pureMVC;
 using com.avalon.entity;
 using UnityEngine;

@@ -4,7 +4,6 @@ using PureMVC.Patterns;
 using UnityEngine.UI;
 using com.avalon.constant;
 using com.avalon.gameRoomScene;
-using com.avalon.mediator.lobbyScene;
 using com.avalon.proxy;
 using com.game.pureMVC;
 using PureMVC.Interfaces;

@@ -1,3 +1,4 @@
+using com.avalon.entity;
 using UnityEngine.UI.Extensions;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using System.IO;
 using com.avalon.entity;
 using com.game.utils;
-using com.game.view;
 using UnityEngine;
 
 namespace com.avalon.platform.utils

@@ -1,15 +1,11 @@
-using Assets.Scripts;
-using com.avalon.application;
 using com.avalon.constant;
 using com.avalon.entity;
 using com.avalon.gameRoomScene;
 using com.avalon.mediator.component;
 using com.avalon.mediator.constants;
-using com.avalon.mediator.panel;
 using com.avalon.proxy;
 using com.avalon.utils;
 using com.game.pureMVC;
-using CSharpSDK;
 using DG.Tweening;
 using PureMVC.Interfaces;
 using Role = com.avalon.constant.Role;

@@ -1,0 +1,8 @@
+using System;
+
+namespace com.game.net
+{
+    public class NetSocketDisconnectedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace com.game.utils
+{
+    public delegate void OnLoadedCallback();
+}
