@@ -99,11 +99,7 @@ namespace com.avalon.constant
 
 		public static string QQGroupAndroidKey { get; set; }
 
-		/// <summary>
-		/// Never assigned anywhere in this class, so the list is null unless it is set through
-		/// other means.
-		/// </summary>
-		private static List<string> _dirtyWords;
+		private static List<string> _dirtyWords = new List<string>();
 		public static List<string> DirtyWordList { 
 			get {
 				return _dirtyWords;
@@ -164,7 +160,7 @@ namespace com.avalon.constant
 
 		public static int LOGOUT = 0;
 		public static string OPEN_PAGE = "OPEN";
-		public static string OPEN_ROOM = "ROOM";
+		public static string OPEN_ROOM = null;
 
 		public static int OneSecond{
 			get{

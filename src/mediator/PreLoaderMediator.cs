@@ -8,6 +8,8 @@ using com.avalon.platform.utils;
 using com.avalon.proxy;
 using com.game.manager;
 using com.game.pureMVC;
+using LitJson;
+using System.IO;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
@@ -177,6 +179,10 @@ namespace com.avalon.mediator
             {
                 Config.BGMValue = float.Parse(str);
             }
+            // The server address and the client version come from the settings file shipped with the client.
+            JsonData settings = JsonMapper.ToObject(File.ReadAllText(Config.streamingAssetsPath + "/settings.json"));
+            Config.httpHost = (string)settings["httpHost"];
+            Config.ver = (string)settings["ver"];
             (this.FacadeInstance.RetrieveProxy(typeof(AvalonProxy).ToString()) as AvalonProxy).loadConfig();
         }
 

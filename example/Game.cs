@@ -1,0 +1,147 @@
+// The host's part, as Unity's player does it: builds each scene's objects from example/scenes/<index>.scene,
+// and plays the user: taps, typing, toggles, native callbacks, and a print of the screen.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static class Game
+    {
+        static string s_Root;
+
+        // Points the stand-in's paths at the checkout and builds scene 0; scenes 1 to 3 are built when they load.
+        public static void Start(string root)
+        {
+            s_Root = root;
+            Application.dataPath = Path.Combine(root, "Assets");
+            Application.streamingAssetsPath = Path.Combine(root, "Assets", "StreamingAssets");
+            Application.persistentDataPath = Path.Combine(root, "Temp", "persistent");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Host.SceneNames = new[] { "PreLoader", "Login", "Lobby", "Room" };
+            SceneManager.sceneLoaded -= OnSceneLoaded;
+            SceneManager.sceneLoaded += OnSceneLoaded;
+            BuildScene(0);
+        }
+
+        static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            BuildScene(scene.buildIndex);
+        }
+
+        // A scene file holds its root objects: a line "--- Name [Tag]" starts one, the prefab lines below build it.
+        static void BuildScene(int index)
+        {
+            string[] blocks = File.ReadAllText(Path.Combine(s_Root, "example", "scenes", index + ".scene")).Split(new[] { "--- " }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (string block in blocks)
+            {
+                int end = block.IndexOf('\n');
+                string[] head = block.Substring(0, end).Trim().Split(' ');
+                GameObject go = Host.Build(head[0], block.Substring(end + 1));
+                if (head.Length > 1) go.tag = head[1];
+            }
+        }
+
+        // Runs one input line; returns what it prints.
+        public static string Do(string line)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 3);
+            if (words[0] == "" || words[0].StartsWith("#")) return "";
+            string rest = words.Length > 2 ? words[2] : "";
+            switch (words[0])
+            {
+                case "screen":
+                    return Screen();
+                case "key":
+                    TouchScreenKeyboard keyboard = TouchScreenKeyboard.HostLastOpened;
+                    if (keyboard == null) return "no keyboard open";
+                    keyboard.text = line.Trim().Substring(3).Trim();
+                    keyboard.status = TouchScreenKeyboard.Status.Done;
+                    return "";
+            }
+            if (words.Length < 2) return "usage: " + words[0] + " PATH";
+            GameObject target = Find(words[1]);
+            if (target == null) return "no active object " + words[1];
+            switch (words[0])
+            {
+                case "tap":
+                    Button button = target.GetComponent<Button>();
+                    if (button == null || !button.interactable) return "not a button that can be tapped: " + words[1];
+                    button.onClick.Invoke();
+                    return "";
+                case "type":
+                    target.GetComponent<InputField>().text = rest;
+                    return "";
+                case "toggle":
+                    Toggle toggle = target.GetComponent<Toggle>();
+                    toggle.isOn = rest == "" ? !toggle.isOn : rest == "on";
+                    return "";
+                case "set":
+                    Slider slider = target.GetComponent<Slider>();
+                    if (slider != null) slider.value = float.Parse(rest);
+                    else target.GetComponent<Dropdown>().value = int.Parse(rest);
+                    return "";
+                case "send":
+                    // As the native side's UnitySendMessage: a method by name with one string argument.
+                    string[] call = rest.Split(new[] { ' ' }, 2);
+                    foreach (MonoBehaviour behaviour in target.GetComponentsInChildren<MonoBehaviour>())
+                    {
+                        if (behaviour.gameObject != target) continue;
+                        MethodInfo method = behaviour.GetType().GetMethod(call[0], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (method == null) continue;
+                        method.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new object[] { call.Length > 1 ? call[1] : "" });
+                        return "";
+                    }
+                    return "no method " + call[0];
+            }
+            return "unknown command " + words[0];
+        }
+
+        // An object by its path from a root ("Root/child/child"), or by the end of that path.
+        public static GameObject Find(string path)
+        {
+            foreach (GameObject go in Host.Objects())
+                if (go.activeInHierarchy && (PathOf(go) == path || PathOf(go).EndsWith("/" + path))) return go;
+            return null;
+        }
+
+        static string PathOf(GameObject go)
+        {
+            Transform parent = go.transform.parent;
+            return parent == null ? go.name : PathOf(parent.gameObject) + "/" + go.name;
+        }
+
+        // The active objects that show something, with their texts, states and sprite names.
+        public static string Screen()
+        {
+            StringBuilder screen = new StringBuilder();
+            foreach (GameObject root in Host.Roots()) Print(root, screen);
+            return screen.ToString();
+        }
+
+        static void Print(GameObject go, StringBuilder screen)
+        {
+            if (!go.activeInHierarchy) return;
+            List<string> shown = new List<string>();
+            Text text = go.GetComponent<Text>();
+            if (text != null && !string.IsNullOrEmpty(text.text)) shown.Add("\"" + text.text + "\"");
+            InputField input = go.GetComponent<InputField>();
+            if (input != null) shown.Add("[input \"" + input.text + "\"]");
+            Button button = go.GetComponent<Button>();
+            if (button != null) shown.Add(button.interactable ? "[button]" : "[button, off]");
+            Toggle toggle = go.GetComponent<Toggle>();
+            if (toggle != null) shown.Add(toggle.isOn ? "[toggle on]" : "[toggle off]");
+            Slider slider = go.GetComponent<Slider>();
+            if (slider != null) shown.Add("[slider " + slider.value + "]");
+            Image image = go.GetComponent<Image>();
+            if (image != null && image.sprite != null) shown.Add("<" + image.sprite.name + ">");
+            if (shown.Count > 0) screen.AppendLine(PathOf(go) + ": " + string.Join(" ", shown));
+            foreach (Transform child in go.transform) Print(child.gameObject, screen);
+        }
+    }
+}

@@ -1,0 +1,40 @@
+// The start: run from the checkout's root. Frames run at about 30 a second; each input line is one user action
+// (see README.md); "wait SECONDS" lets frames run before the next line. It stops at the end of input.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+namespace Example
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            BlockingCollection<string> lines = new BlockingCollection<string>();
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null) lines.Add(line);
+                lines.CompleteAdding();
+            }) { IsBackground = true }.Start();
+
+            Game.Start(Directory.GetCurrentDirectory());
+            Stopwatch clock = Stopwatch.StartNew();
+            double waitUntil = 0;
+            while (!lines.IsCompleted || clock.Elapsed.TotalSeconds < waitUntil)
+            {
+                Host.RunFrame();
+                string line;
+                if (clock.Elapsed.TotalSeconds >= waitUntil && lines.TryTake(out line))
+                {
+                    if (line.StartsWith("wait ")) waitUntil = clock.Elapsed.TotalSeconds + double.Parse(line.Substring(5));
+                    else Console.Write(Game.Do(line) is string output && output != "" ? output.TrimEnd('\n') + "\n" : "");
+                }
+                Thread.Sleep(33);
+            }
+        }
+    }
+}
