@@ -16,13 +16,13 @@ namespace Example
         static string s_Root;
 
         // Points the stand-in's paths at the checkout and builds scene 0; scenes 1 to 3 are built when they load.
-        public static void Start(string root)
+        public static void Start(string root, string streamingAssetsPath, string persistentDataPath)
         {
             s_Root = root;
             Application.dataPath = Path.Combine(root, "Assets");
-            Application.streamingAssetsPath = Path.Combine(root, "Assets", "StreamingAssets");
-            Application.persistentDataPath = Path.Combine(root, "Temp", "persistent");
-            Directory.CreateDirectory(Application.persistentDataPath);
+            Application.streamingAssetsPath = streamingAssetsPath;
+            Application.persistentDataPath = persistentDataPath;
+            Directory.CreateDirectory(persistentDataPath);
             Host.SceneNames = new[] { "PreLoader", "Login", "Lobby", "Room" };
             SceneManager.sceneLoaded -= OnSceneLoaded;
             SceneManager.sceneLoaded += OnSceneLoaded;

@@ -21,7 +21,8 @@ namespace Example
                 lines.CompleteAdding();
             }) { IsBackground = true }.Start();
 
-            Game.Start(Directory.GetCurrentDirectory());
+            string root = Directory.GetCurrentDirectory();
+            Game.Start(root, Path.Combine(root, "Assets", "StreamingAssets"), Path.Combine(root, "Temp", "persistent"));
             Stopwatch clock = Stopwatch.StartNew();
             double waitUntil = 0;
             while (!lines.IsCompleted || clock.Elapsed.TotalSeconds < waitUntil)

@@ -1,0 +1,94 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text.Json.Nodes;
+using System.Threading;
+using com.avalon.constant;
+using com.avalon.entity;
+using com.game.utils;
+using Server;
+using UnityEngine;
+
+namespace Tests
+{
+    /// <summary>
+    /// One run of the game as the example hosts it: the server stand-in in-process on free ports, answering
+    /// from the shipped reply file, and the host building scene 0 from the checkout.
+    /// </summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected static readonly string Root = FindRoot();
+        protected readonly GameServer Server;
+        readonly string streaming = Path.Combine(Path.GetTempPath(), "avalon-tests", Guid.NewGuid().ToString("N"));
+
+        protected GameTest()
+        {
+            Server = new GameServer(JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/server/replies.json"))).AsObject(), Path.Combine(Root, "Assets/StaticHost"));
+            Server.Start();
+            Directory.CreateDirectory(streaming);
+            File.Copy(Path.Combine(Root, "Assets/StreamingAssets/avalon.sql"), Path.Combine(streaming, "avalon.sql"));
+            File.WriteAllText(Path.Combine(streaming, "settings.json"), "{ \"httpHost\": \"" + Server.HttpHost + "\", \"ver\": \"1.0.0\" }");
+            Clear();
+            Application.dataPath = Path.Combine(Root, "Assets");
+        }
+
+        /// <summary>Builds scene 0 as the example does; persistentDataPath is a fresh folder.</summary>
+        protected void StartGame()
+        {
+            Example.Game.Start(Root, streaming, Path.Combine(streaming, "persistent"));
+        }
+
+        /// <summary>Runs frames until the condition holds; fails after ten seconds.</summary>
+        protected void RunUntil(Func<bool> condition, string what)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (clock.Elapsed.TotalSeconds > 10) throw new TimeoutException(what + "\n" + Example.Game.Screen());
+                Host.RunFrame();
+                Thread.Sleep(2);
+            }
+        }
+
+        protected void Frames(int count)
+        {
+            for (int i = 0; i < count; i++) Host.RunFrame();
+        }
+
+        protected static string Do(string line)
+        {
+            return Example.Game.Do(line);
+        }
+
+        protected static string Screen()
+        {
+            return Example.Game.Screen();
+        }
+
+        // The game's static state lives for the process; each test starts from none.
+        void Clear()
+        {
+            Loom.getInstance().Update();
+            Host.Reset();
+            PureMVC.Patterns.Facade.RemoveCore(App.APP_ID);
+            App.removeAccount(App.APP_ID);
+            App.removeRoom(App.APP_ID);
+            Config.LOADED = false;
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+            Thread.Sleep(100);
+            Clear();
+            Directory.Delete(streaming, true);
+        }
+
+        static string FindRoot()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "example", "scenes"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+}
