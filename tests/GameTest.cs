@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Text.Json.Nodes;
 using System.Threading;
 using com.avalon.constant;
@@ -84,11 +85,12 @@ namespace Tests
             Directory.Delete(streaming, true);
         }
 
+        // The checkout, recorded when the tests were built.
         static string FindRoot()
         {
-            string dir = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "example", "scenes"))) dir = Path.GetDirectoryName(dir);
-            return dir;
+            foreach (AssemblyMetadataAttribute meta in typeof(GameTest).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>())
+                if (meta.Key == "Root") return meta.Value;
+            return null;
         }
     }
 }
