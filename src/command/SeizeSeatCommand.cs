@@ -55,9 +55,8 @@ namespace com.avalon.command
                             }
                         }
 
-                        // This always sets the local account to watching, whether or not the local
-                        // player was the one displaced.
-                        account.SetState((int)PlayerState.WATCHING);
+                        // Only the displaced player becomes a watcher.
+                        player.SetState((int)PlayerState.WATCHING);
 
                         GameEvent evt = new GameEvent(pack.GetInt(Constants.CODE));
                         // The old seat index is captured before it is reset to -1 below, so
@@ -71,7 +70,7 @@ namespace com.avalon.command
 
                         // The player is removed from the seated list only after the notification,
                         // so listeners still see the old seating.
-                        room.removePresent(player.Id);
+                        room.removePresent(player);
 
                         room.addViewer(player);
                         break;

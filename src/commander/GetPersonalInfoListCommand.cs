@@ -34,6 +34,7 @@ namespace com.avalon.commander
 						// "r" is the read flag.
 						pmv.HasBeenRead = (bool)data ["r"];
 						pmv.ToPlayer = (int)data ["toPlayer"];
+						pmv.FromPlayer = (int)data ["fromPlayer"];
 						// The create time is kept as a raw long and is not turned into a date
 						// here.
 						pmv.CreateTime = (long)data ["createTime"];

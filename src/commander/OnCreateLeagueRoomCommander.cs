@@ -20,9 +20,7 @@ namespace com.avalon.commander
             {
                 case 0:
                     int diamond = jp.GetInt("diamond");
-                    // The diamond count goes into a new Account that is then dropped, so the
-                    // stored account does not get it.
-                    Account account = new Account();
+                    Account account = App.getAccount(m_AppId);
                     account.Diamonds = diamond;
                     int level = jp.GetInt("level");
                     string name = jp.GetString("name");
@@ -34,8 +32,6 @@ namespace com.avalon.commander
                     roomItem.Level = level;
                     roomItem.Id = id;
                     SendNotification(AvalonConstants.CREATE_LEAGUE_ROOM, roomItem);
-                    // The update is asked for right after, but the stored diamond count has not
-                    // been changed here.
                     SendNotification(AvalonConstants.ON_UPDATE_ACCOUNT_INFO);
                     break;
                 case 1:

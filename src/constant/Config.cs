@@ -141,15 +141,15 @@ namespace com.avalon.constant
 
 
 		/// <summary>
-		/// Per league level, the allowed member counts. Level 0 has no entry, so indexing with it
-		/// throws KeyNotFoundException.
+		/// Per player count (5 to 10), the team size of each of the five missions.
 		/// </summary>
 		public static Dictionary<int, List<int>> MemberCount = new Dictionary<int, List<int>>{ 
-			{ LeagueLevel.level1, new List<int>(){ 3 }},
-			{ LeagueLevel.level2, new List<int>(){ 5, 7 } },
-			{ LeagueLevel.level3, new List<int>(){ 8, 10 } },
-			{ LeagueLevel.level4, new List<int>(){ 12, 14 } },
-			{ LeagueLevel.level5, new List<int>(){ 18, 20 } }
+			{ 5, new List<int>(){ 2, 3, 2, 3, 3 }},
+			{ 6, new List<int>(){ 2, 3, 4, 3, 4 } },
+			{ 7, new List<int>(){ 2, 3, 3, 4, 4 } },
+			{ 8, new List<int>(){ 3, 4, 4, 5, 5 } },
+			{ 9, new List<int>(){ 3, 4, 4, 5, 5 } },
+			{ 10, new List<int>(){ 3, 4, 4, 5, 5 } }
 		};
 
 		public static float SoundValue { get;set; }

@@ -3,8 +3,7 @@ using DG.Tweening;
 namespace com.avalon.constant
 {
 	/// <summary>
-	/// League level numbers. They serve as keys for Config.MemberCount and as indexes into
-	/// Config.LeagueLevelName.
+	/// League level numbers. They serve as indexes into Config.LeagueLevelName.
 	/// </summary>
 	public class LeagueLevel
 	{

@@ -391,8 +391,8 @@ namespace com.avalon.entity
         public string LeagueName { get; set; }
         public string Title { get; set; }
         /// <summary>
-        /// This is separate from Score; copyFrom sets Score, not this property.
+        /// The same value as Score, under the name some commands and rows use.
         /// </summary>
-        public int score { get; set; }
+        public int score { get { return Score; } set { Score = value; } }
     }
 }

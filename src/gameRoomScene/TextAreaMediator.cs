@@ -73,13 +73,11 @@ namespace com.avalon.gameRoomScene
 			createNewMessage(message);
 		}
 
-		/// <summary>
-		/// Other message types are not shown here, though a scroll still runs.
-		/// </summary>
 		private void createNewMessage(MessageItem messageItem)
 		{
 			switch (messageItem.Type)
 			{
+				case MSGType.PLAYER:
 				case MSGType.MISSION_RESULT:
 				case MSGType.SYSTEM:
 					GameObject go = GameObject.Instantiate(PrefabSystemMessageText);

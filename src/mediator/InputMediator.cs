@@ -299,9 +299,10 @@ namespace com.avalon.mediator
         {
             var room = App.getRoom(App.APP_ID);
             var account = App.getAccount(App.APP_ID);
-            // Ending a turn is sent only during an expedition while this account is ON_GO; clicks
-            // at other times are ignored.
-            if (room.GetState().Id() == RoomState.EXPEDITION && account.GetState().Id() == AccountState.ON_GO)
+            // Ending a turn is sent while this account speaks in turn, or during an expedition while
+            // it is ON_GO; clicks at other times are ignored.
+            if ((room.GetState().Id() == RoomState.TEAM && account.GetState().Id() == PlayerState.SPEAKING)
+                || (room.GetState().Id() == RoomState.EXPEDITION && account.GetState().Id() == AccountState.ON_GO))
             {
                 var proxy = FacadeInstance.RetrieveProxy(typeof(AvalonProxy).ToString()) as AvalonProxy;
                 proxy.speakOverInGame();

@@ -45,6 +45,7 @@ namespace com.avalon.mediator
             level3.onValueChanged.AddListener(onLevel3Event);
 
             BtnMatch.onClick.AddListener(OnClickBtnMatch);
+            BtnCreateRoom.onClick.AddListener(OnClickBtnCreateRoom);
 
             // The list arrives later through REQUEST_ROOM_LIST, which then draws level 1.
             AvalonProxy proxy = RetrieveProxy();

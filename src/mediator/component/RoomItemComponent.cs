@@ -125,8 +125,8 @@ namespace com.avalon.mediator.component
         {
             Account ac = App.getAccount(getAppId());
             // The password is skipped when the room has no password or when the player is in the
-            // room's league.
-            if(_roomVo.Pwd.IsNullOrEmpty() || ac.LeagueId == _roomVo.League)
+            // room's league (a league room: league 0 is no league).
+            if(_roomVo.Pwd.IsNullOrEmpty() || (_roomVo.League != 0 && ac.LeagueId == _roomVo.League))
             {
                 AvalonProxy proxy = FacadeInstance.RetrieveProxy(typeof(AvalonProxy).ToString()) as AvalonProxy;
                 // A freeze dialog blocks input until the join reply arrives.

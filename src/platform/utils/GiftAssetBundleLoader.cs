@@ -21,7 +21,7 @@ namespace com.avalon.platform.utils
                 int downloadedByteLength = 0;
 
                 string[] ss = url.Split('/');
-                String dir = saveDir + "/" + ss[ss.Length - 1];
+                String dir = Path.GetDirectoryName(saveDir) + "/" + ss[ss.Length - 1];
                 FileManagerUtils.GetInstance().CreateDir(saveDir);
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = "GET";

@@ -241,14 +241,13 @@ namespace com.avalon.platform.utils {
 		/// <param name="json">JSON.</param>
 		public void IOSPayCallback(string json){
 			// Expects "transactionId_receipt_payindex". Since the split is on '_', none of the
-			// three parts may contain an underscore. The call below takes them in a different
-			// order.
+			// three parts may contain an underscore.
 			string[] arr = json.Split ('_');
 			string transactionId = arr[0];
 			string transactionReceipt = arr[1];
 			string payindex = arr[2];
 			var proxy =Facade.Instance (App.APP_ID).RetrieveProxy (typeof (AvalonProxy).ToString ()) as AvalonProxy;
-			proxy.verifyAppStorePay (payindex,transactionReceipt,transactionId);
+			proxy.verifyAppStorePay (transactionId,transactionReceipt,payindex);
 		}
 		public void CallPayFaild(string mes){
 			UnityEngine.Debug.Log (mes);

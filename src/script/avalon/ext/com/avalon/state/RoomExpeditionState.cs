@@ -9,7 +9,7 @@ namespace script.avalon.ext.com.avalon.state
     {
         /// <summary>
         /// As in the other game phases, the red side may still ask to assassinate; a team member on
-        /// the expedition gets the end-turn button, whose click InputMediator accepts only here.
+        /// the expedition gets the end-turn button, whose click InputMediator accepts here (and in the speaking turn).
         /// </summary>
         public override void updateInputMediator(InputMediator mediator)
         {
