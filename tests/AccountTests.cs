@@ -1,3 +1,4 @@
+using com.avalon.entity;
 using com.avalon.constant;
 using UnityEngine;
 using Xunit;
@@ -87,6 +88,7 @@ namespace Tests
         public void RechargeDoesNothingOnPcAndSellersTransferDiamonds()
         {
             ToLobby();
+            App.getAccount(App.APP_ID).isSaler = 1;
             Tap("PayButton");
             Tap("btn6");
             Assert.Null(Server.WaitFor(5, 300));

@@ -82,19 +82,21 @@ namespace Tests
         {
             EnterRoom();
 
-            // Prepared: the cards of the five-player pool; one taken by another player, then one's own pick.
+            // Prepared: three cards of the five-player pool; one taken by another player, then one's own pick.
             Push(() => Shown("selectRoleDialog(Clone)"), "{'pid':1004,'time':15,'enableSelectRole':true}");
             string screen = Screen();
-            foreach (string card in new[] { "梅林", "派西维尔", "忠臣", "莫甘娜", "刺客" }) Assert.Contains("roleName: \"" + card + "\"", screen);
             Assert.Contains("TxtFlag1: \"2\"", screen);
             Assert.Contains("TxtFlag5: \"3\"", screen);
+            var cards = UnityEngine.Host.Objects().Where(go => go.activeInHierarchy && go.name.StartsWith("Roles[")).Select(go => go.GetComponent<com.avalon.mediator.component.SelectRoleItem>()).ToList();
+            Assert.Equal(3, cards.Count);
+            Assert.All(cards, card => Assert.Contains(card.GetRole(), new[] { Role.MERLIN, Role.PERCIVAL, Role.LOYAL, Role.MORGANA, Role.ASSASSIN }));
             Server.SetReply(1015, J("[{'pid':1015,'code':1}]"));
-            Assert.Equal("", Do("tap Roles[0]/SelectButton"));
-            Assert.Contains("\"job\":1", Server.WaitFor(1015));
+            Assert.Equal("", Do("tap " + cards[0].name + "/SelectButton"));
+            Assert.Contains("\"job\":" + (int)cards[0].GetRole(), Server.WaitFor(1015));
             RunUntil(() => Screen().Contains("已经被其他玩家选取"), "card taken hint");
             Server.SetReply(1015, J("[{'pid':1015,'code':0,'job':5}]"));
-            Assert.Equal("", Do("tap Roles[1]/SelectButton"));
-            Assert.Contains("\"job\":5", Server.WaitFor(1015));
+            Assert.Equal("", Do("tap " + cards[1].name + "/SelectButton"));
+            Assert.Contains("\"job\":" + (int)cards[1].GetRole(), Server.WaitFor(1015));
             RunUntil(() => Screen().Contains("成功选择了派西维尔") && !Shown("selectRoleDialog(Clone)"), "card taken");
 
             // Started, with the fairy on seat 5; the own role card and the roles one sees.

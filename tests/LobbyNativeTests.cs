@@ -13,7 +13,7 @@ namespace Tests
         void ToLogin()
         {
             StartGame();
-            RunUntil(() => Example.Game.Find("guestButton") != null, "login scene");
+            RunUntil(() => Example.Game.Find("Login/TxtVersion") != null, "login scene");
         }
 
         [Fact]
