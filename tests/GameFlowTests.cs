@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using com.avalon.constant;
 using com.avalon.entity;
@@ -13,12 +12,6 @@ namespace Tests
     /// </summary>
     public class GameFlowTests : GameTest
     {
-        public GameFlowTests()
-        {
-            // LoginMediator reads the guest code relative to the working directory, as the example runs from the checkout.
-            Directory.SetCurrentDirectory(Root);
-        }
-
         static Room Room() { return App.getRoom(App.APP_ID); }
 
         // JSON written with single quotes.
@@ -38,10 +31,7 @@ namespace Tests
         /// </summary>
         void EnterRoom(bool watching = false)
         {
-            StartGame();
-            RunUntil(() => Shown("guestButton"), "login scene");
-            Assert.Equal("", Do("tap guestButton"));
-            RunUntil(() => Shown("Lobby"), "lobby scene");
+            ToLobby();
             int first = watching ? 2 : 1;
             string players = string.Join(",", Enumerable.Range(0, 5).Select(i => PlayerJson(first + i, i)));
             Server.Push(J("{'pid':1002,'code':0,'room':{'id':101,'name':'新手房1','pwd':'','des':'','type':0,'state':0,'level':1,"

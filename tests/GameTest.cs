@@ -9,6 +9,7 @@ using com.avalon.entity;
 using com.game.utils;
 using Server;
 using UnityEngine;
+using Xunit;
 
 namespace Tests
 {
@@ -31,12 +32,23 @@ namespace Tests
             File.WriteAllText(Path.Combine(streaming, "settings.json"), "{ \"httpHost\": \"" + Server.HttpHost + "\", \"ver\": \"1.0.0\" }");
             Clear();
             Application.dataPath = Path.Combine(Root, "Assets");
+            // LoginMediator reads the guest code relative to the working directory, as the example runs from the checkout.
+            Directory.SetCurrentDirectory(Root);
         }
 
         /// <summary>Builds scene 0 as the example does; persistentDataPath is a fresh folder.</summary>
         protected void StartGame()
         {
             Example.Game.Start(Root, streaming, Path.Combine(streaming, "persistent"));
+        }
+
+        /// <summary>Reaches the lobby as a user does: guest login from the login scene.</summary>
+        protected void ToLobby()
+        {
+            StartGame();
+            RunUntil(() => Example.Game.Find("guestButton") != null, "login scene");
+            Assert.Equal("", Do("tap guestButton"));
+            RunUntil(() => Example.Game.Find("lobby_room_list(Clone)") != null, "lobby");
         }
 
         /// <summary>Runs frames until the condition holds; fails after ten seconds.</summary>

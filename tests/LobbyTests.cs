@@ -8,23 +8,13 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Reaches the lobby as a user does: guest login from the login scene.</summary>
+    /// <summary>The lobby's jobs: the store list starts empty, and the steps a user takes there.</summary>
     public abstract class LobbyTest : GameTest
     {
         protected LobbyTest()
         {
-            // LoginMediator reads the guest code relative to the working directory, as the example runs from the checkout.
-            Directory.SetCurrentDirectory(Root);
             // The store list is a process-wide singleton filled by the config load; each run starts without one.
             typeof(StoreItemListCtrl).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        }
-
-        protected void ToLobby()
-        {
-            StartGame();
-            RunUntil(() => Example.Game.Find("guestButton") != null, "login scene");
-            Do("tap guestButton");
-            RunUntil(() => Example.Game.Find("lobby_room_list(Clone)") != null, "lobby");
         }
 
         // The next packet of this pid the client sends, running frames while it is on its way.

@@ -36,28 +36,13 @@ namespace Tests
                 .Replace("\"time\":0,\"totalTime\":0", "\"time\":30,\"totalTime\":60,\"missionData\":[{\"teamData\":[{\"leader\":0}]}]");
         }
 
-        public RoomTests()
-        {
-            // LoginMediator reads the guest code relative to the working directory, as the example runs from the checkout.
-            Directory.SetCurrentDirectory(Root);
-        }
-
-        /// <summary>Starts the game, logs in as the guest, waits for the lobby.</summary>
-        protected void EnterLobby()
-        {
-            StartGame();
-            RunUntil(() => Example.Game.Find("guestButton") != null, "login scene");
-            Assert.Equal("", Do("tap guestButton"));
-            RunUntil(() => Example.Game.Find("Lobby") != null, "lobby scene");
-        }
-
         /// <summary>
         /// From the start to the room: guest login, the lobby, then the server's JOIN_ROOM reply (1002) builds the room and
         /// opens scene 3.
         /// </summary>
         protected void EnterRoom(string joinRoomReplyJson)
         {
-            EnterLobby();
+            ToLobby();
             Server.Push(joinRoomReplyJson.Replace("$HTTP_HOST", Server.HttpHost));
             RunUntil(() => Example.Game.Find("Seats") != null, "room scene");
             Frames(2);
@@ -66,7 +51,7 @@ namespace Tests
         [Fact]
         public void TappingARoomOfTheListJoinsIt()
         {
-            EnterLobby();
+            ToLobby();
             RunUntil(() => Example.Game.Find("backgroud") != null, "room list");
             Assert.Equal("", Do("tap backgroud"));
             Assert.Contains("\"roomId\":101,\"password\":\"\"", Server.WaitFor(1002));
@@ -88,7 +73,7 @@ namespace Tests
             Server.SetReply(1057, "[{\"pid\":1057,\"roomList\":[{\"id\":105,\"name\":\"密室\",\"state\":0,\"level\":1,\"currentCount\":1,"
                 + "\"des\":\"\",\"password\":\"abc\",\"league\":0,\"maxPlayerCount\":10}]}]");
             Server.SetReply(1002, "[{\"pid\":1002,\"code\":2}]");
-            EnterLobby();
+            ToLobby();
             RunUntil(() => Example.Game.Find("backgroud") != null, "room list");
             Do("tap backgroud");
             RunUntil(() => Example.Game.Find("IFPassword") != null, "password dialog");
@@ -109,7 +94,7 @@ namespace Tests
         [Fact]
         public void AnInviteLinkFromTheNativeSideJoinsItsRoom()
         {
-            EnterLobby();
+            ToLobby();
             Assert.Equal("", Do("send PlatFormUtils openUrl room,room_id=101&inviter=7"));
             Assert.Contains("\"roomId\":101", Server.WaitFor(1002));
             RunUntil(() => Screen().Contains("TxtRoomName: \"新手房1\""), "room scene");

@@ -1,4 +1,3 @@
-using System.IO;
 using com.avalon.constant;
 using Xunit;
 
@@ -6,12 +5,6 @@ namespace Tests
 {
     public class StartTests : GameTest
     {
-        // LoginMediator reads the guest code relative to the working directory, as the example runs from the checkout.
-        public StartTests()
-        {
-            Directory.SetCurrentDirectory(Root);
-        }
-
         void ToLogin()
         {
             StartGame();
