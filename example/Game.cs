@@ -110,7 +110,7 @@ namespace Example
             return null;
         }
 
-        static string PathOf(GameObject go)
+        public static string PathOf(GameObject go)
         {
             Transform parent = go.transform.parent;
             return parent == null ? go.name : PathOf(parent.gameObject) + "/" + go.name;

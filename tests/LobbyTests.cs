@@ -45,13 +45,8 @@ namespace Tests
         {
             List<GameObject> found = new List<GameObject>();
             foreach (GameObject go in Host.Objects())
-                if (go.activeInHierarchy && PathOf(go).EndsWith("/" + path)) found.Add(go);
+                if (go.activeInHierarchy && Example.Game.PathOf(go).EndsWith("/" + path)) found.Add(go);
             found[n].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-        }
-
-        static string PathOf(GameObject go)
-        {
-            return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
         }
     }
 
