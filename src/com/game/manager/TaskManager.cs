@@ -8,8 +8,6 @@ namespace com.game.manager
     {
         private static TaskManager instance = new TaskManager();
 
-        private int interval;
-
         public static TaskManager getInstance()
         {
             return instance;
@@ -17,7 +15,6 @@ namespace com.game.manager
 
         public void Start(int interval)
         {
-            this.interval = interval;
         }
     }
 }
