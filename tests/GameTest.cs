@@ -68,8 +68,10 @@ namespace Tests
             for (int i = 0; i < count; i++) Host.RunFrame();
         }
 
+        // As the example: a frame runs before each line.
         protected static string Do(string line)
         {
+            Host.RunFrame();
             return Example.Game.Do(line);
         }
 

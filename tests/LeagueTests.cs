@@ -120,6 +120,10 @@ namespace Tests
             Tap("BtnRefuse");
             Assert.Contains("\"op\":0", Sent(82));
 
+            Server.SetReply(1002, "[]");
+            Tap("LeagueRoomItem(Clone)/BtnSend");
+            Assert.Contains("\"roomId\":501", Sent(1002));
+
             Tap("QuitBtn");
             Until("主席退出公会，将解散公会");
             Tap("noButton");
@@ -128,9 +132,6 @@ namespace Tests
             Assert.NotNull(Sent(89));
             Assert.NotNull(Sent(43));
 
-            Server.SetReply(1002, "[]");
-            Tap("LeagueRoomItem(Clone)/BtnSend");
-            Assert.Contains("\"roomId\":501", Sent(1002));
         }
     }
 }

@@ -153,10 +153,11 @@ namespace Tests
             Until("Nickname: \"玩家三\"");
             Tap("ButtonRefuse");
             Assert.Contains("\"status\":0", Sent(126));
+            RunUntil(() => !Screen().Contains("玩家三"), "refused row removed");
             Tap("ButtonAccept");
             Assert.Contains("\"status\":2", Sent(126));
             Until("添加好友");
-            RunUntil(() => !Screen().Contains("玩家三"), "request row removed");
+            RunUntil(() => !Screen().Contains("玩家三") && !Screen().Contains("玩家四"), "request rows removed");
 
             Toggle("rank");
             Until("Shili: \"900\"");

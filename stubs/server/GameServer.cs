@@ -21,8 +21,8 @@ namespace Server
     /// by HTTP the first packet is the HTTP response body and the rest go over the socket; for a pid
     /// that came over the socket all go back over that socket. A pid without replies gets an empty
     /// HTTP body (the client makes no packet of it) and nothing on the socket.
-    /// In reply values the string "$TCP_PORT" or "$HTTP_PORT" becomes that port as a number; inside
-    /// other strings "$HTTP_HOST" (http://host:port), "$HOST", "$TCP_PORT" and "$HTTP_PORT" are
+    /// In reply values the string "$TCP_PORT" or "$HTTP_PORT" becomes that port as a number, and
+    /// "$req.NAME" the field NAME of the request answered (what was asked, e.g. an id); inside other strings "$HTTP_HOST" (http://host:port), "$HOST", "$TCP_PORT" and "$HTTP_PORT" are
     /// replaced by their text.
     /// </summary>
     public class GameServer : IDisposable
@@ -239,7 +239,7 @@ namespace Server
                 }
                 if (paid != null)
                 {
-                    answer.Add(Fill(JsonNode.Parse(paid)).ToJsonString(Plain));
+                    answer.Add(Fill(JsonNode.Parse(paid), packet).ToJsonString(Plain));
                 }
                 else
                 {
@@ -258,21 +258,21 @@ namespace Server
                 {
                     foreach (JsonNode p in list)
                     {
-                        answer.Add(Fill(p).ToJsonString(Plain));
+                        answer.Add(Fill(p, packet).ToJsonString(Plain));
                     }
                 }
             }
             return answer;
         }
 
-        JsonNode Fill(JsonNode node)
+        JsonNode Fill(JsonNode node, JsonObject request)
         {
             if (node is JsonObject)
             {
                 JsonObject o = new JsonObject();
                 foreach (KeyValuePair<string, JsonNode> kv in (JsonObject)node)
                 {
-                    o[kv.Key] = Fill(kv.Value);
+                    o[kv.Key] = Fill(kv.Value, request);
                 }
                 return o;
             }
@@ -281,7 +281,7 @@ namespace Server
                 JsonArray a = new JsonArray();
                 foreach (JsonNode item in (JsonArray)node)
                 {
-                    a.Add(Fill(item));
+                    a.Add(Fill(item, request));
                 }
                 return a;
             }
@@ -290,6 +290,7 @@ namespace Server
             {
                 if (s == "$TCP_PORT") return JsonValue.Create(tcpPort);
                 if (s == "$HTTP_PORT") return JsonValue.Create(httpPort);
+                if (s.StartsWith("$req.")) return request[s.Substring(5)] == null ? null : request[s.Substring(5)].DeepClone();
                 return JsonValue.Create(s.Replace("$HTTP_HOST", HttpHost).Replace("$HOST", Host)
                     .Replace("$TCP_PORT", tcpPort.ToString()).Replace("$HTTP_PORT", httpPort.ToString()));
             }
