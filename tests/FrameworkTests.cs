@@ -46,7 +46,6 @@ namespace Tests
             GameObject root = Host.Build("UIRoot", "");
             root.tag = "UIRoot";
             GameObject login = Host.Build("Login", "com.avalon.mediator.LoginMediator");
-            Frames(1);
             PureMVC.Patterns.Facade.Instance(App.APP_ID).SendNotification(AvalonConstants.HINT_INFO, "first");
             Assert.Contains("\"first\"", Screen());
 

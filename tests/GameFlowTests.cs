@@ -91,7 +91,7 @@ namespace Tests
 
             // Started, with the fairy on seat 5; the own role card and the roles one sees.
             Push(() => Shown("showMyRoleDialog(Clone)"), "{'pid':1034,'fairy':4}", "{'pid':1033,'role':5}",
-                "{'pid':1025,'roles':[{'index':2,'role':9},{'index':3,'role':9}]}");
+                "{'pid':1025,'roles':[{'index':0,'role':9},{'index':3,'role':9}]}");
             RunUntil(() => Room().findPlayerFromPresentByIndex(3).Role == Role.MERLIN_OR_MORGANA, "roles seen");
             screen = Screen();
             Assert.Contains("showMyRoleDialog(Clone)/RoleImage: <派西维尔>", screen);
@@ -308,7 +308,6 @@ namespace Tests
             Begin(Role.MERLIN);
             Mission(1, "1,2", 1, 1);
             Assert.Equal("", Do("tap _recordButton"));
-            Frames(1);
             string screen = Screen();
             Assert.Contains("recordMissionItem(Clone)/TxtTitle: \"第1次出征         1个阻止,1个出征         出征失败!\"", screen);
             Assert.Contains("recordTeamItem(Clone)/TeamMembers[1]/leaderImage: <出征记录队长底>", screen);

@@ -32,6 +32,7 @@ namespace Tests
             Config.BGMValue = Config.SoundValue = 0;
             ToLobby();
             Assert.Equal(0.5f, Config.BGMValue);
+            Assert.Equal(0.25f, Config.SoundValue);
             Tap("SettingButton");
             Until("SliderBGM: [slider 0.5]");
             Until("SliderAudio: [slider 0.25]");
@@ -69,6 +70,7 @@ namespace Tests
             Server.Start();
             Tap("yesButton");
             Assert.Contains("guest-token", Sent(1001));
+            RunUntil(() => Example.Game.Find("DisconnectedDialog(Clone)") == null, "dialog gone after the login");
 
             Server.Push("{\"pid\":1059}");
             RunUntil(() => Example.Game.Find("guestButton") != null, "back to login");

@@ -60,12 +60,6 @@ namespace Tests
             Until("NewsTemplate(Clone)");
             Assert.Single(Host.Objects(), go => go.name == "NewsTemplate(Clone)");
 
-            Tap("BtnCreateRoom");
-            Do("type InputFieldName 我的房间");
-            Tap("BtnCreate");
-            Assert.Contains("\"name\":\"我的房间\"", Sent(1044));
-            Until("我的房间(10人局)");
-
             Tap("BtnMatch");
             Assert.NotNull(Sent(1043));
             Until("未匹配到当前等级的房间");
@@ -76,6 +70,15 @@ namespace Tests
             Until("改名的房间(7人局)");
             Server.Push("{\"pid\":1041,\"roomId\":104}");
             RunUntil(() => !Screen().Contains("改名的房间"), "room removed");
+
+            // The created room is joined with the creator seated.
+            Tap("BtnCreateRoom");
+            Do("type InputFieldName 我的房间");
+            Tap("BtnCreate");
+            Assert.Contains("\"name\":\"我的房间\"", Sent(1044));
+            Until("SeatMediators[0]/nickname: \"游客\"");
+            Assert.Equal("我的房间", App.getRoom(App.APP_ID).Name);
+            Assert.Null(Example.Game.Find("ImgFreezeDialog(Clone)"));
         }
 
         [Fact]

@@ -444,9 +444,11 @@ namespace Tests
             EnterRoom(GameRoomReply());
             Assert.Null(Example.Game.Find("SeatMediators[0]/tagItem/roleImage"));
             OpenProfileOfSeat(0);
+            Assert.Contains("TagActionItemExts[3]/Txtrole: \"莫\"", Screen());
+            Assert.Contains("TagActionItemExts[7]/Txtrole: \"爪\"", Screen());
             Assert.Equal("", Do("tap TagActionItemExts[3]/BtnSelect"));
             Assert.Contains("\"index\":0,\"tag\":3", Server.WaitFor(1053));
-            Assert.Contains("SeatMediators[0]/tagItem/Txtrole: \"莫\"", Screen());
+            Assert.Contains("SeatMediators[0]/tagItem/roleImage/Txtrole: \"莫\"", Screen());
             Assert.NotNull(Example.Game.Find("SeatMediators[0]/tagItem/roleImage"));
             Assert.Contains("TagActionItemExts[3]/roleImage: <标签>", Screen());
             Assert.Contains("TagActionItemExts[0]/roleImage: <标签2>", Screen());
@@ -505,6 +507,7 @@ namespace Tests
             Frames(1);
             Assert.Contains("giftDialog(Clone)/TxtName: \"玩家二\"", Screen());
             Assert.Contains("GiftItem(Clone)/TxtCost: \"消耗钻石:10\"", Screen());
+            Assert.Contains("GiftItem(Clone)/TxtPrizeDiamond: \"对方钻石:+5\"", Screen());
             Assert.Equal("", Do("tap BtnSend"));
             Assert.Contains("\"buffId\":7,\"playerId\":2", Server.WaitFor(1063));
             RunUntil(() => Example.Game.Find("SeatMediators[0]/AnimContainer/rose(Clone)") != null, "gift animation on the seat");

@@ -8,8 +8,8 @@ namespace Tests
         void ToLogin()
         {
             StartGame();
-            RunUntil(() => Example.Game.Find("guestButton") != null, "login scene");
             Assert.NotNull(Server.WaitFor(229));
+            RunUntil(() => Example.Game.Find("guestButton") != null, "login scene");
             Assert.Contains("TxtVersion: \"v1.0.0\"", Screen());
         }
 

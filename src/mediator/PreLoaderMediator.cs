@@ -164,8 +164,8 @@ namespace com.avalon.mediator
             Config.streamingAssetsPath = Application.streamingAssetsPath;
         }
         /// <summary>
-        /// Locks the screen to portrait and keeps the device awake. It applies a saved music volume
-        /// if one exists, then starts loading the config through the proxy added in RegisterProxy.
+        /// Locks the screen to portrait and keeps the device awake. It applies the saved music and
+        /// effects volumes if they exist, then starts loading the config through the proxy added in RegisterProxy.
         /// </summary>
         public override void OnRegister()
         {
@@ -178,6 +178,11 @@ namespace com.avalon.mediator
             if (str != null)
             {
                 Config.BGMValue = float.Parse(str);
+            }
+            str = SqliteHelp.readAudioConfig();
+            if (str != null)
+            {
+                Config.SoundValue = float.Parse(str);
             }
             // The server address and the client version come from the settings file shipped with the client.
             JsonData settings = JsonMapper.ToObject(File.ReadAllText(Config.streamingAssetsPath + "/settings.json"));

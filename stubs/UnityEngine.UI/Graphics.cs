@@ -50,6 +50,6 @@ namespace UnityEngine.UI
 
     public class RawImage : Graphic
     {
-        public Texture texture { get; set; }
+        public Texture texture;
     }
 }

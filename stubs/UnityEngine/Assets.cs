@@ -11,8 +11,8 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public int width { get; internal set; }
+        public int height { get; internal set; }
     }
 
     public enum TextureFormat
@@ -41,6 +41,14 @@ namespace UnityEngine
         }
 
         public void Apply() { }
+
+        // A new size; the pixels are left undefined, as Unity's Resize does.
+        public bool Resize(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            return true;
+        }
 
         public Color GetPixelBilinear(float u, float v)
         {

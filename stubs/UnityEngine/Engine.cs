@@ -396,10 +396,8 @@ namespace UnityEngine
             SendToAll("Update");
             RunInvokes();
             RunCoroutines(false);
-            RunStarts();
             SendToAll("LateUpdate");
             Host.RaiseTicking();
-            RunStarts();
 
             RunCoroutines(true);
             for (int i = s_TimedDestroy.Count - 1; i >= 0; i--)

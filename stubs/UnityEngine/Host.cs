@@ -36,8 +36,7 @@ namespace UnityEngine
             }
         }
 
-        // Runs one frame: Start, Update, invokes, coroutines, LateUpdate, Ticking (each followed by the Starts of what it
-        // made, as Unity starts an object in the frame that made it), then the end of the frame
+        // Runs one frame: Start, Update, invokes, coroutines, LateUpdate, Ticking, then the end of the frame
         // (WaitForEndOfFrame coroutines, pending destroys, a pending scene load). Advances Time by FrameSeconds.
         public static void RunFrame()
         {

@@ -49,8 +49,7 @@ namespace com.avalon.mediator.component
                 TxtPrizeCharm.text = string.Format("对方魅力:+{0}", GiftVO.Charm);
             }
             
-            // The diamonds credited to the recipient are shown equal to the gift's cost.
-            TxtPrizeDiamond.text = string.Format("对方钻石:+{0}", GiftVO.Cost);
+            TxtPrizeDiamond.text = string.Format("对方钻石:+{0}", GiftVO.Prize);
             StartCoroutine(ImageLoader.LoadImage(GiftVO.DownloadingURL(), GiftVO.ImagePersistentDataPath(), downloadCompleteHandle));
         }
 

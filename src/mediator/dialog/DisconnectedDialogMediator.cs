@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using com.avalon.constant;
+using com.avalon.gameRoomScene;
 using com.avalon.proxy;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
@@ -8,7 +10,7 @@ using UnityEngine.UI;
 namespace com.avalon.mediator.dialog
 {
     /// <summary>
-    /// Asks the proxy to reconnect. The dialog is not removed here.
+    /// Asks the proxy to reconnect. The dialog goes once the login after it succeeds.
     /// </summary>
     public class DisconnectedDialogMediator : AvalonAppMediator
     {
@@ -20,6 +22,16 @@ namespace com.avalon.mediator.dialog
             
         }
         
+        protected override void registerNotificationHandler(Dictionary<string, handler> handlers)
+        {
+            handlers[AvalonConstants.LOGIN] = onLogin;
+        }
+
+        private void onLogin(INotification notification)
+        {
+            DialogManager.removeDialog(gameObject);
+        }
+
         private void onYesButtonClick()
         {
             this.RetrieveProxy().ReconnectGameServer();

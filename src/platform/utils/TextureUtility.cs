@@ -24,8 +24,7 @@ namespace com.avalon.platform.utils
                 }
             }
 
-            tex.width = width;
-            tex.height = height;
+            tex.Resize(width, height);
             for (int y = 0; y < height; y++)
             {
                 for (int x = 0; x < width; x++)

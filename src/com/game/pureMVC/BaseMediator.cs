@@ -7,10 +7,9 @@ using UnityEngine;
 namespace com.game.pureMVC
 {
     /// <summary>
-    /// A view's mediator. When Unity starts it (after the code that made it has set it up), it registers
-    /// with the facade of getAppId(): first the proxies of RegisterProxy (a name already registered
-    /// keeps its proxy), then the commands of RegisterCommand, then the handlers of
-    /// registerNotificationHandler; OnRegister runs last.
+    /// A view's mediator. When Unity wakes it, it registers with the facade of getAppId(): first the
+    /// proxies of RegisterProxy (a name already registered keeps its proxy), then the commands of
+    /// RegisterCommand, then the handlers of registerNotificationHandler; OnRegister runs last.
     /// When it is destroyed its handlers are removed; proxies and commands stay.
     /// </summary>
     public class BaseMediator : MonoBehaviour
@@ -50,7 +49,7 @@ namespace com.game.pureMVC
             FacadeInstance.SendNotification(notificationName, body, type);
         }
 
-        private void Start()
+        private void Awake()
         {
             IFacade facade = FacadeInstance;
 
