@@ -6,6 +6,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -81,6 +82,22 @@ namespace Example
                     Toggle toggle = target.GetComponent<Toggle>();
                     toggle.isOn = rest == "" ? !toggle.isOn : rest == "on";
                     return "";
+                case "drag":
+                    // To the list's end: its scrollbars to 0 (the bottom), then the end-drag handlers of the nearest object
+                    // that has any, from the target up, as the event system finds them.
+                    foreach (Scrollbar bar in target.GetComponentsInChildren<Scrollbar>()) bar.value = 0;
+                    for (Transform at = target.transform; at != null; at = at.parent)
+                    {
+                        bool found = false;
+                        foreach (MonoBehaviour behaviour in at.gameObject.GetComponentsInChildren<MonoBehaviour>())
+                            if (behaviour.gameObject == at.gameObject && behaviour is IEndDragHandler)
+                            {
+                                ((IEndDragHandler)behaviour).OnEndDrag(new PointerEventData());
+                                found = true;
+                            }
+                        if (found) return "";
+                    }
+                    return "no end-drag handler at " + words[1];
                 case "set":
                     Slider slider = target.GetComponent<Slider>();
                     if (slider != null) slider.value = float.Parse(rest);
@@ -102,12 +119,32 @@ namespace Example
             return "unknown command " + words[0];
         }
 
-        // An object by its path from a root ("Root/child/child"), or by the end of that path.
+        // An active object by its path from a root ("Root/child/child"), or by the end of that path; "NAME#N" in it
+        // picks the N-th (from 1, in screen order) of the objects the path up to there names ("item_room_list(Clone)#2/backgroud").
         public static GameObject Find(string path)
         {
-            foreach (GameObject go in Host.Objects())
-                if (go.activeInHierarchy && (PathOf(go) == path || PathOf(go).EndsWith("/" + path))) return go;
-            return null;
+            return Find(path, Host.Roots());
+        }
+
+        static GameObject Find(string path, IEnumerable<GameObject> roots)
+        {
+            int hash = path.IndexOf('#');
+            int slash = hash < 0 ? -1 : path.IndexOf('/', hash);
+            string head = hash < 0 ? path : path.Substring(0, hash);
+            List<GameObject> all = new List<GameObject>();
+            foreach (GameObject root in roots) Walk(root, all);
+            List<GameObject> found = all.FindAll(go => PathOf(go) == head || PathOf(go).EndsWith("/" + head));
+            if (hash < 0) return found.Count > 0 ? found[0] : null;
+            int n = int.Parse(slash < 0 ? path.Substring(hash + 1) : path.Substring(hash + 1, slash - hash - 1));
+            if (n < 1 || n > found.Count) return null;
+            return slash < 0 ? found[n - 1] : Find(found[n - 1].name + path.Substring(slash), new[] { found[n - 1] });
+        }
+
+        static void Walk(GameObject go, List<GameObject> all)
+        {
+            if (!go.activeInHierarchy) return;
+            all.Add(go);
+            foreach (Transform child in go.transform) Walk(child.gameObject, all);
         }
 
         public static string PathOf(GameObject go)
@@ -139,7 +176,7 @@ namespace Example
             Slider slider = go.GetComponent<Slider>();
             if (slider != null) shown.Add("[slider " + slider.value + "]");
             Image image = go.GetComponent<Image>();
-            if (image != null && image.sprite != null) shown.Add("<" + image.sprite.name + ">");
+            if (image != null) shown.Add(image.sprite != null ? "<" + image.sprite.name + ">" : "<image>");
             if (shown.Count > 0) screen.AppendLine(PathOf(go) + ": " + string.Join(" ", shown));
             foreach (Transform child in go.transform) Print(child.gameObject, screen);
         }

@@ -32,7 +32,14 @@ namespace Example
                 if (clock.Elapsed.TotalSeconds >= waitUntil && lines.TryTake(out line))
                 {
                     if (line.StartsWith("wait ")) waitUntil = clock.Elapsed.TotalSeconds + double.Parse(line.Substring(5));
-                    else Console.Write(Game.Do(line) is string output && output != "" ? output.TrimEnd('\n') + "\n" : "");
+                    else
+                    {
+                        // As Unity, an exception out of a handler is logged and the game goes on.
+                        string output = "";
+                        try { output = Game.Do(line); }
+                        catch (Exception e) { UnityEngine.Debug.LogException(e is System.Reflection.TargetInvocationException ? e.InnerException : e); }
+                        Console.Write(output != "" ? output.TrimEnd('\n') + "\n" : "");
+                    }
                 }
                 Thread.Sleep(33);
             }

@@ -34,10 +34,10 @@ namespace Tests
             Until("TxtDiamonds: \"100\"");
             Toggle("Lobby/store");
             RunUntil(() => Example.Game.Find("storeItem(Clone)/Content/skin2(Clone)") != null, "store skins shown");
-            TapRow("storeItem(Clone)/BtnBuy", 0);
+            Tap("storeItem(Clone)#1/BtnBuy");
             Until("默认装扮不能购买");
 
-            TapRow("storeItem(Clone)/BtnBuy", 1);
+            Tap("storeItem(Clone)#2/BtnBuy");
             Until("Txt30Coin: \"60\"");
             Toggle("Toggle30Day");
             Tap("BtnPurchase");
@@ -47,7 +47,7 @@ namespace Tests
             Assert.Contains("\"count\":30", buy);
             RunUntil(() => Example.Game.Find("ImgFreezeDialog(Clone)") == null, "buy reply closes the freeze overlay");
 
-            TapRow("storeItem(Clone)/BtnBuy", 2);
+            Tap("storeItem(Clone)#3/BtnBuy");
             Toggle("Toggle180Day");
             Tap("BtnPurchase");
             Until(MSG.DoNotHaveEnoughCoin);
@@ -71,7 +71,7 @@ namespace Tests
             foreach (int code in new[] { 1, 5 })
             {
                 Server.SetReply(10, "[{\"pid\":10,\"code\":" + code + "}]");
-                TapRow("storeItem(Clone)/BtnBuy", 1);
+                Tap("storeItem(Clone)#2/BtnBuy");
                 Tap("BtnPurchase");
                 Until(code == 1 ? MSG.DoNotHaveEnoughDiamond : MSG.DoNotHaveEnoughCoin);
                 Assert.Null(Example.Game.Find("ImgFreezeDialog(Clone)"));

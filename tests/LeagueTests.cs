@@ -99,7 +99,7 @@ namespace Tests
 
             Tap("MemberListButton");
             Until("leagueLevel: \"职务:白银\"");
-            TapRow("MemberItem(Clone)/ViewInfo", 1);
+            Tap("MemberItem(Clone)#2/ViewInfo");
             Assert.Contains("\"id\":2", Sent(3));
             Until("TxtScore: \"900\"");
             Assert.Equal("", Do("set DDLevel 1"));
@@ -112,11 +112,11 @@ namespace Tests
             Server.SetReply(66, "[{\"pid\":66,\"code\":0,\"list\":[{\"id\":71,\"sex\":1,\"nickname\":\"玩家三\",\"player\":3,\"levels\":0,\"headImgUrl\":\"\"},{\"id\":72,\"sex\":0,\"nickname\":\"玩家四\",\"player\":4,\"levels\":0,\"headImgUrl\":\"\"}]}]");
             Tap("RequestListButton");
             Until("Nickname: \"玩家四\"");
-            TapRow("RequestItem(Clone)/ViewInfo", 0);
+            Tap("RequestItem(Clone)#1/ViewInfo");
             Tap("BtnAccept");
             Assert.Contains("\"op\":1", Sent(82));
             RunUntil(() => !Screen().Contains("玩家三"), "request handled");
-            TapRow("RequestItem(Clone)/ViewInfo", 0);
+            Tap("RequestItem(Clone)#1/ViewInfo");
             Tap("BtnRefuse");
             Assert.Contains("\"op\":0", Sent(82));
 

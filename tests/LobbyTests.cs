@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using com.avalon.constant;
@@ -38,15 +37,6 @@ namespace Tests
         protected void Toggle(string path)
         {
             Assert.Equal("", Do("toggle " + path + " on"));
-        }
-
-        // A tap on the n-th (from 0) of the active buttons whose path ends with this one, as rows repeat their names.
-        protected static void TapRow(string path, int n)
-        {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in Host.Objects())
-                if (go.activeInHierarchy && Example.Game.PathOf(go).EndsWith("/" + path)) found.Add(go);
-            found[n].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         }
     }
 
@@ -171,7 +161,7 @@ namespace Tests
             Toggle("toggleLeague");
             Assert.Contains("\"page\":0", Sent(61));
             Until("shili: \"1200\"");
-            Example.Game.Find("rankDialog(Clone)").GetComponent<com.avalon.mediator.dialog.RankDialogMediator>().OnEndDrag(null);
+            Assert.Equal("", Do("drag rankDialog(Clone)"));
             Assert.Contains("\"page\":1", Sent(61));
 
             Toggle("history");
