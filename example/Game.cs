@@ -24,7 +24,6 @@ namespace Example
             Application.streamingAssetsPath = streamingAssetsPath;
             Application.persistentDataPath = persistentDataPath;
             Directory.CreateDirectory(persistentDataPath);
-            Host.SceneNames = new[] { "PreLoader", "Login", "Lobby", "Room" };
             SceneManager.sceneLoaded -= OnSceneLoaded;
             SceneManager.sceneLoaded += OnSceneLoaded;
             BuildScene(0);

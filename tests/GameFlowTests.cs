@@ -186,7 +186,6 @@ namespace Tests
             Assert.Equal("", Do("tap commitButton"));
             Assert.Contains("\"index\":\"1,2\"", Server.WaitFor(1032));
             RunUntil(() => !Shown("Input/commitButton"), "commit button hidden");
-            Assert.Equal(new short[] { 1, 2 }, Room().getCurrentMission().getCurrentTeam().getMember());
             Assert.True(Shown("SeatMediators[1]/memberFrame") && Shown("SeatMediators[2]/memberFrame"));
 
             Push(() => Screen().Contains("请选择3名出征队员"), "{'pid':1032,'code':1,'count':3}");

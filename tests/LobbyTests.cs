@@ -171,9 +171,12 @@ namespace Tests
             Until("TxtResult: \"2个支持,0个阻止,出征成功\"");
             Until("TxtNickname: \"玩家五\"");
 
+            // A sender that no other row shows: its avatar is cached under its own id.
+            Server.SetReply(226, "[{\"pid\":226,\"code\":0,\"totalCount\":1,\"list\":[{\"id\":51,\"r\":false,\"toPlayer\":1,\"fromPlayer\":9,\"createTime\":0,"
+                + "\"fromPlayerHead\":\"" + Server.HttpHost + "/view/head/2.png\",\"toPlayerNickname\":\"游客\",\"fromPlayerNickname\":\"玩家九\",\"content\":\"欢迎来到阿瓦隆\"}]}]");
             Toggle("mail");
             Until("TxtMessage: \"欢迎来到阿瓦隆\"");
-            RunUntil(() => File.Exists(Path.Combine(Application.persistentDataPath, "2.png")), "sender's avatar cached");
+            RunUntil(() => File.Exists(Path.Combine(Application.persistentDataPath, "9.png")), "sender's avatar cached");
 
             Toggle("guide");
             RunUntil(() => Example.Game.Find("guideDialog(Clone)") != null, "guide");

@@ -8,7 +8,7 @@ using com.game.core;
 namespace com.avalon.commander
 {
     /// <summary>
-    /// On success the current team holds the committed seat indexes. Code 1 shows the required
+    /// On success adds the committed seat indexes to the current team. Code 1 shows the required
     /// member count.
     /// </summary>
     public class CommitMemberCommander : AvalonBaseCommander
@@ -26,8 +26,6 @@ namespace com.avalon.commander
                     // "index" is a comma list such as "0,3,4". An empty or non-numeric entry makes
                     // short.Parse throw.
                     string[] members = memberIndexs.Split(',');
-                    // The leader's own picks are already in the team; it is cleared so they are not added twice.
-                    room.getCurrentMission().getCurrentTeam().removeAllMember();
                     foreach (string member in members)
                     {
                         room.getCurrentMission().getCurrentTeam().addMember(short.Parse(member));

@@ -27,16 +27,6 @@ namespace UnityEngine.UI
         public float horizontalNormalizedPosition { get; set; }
 
         public float verticalNormalizedPosition { get; set; }
-
-        public Vector2 normalizedPosition
-        {
-            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set
-            {
-                horizontalNormalizedPosition = value.x;
-                verticalNormalizedPosition = value.y;
-            }
-        }
     }
 
     public static class LayoutRebuilder

@@ -210,13 +210,6 @@ namespace UnityEngine
             if (routine != null) StartCoroutine(mb, routine);
         }
 
-        internal static void Send(MonoBehaviour mb, string name, object arg)
-        {
-            MethodInfo m = FindMethod(mb.GetType(), name, 1);
-            if (m == null) return;
-            Call(mb, m, new[] { arg });
-        }
-
         static object Call(MonoBehaviour mb, MethodInfo m, object[] args)
         {
             try
@@ -453,14 +446,6 @@ namespace UnityEngine
                 }
             }
             return list;
-        }
-
-        internal static void SendToAll(string message, object arg)
-        {
-            foreach (MonoBehaviour mb in LiveBehaviours())
-            {
-                if (!mb.m_Destroyed && mb.m_Awoken && mb.gameObject.activeInHierarchy) Send(mb, message, arg);
-            }
         }
 
         // ---- destroying ----

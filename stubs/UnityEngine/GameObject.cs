@@ -56,10 +56,6 @@ namespace UnityEngine
             set { m_Tag = value; }
         }
 
-        public bool activeSelf
-        {
-            get { return m_ActiveSelf; }
-        }
 
         public bool activeInHierarchy
         {

@@ -7,17 +7,8 @@ namespace UnityEngine
 {
     public static class Host
     {
-        static float s_FrameSeconds = 1f / 30f;
-
         // Seconds the clock advances per frame.
-        public static float FrameSeconds
-        {
-            get { return s_FrameSeconds; }
-            set { s_FrameSeconds = value; }
-        }
-
-        // Build list of the scenes: SceneManager.LoadScene(name) maps a name to its index here.
-        public static string[] SceneNames = new string[0];
+        public static readonly float FrameSeconds = 1f / 30f;
 
         // Raised once per frame after Update and the coroutines (the DOTween stand-in advances its tweens here).
         public static event Action Ticking;
@@ -64,16 +55,6 @@ namespace UnityEngine
         public static GameObject Build(string name, string text)
         {
             return Resources.BuildPrefab(name, text.Split('\n'), false);
-        }
-
-        public static void SendApplicationPause(bool pause)
-        {
-            Engine.SendToAll("OnApplicationPause", pause);
-        }
-
-        public static void SendApplicationFocus(bool focus)
-        {
-            Engine.SendToAll("OnApplicationFocus", focus);
         }
 
         // Destroys every object at once (OnDisable/OnDestroy are sent), drops pending work and loaded assets,

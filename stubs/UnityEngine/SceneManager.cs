@@ -8,8 +8,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single = 0,
-        Additive = 1
+        Single = 0
     }
 
     public struct Scene
@@ -19,11 +18,6 @@ namespace UnityEngine.SceneManagement
         public int buildIndex
         {
             get { return m_Index; }
-        }
-
-        public string name
-        {
-            get { return m_Index >= 0 && m_Index < Host.SceneNames.Length ? Host.SceneNames[m_Index] : ""; }
         }
     }
 
@@ -37,22 +31,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene()
         {
             return new Scene { m_Index = s_Active };
-        }
-
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            LoadSceneAsync(sceneBuildIndex);
-        }
-
-        public static void LoadScene(string sceneName)
-        {
-            int index = Array.IndexOf(Host.SceneNames, sceneName);
-            if (index < 0)
-            {
-                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings.");
-                return;
-            }
-            LoadSceneAsync(index);
         }
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)

@@ -16,10 +16,5 @@ namespace UnityEngine
         {
             get { return s_Time; }
         }
-
-        public static float realtimeSinceStartup
-        {
-            get { return s_Time; }
-        }
     }
 }

@@ -55,7 +55,6 @@ namespace Server
             this.tcpPort = tcpPort;
         }
 
-        public int HttpPort { get { return httpPort; } }
         public int TcpPort { get { return tcpPort; } }
 
         /// <summary>The address the client puts in Config.httpHost, e.g. http://127.0.0.1:8600.</summary>

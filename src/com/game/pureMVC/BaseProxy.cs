@@ -150,13 +150,7 @@ namespace com.game.pureMVC
         /// </summary>
         protected void request(IPacket packet)
         {
-            string url = getHttpHost();
-            if (!url.Contains("://"))
-            {
-                // A host without a scheme means http, as with Unity's web requests.
-                url = "http://" + url;
-            }
-            httpClient.PostAsync(url, new ByteArrayContent(packet.serialize())).ContinueWith(post =>
+            httpClient.PostAsync(getHttpHost(), new ByteArrayContent(packet.serialize())).ContinueWith(post =>
             {
                 try
                 {
