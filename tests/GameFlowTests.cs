@@ -132,7 +132,7 @@ namespace Tests
             // The fairy on seat 5 checks seat 1 and hands the token on.
             Push(() => Shown("fairyNotificationDialog(Clone)"), "{'pid':1028,'index':4,'time':30}");
             Push(() => Shown("SeatMediators[0]/fairy"), "{'pid':1029,'fairy':4,'target':0}");
-            Assert.Contains("SeatMediators[4]/TxtCheckResult: \"验1\"", Screen());
+            Assert.Contains("SeatMediators[4]/check/TxtCheckResult: \"验1\"", Screen());
             Assert.False(Shown("SeatMediators[4]/fairy"));
 
             // Two more missions by pushes, one failed; then the assassin kills seat 3.
