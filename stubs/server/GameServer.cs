@@ -2,7 +2,10 @@
 // loopback for the client's HTTP `request` (POST, one JSON packet each way), its socket `send` (frames
 // of a 4-byte big-endian length and a UTF-8 JSON packet, both directions) and the static host
 // (GET /path -> a file of the static folder). It prints every packet it receives as one JSON line,
-// answers from the reply table and pushes what it is given. Payments stay unpaid.
+// answers from the reply table and pushes what it is given. Payments stay unpaid: every packet goes
+// out through Out, which turns any payment result (pid 4 or 5) into the refusal (code 1) unless it is
+// the paid answer a test set (SetPaidAnswer), whether it came from the reply file, a push or
+// standard input; a push that is not a JSON object is not sent.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +41,8 @@ namespace Server
         readonly JsonObject replies;
         readonly string staticDir;
         readonly Dictionary<int, string> paidAnswers = new Dictionary<int, string>();
+        // Paid answers made for a request and not yet sent: the only payment results Out lets pass.
+        readonly List<string> paidOut = new List<string>();
         readonly List<string> received = new List<string>();
         readonly List<int> receivedPids = new List<int>();
         readonly List<bool> takenFlags = new List<bool>();
@@ -111,10 +116,14 @@ namespace Server
             }
         }
 
-        /// <summary>Sends one packet to every connected client. Returns how many got it.</summary>
+        /// <summary>
+        /// Sends one packet to every connected client. Returns how many got it; -1, and nothing is
+        /// sent, when the text is not a JSON object.
+        /// </summary>
         public int Push(string json)
         {
-            byte[] body = Encoding.UTF8.GetBytes(json.Trim());
+            byte[] body = Out(json);
+            if (body == null) return -1;
             Client[] all;
             lock (clients)
             {
@@ -239,15 +248,16 @@ namespace Server
                 }
                 if (paid != null)
                 {
-                    answer.Add(Fill(JsonNode.Parse(paid), packet).ToJsonString(Plain));
+                    paid = Fill(JsonNode.Parse(paid), packet).ToJsonString(Plain);
+                    lock (paidOut)
+                    {
+                        paidOut.Add(paid);
+                    }
+                    answer.Add(paid);
                 }
                 else
                 {
-                    JsonObject refused = new JsonObject();
-                    refused["pid"] = pid;
-                    refused["code"] = 1;
-                    if (packet["transactionId"] != null) refused["transactionId"] = packet["transactionId"].DeepClone();
-                    answer.Add(refused.ToJsonString(Plain));
+                    answer.Add(Refusal(pid, packet));
                 }
                 return answer;
             }
@@ -263,6 +273,50 @@ namespace Server
                 }
             }
             return answer;
+        }
+
+        // The refusal of a payment (pid 4 or 5): code 1, with the transactionId of the packet given.
+        static string Refusal(int pid, JsonObject packet)
+        {
+            JsonObject refused = new JsonObject();
+            refused["pid"] = pid;
+            refused["code"] = 1;
+            if (packet["transactionId"] != null) refused["transactionId"] = packet["transactionId"].DeepClone();
+            return refused.ToJsonString(Plain);
+        }
+
+        // The one place packets go out (HTTP answers, socket answers, pushes): the packet as UTF-8 JSON,
+        // written again from its parse so that the client reads what is checked here; null when it is
+        // not a JSON object. A payment result (a pid the client reads as 4 or 5) goes out as the
+        // refusal unless it is a paid answer made for a request (SetPaidAnswer).
+        byte[] Out(string json)
+        {
+            JsonObject packet;
+            JsonValue pidValue;
+            try
+            {
+                packet = JsonNode.Parse(json) as JsonObject;
+                if (packet == null) return null;
+                pidValue = packet["pid"] as JsonValue; // reads the members: a name twice throws
+                json = packet.ToJsonString(Plain);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+            double number;
+            string text;
+            int pid = -1;
+            if (pidValue != null && pidValue.TryGetValue(out number) && (number == 4 || number == 5)) pid = (int)number;
+            if (pidValue != null && pidValue.TryGetValue(out text) && (text == "4" || text == "5")) pid = int.Parse(text);
+            if (Array.IndexOf(PaymentPids, pid) >= 0)
+            {
+                lock (paidOut)
+                {
+                    if (!paidOut.Remove(json)) json = Refusal(pid, packet);
+                }
+            }
+            return Encoding.UTF8.GetBytes(json);
         }
 
         JsonNode Fill(JsonNode node, JsonObject request)
@@ -344,7 +398,8 @@ namespace Server
                     JsonObject packet = Receive(Encoding.UTF8.GetString(body));
                     foreach (string reply in Answer(packet))
                     {
-                        client.Write(Encoding.UTF8.GetBytes(reply));
+                        byte[] outgoing = Out(reply);
+                        if (outgoing != null) client.Write(outgoing);
                     }
                 }
             }
@@ -402,8 +457,8 @@ namespace Server
                     ReadFully(stream, body);
                     JsonObject packet = Receive(Encoding.UTF8.GetString(body));
                     List<string> answer = Answer(packet);
-                    string first = answer.Count > 0 ? answer[0] : "";
-                    Respond(stream, "200 OK", "application/json; charset=utf-8", Encoding.UTF8.GetBytes(first));
+                    byte[] first = answer.Count > 0 ? Out(answer[0]) : null;
+                    Respond(stream, "200 OK", "application/json; charset=utf-8", first ?? new byte[0]);
                     for (int i = 1; i < answer.Count; i++)
                     {
                         Push(answer[i]);

@@ -2,7 +2,8 @@
 //   Server [--replies FILE] [--http PORT] [--tcp PORT] [--static DIR]
 // Ports default to 8600 (HTTP and static files) and 8601 (socket); 0 takes a free port. Every
 // packet received is printed as one JSON line on standard output; each line of JSON typed on
-// standard input is pushed to the connected client(s). It stops at the end of standard input.
+// standard input is pushed to the connected client(s), a payment result (pid 4 or 5) as its refusal
+// (see GameServer.Out). It stops at the end of standard input.
 using System;
 using System.IO;
 using System.Text.Json.Nodes;
@@ -40,7 +41,12 @@ namespace Server
                 while ((line = Console.In.ReadLine()) != null)
                 {
                     if (line.Trim().Length == 0) continue;
-                    if (server.Push(line) == 0)
+                    int sent = server.Push(line);
+                    if (sent < 0)
+                    {
+                        Console.Error.WriteLine("server: not a JSON object, not sent");
+                    }
+                    else if (sent == 0)
                     {
                         Console.Error.WriteLine("server: no client connected");
                     }
