@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using System.Threading;
@@ -31,6 +32,8 @@ namespace Tests
             File.Copy(Path.Combine(Root, "Assets/StreamingAssets/avalon.sql"), Path.Combine(streaming, "avalon.sql"));
             File.WriteAllText(Path.Combine(streaming, "settings.json"), "{ \"httpHost\": \"" + Server.HttpHost + "\", \"ver\": \"1.0.0\" }");
             Clear();
+            // The gift list is a process-wide singleton filled at start; each run starts without one.
+            typeof(GiftListCtrl).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Application.dataPath = Path.Combine(Root, "Assets");
             // LoginMediator reads the guest code relative to the working directory, as the example runs from the checkout.
             Directory.SetCurrentDirectory(Root);
@@ -93,10 +96,25 @@ namespace Tests
 
         public void Dispose()
         {
+            GiftsFetched();
             Server.Dispose();
             Thread.Sleep(100);
             Clear();
             Directory.Delete(streaming, true);
+        }
+
+        // The gift list asked for at start (156) has each gift's bundle fetched and recorded in the database on a
+        // thread of the client's that brings the process down if the server or the folder has gone: both stay until
+        // the bundles are recorded (ten seconds at most).
+        void GiftsFetched()
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (Server.Received.Any(line => line.Contains("\"pid\":156")) && clock.Elapsed.TotalSeconds < 10
+                && !(GiftListCtrl.GetInstance().GetGiftList().Count > 0 && GiftListCtrl.GetInstance().GetGiftList().TrueForAll(g => g.StatusIsValid())))
+            {
+                Host.RunFrame();
+                Thread.Sleep(2);
+            }
         }
 
         // The checkout, recorded when the tests were built.
