@@ -43,6 +43,10 @@ namespace Tests
                 Assert.Contains("\"code\":\"receipt\"", verify);
                 Assert.Contains("\"id\":\"diamond60\"", verify);
                 Until("充值失败，请重试");
+                // A paid result pushed by the server stand-in goes out refused as well.
+                Server.Push("{\"pid\":4,\"code\":0,\"transactionId\":\"tx1\",\"diamond\":99}");
+                RunUntil(() => Screen().Split("充值失败").Length > 2, "pushed payment refused");
+                Assert.DoesNotContain("TxtDiamonds: \"99\"", Screen());
                 Server.SetPaidAnswer(4, "{\"pid\":4,\"code\":0,\"transactionId\":\"tx2\",\"diamond\":60}");
                 Do("send PlatFormUtils IOSPayCallback tx2_receipt_diamond60");
                 Until("充值成功");

@@ -286,33 +286,28 @@ namespace Server
 
         // The one place packets go out (HTTP answers, socket answers, pushes): the packet as UTF-8 JSON,
         // written again from its parse so that the client reads what is checked here; null when it is
-        // not a JSON object. A payment result (a pid the client reads as 4 or 5) goes out as the
-        // refusal unless it is a paid answer made for a request (SetPaidAnswer).
+        // not a JSON object. A payment result (pid 4 or 5) goes out as the refusal unless it is a paid
+        // answer made for a request (SetPaidAnswer).
         byte[] Out(string json)
         {
             JsonObject packet;
-            JsonValue pidValue;
+            double pid = -1;
             try
             {
                 packet = JsonNode.Parse(json) as JsonObject;
                 if (packet == null) return null;
-                pidValue = packet["pid"] as JsonValue; // reads the members: a name twice throws
+                if (packet["pid"] is JsonValue) ((JsonValue)packet["pid"]).TryGetValue(out pid);
                 json = packet.ToJsonString(Plain);
             }
             catch (Exception)
             {
                 return null;
             }
-            double number;
-            string text;
-            int pid = -1;
-            if (pidValue != null && pidValue.TryGetValue(out number) && (number == 4 || number == 5)) pid = (int)number;
-            if (pidValue != null && pidValue.TryGetValue(out text) && (text == "4" || text == "5")) pid = int.Parse(text);
-            if (Array.IndexOf(PaymentPids, pid) >= 0)
+            if (Array.IndexOf(PaymentPids, (int)pid) >= 0 && pid == (int)pid)
             {
                 lock (paidOut)
                 {
-                    if (!paidOut.Remove(json)) json = Refusal(pid, packet);
+                    if (!paidOut.Remove(json)) json = Refusal((int)pid, packet);
                 }
             }
             return Encoding.UTF8.GetBytes(json);
