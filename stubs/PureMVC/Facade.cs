@@ -115,7 +115,7 @@ namespace PureMVC.Patterns
             {
                 return;
             }
-            INotification notification = new Notification(notificationName, body, type);
+            INotification notification = new Notification(notificationName, body);
             foreach (IObserver observer in observers.ToArray())
             {
                 observer.NotifyObserver(notification);

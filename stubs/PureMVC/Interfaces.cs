@@ -5,15 +5,13 @@ using System;
 namespace PureMVC.Interfaces
 {
     /// <summary>
-    /// A named message with an optional body and type.
+    /// A named message with an optional body.
     /// </summary>
     public interface INotification
     {
         string Name { get; }
 
         object Body { get; }
-
-        string Type { get; }
     }
 
     /// <summary>

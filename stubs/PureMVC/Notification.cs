@@ -6,17 +6,14 @@ namespace PureMVC.Patterns
 {
     public class Notification : INotification
     {
-        public Notification(string name, object body = null, string type = null)
+        public Notification(string name, object body = null)
         {
             Name = name;
             Body = body;
-            Type = type;
         }
 
         public string Name { get; private set; }
 
         public object Body { get; private set; }
-
-        public string Type { get; private set; }
     }
 }
