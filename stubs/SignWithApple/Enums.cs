@@ -7,7 +7,6 @@ namespace com.avalon.signWithApple.Enums
     [Flags]
     public enum LoginOptions
     {
-        None = 0,
         IncludeFullName = 1,
         IncludeEmail = 2
     }
