@@ -46,20 +46,6 @@ namespace UnityEngine.UI
         private bool m_IsOn;
         private ToggleGroup m_Group;
 
-        public ToggleGroup group
-        {
-            get { return m_Group; }
-            set
-            {
-                Leave();
-                m_Group = value;
-                if (isActiveAndEnabled)
-                {
-                    Join();
-                }
-            }
-        }
-
         // As in Unity, a toggle belongs to its group while it is active and enabled.
         private void OnEnable()
         {

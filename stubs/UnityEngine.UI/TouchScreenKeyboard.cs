@@ -13,8 +13,7 @@ namespace UnityEngine
         public enum Status
         {
             Visible,
-            Done,
-            Canceled
+            Done
         }
 
         // NOT Unity API: the host's hook to reach the keyboard the game opened last.
@@ -22,7 +21,7 @@ namespace UnityEngine
 
         public string text { get; set; }
 
-        // Read-only in Unity; settable here so the host can press Done (or cancel).
+        // Read-only in Unity; settable here so the host can press Done.
         public Status status { get; set; }
 
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline)
