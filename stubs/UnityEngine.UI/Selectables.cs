@@ -31,7 +31,6 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick
         {
             get { return m_OnClick; }
-            set { m_OnClick = value; }
         }
     }
 
@@ -106,7 +105,7 @@ namespace UnityEngine.UI
     {
         internal readonly List<Toggle> toggles = new List<Toggle>();
 
-        public bool allowSwitchOff { get; set; }
+        public bool allowSwitchOff { get; }
 
         internal void NotifyToggleOn(Toggle toggle)
         {
@@ -157,7 +156,6 @@ namespace UnityEngine.UI
         public SliderEvent onValueChanged
         {
             get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
         }
 
         public float value
@@ -188,7 +186,6 @@ namespace UnityEngine.UI
         public DropdownEvent onValueChanged
         {
             get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
         }
 
         // The option list lives in the art, which the stand-in has not got: the value is kept as set.
