@@ -20,18 +20,6 @@ namespace UnityEngine
             Engine.Register(this);
         }
 
-        public GameObject(string name, params Type[] components)
-        {
-            this.name = name;
-            bool rect = Array.IndexOf(components, typeof(RectTransform)) >= 0;
-            Engine.AttachTransform(this, rect ? typeof(RectTransform) : typeof(Transform));
-            Engine.Register(this);
-            foreach (Type t in components)
-            {
-                if (t != typeof(RectTransform) && t != typeof(Transform)) AddComponent(t);
-            }
-        }
-
         // For objects built outside the scene (prefab builder, Instantiate, asset bundles): not registered in it.
         internal GameObject(string name, Type transformType, bool asset)
         {
@@ -96,18 +84,6 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c)) return c;
             }
             return null;
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            Engine.CollectComponents(this, typeof(T), includeInactive, list, true);
-            return list.Count > 0 ? (T)(object)list[0] : default(T);
         }
 
         public T[] GetComponentsInChildren<T>()

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine (Unity engine): UnityEngine.Object, the base of every engine object.
-// A destroyed object compares equal to null (overloaded ==, != and bool), as in Unity.
+// A destroyed object compares equal to null (overloaded == and !=), as in Unity.
 using System;
 
 namespace UnityEngine
@@ -32,11 +32,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
-        }
-
         public override bool Equals(object other)
         {
             Object o = other as Object;
@@ -64,11 +59,6 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             Engine.QueueDestroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            Engine.QueueDestroy(obj, t);
         }
 
         public static void DontDestroyOnLoad(Object target)

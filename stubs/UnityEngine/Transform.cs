@@ -58,23 +58,6 @@ namespace UnityEngine
             return m_Children[index];
         }
 
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                if (part.Length == 0) continue;
-                Transform found = null;
-                foreach (Transform c in t.m_Children)
-                {
-                    if (c.gameObject.name == part) { found = c; break; }
-                }
-                if (ReferenceEquals(found, null)) return null;
-                t = found;
-            }
-            return t;
-        }
-
         public IEnumerator GetEnumerator()
         {
             for (int i = 0; i < m_Children.Count; i++) yield return m_Children[i];

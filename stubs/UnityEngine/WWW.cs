@@ -60,11 +60,6 @@ namespace UnityEngine
             get { return m_Done ? m_Bytes : new byte[0]; }
         }
 
-        public string text
-        {
-            get { return m_Done ? System.Text.Encoding.UTF8.GetString(m_Bytes) : ""; }
-        }
-
         public Texture2D texture
         {
             get
