@@ -71,17 +71,14 @@ namespace UnityEngine
         static int s_Width = 1080;
         static int s_Height = 1920;
 
-        // Settable by the host (the stand-in's own setters).
         public static int width
         {
             get { return s_Width; }
-            set { s_Width = value; }
         }
 
         public static int height
         {
             get { return s_Height; }
-            set { s_Height = value; }
         }
 
         public static ScreenOrientation orientation { get; set; }

@@ -61,10 +61,10 @@ namespace UnityEngine
     {
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
-        public float x { get; set; }
-        public float y { get; set; }
-        public float width { get; set; }
-        public float height { get; set; }
+        public float x { get; private set; }
+        public float y { get; private set; }
+        public float width { get; private set; }
+        public float height { get; private set; }
     }
 
     public enum Space
