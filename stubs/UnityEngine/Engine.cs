@@ -17,7 +17,6 @@ namespace UnityEngine
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<Invocation> s_Invokes = new List<Invocation>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
-        static readonly List<KeyValuePair<Object, float>> s_TimedDestroy = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal enum Wait { NextFrame, Seconds, EndOfFrame, On }
@@ -132,7 +131,7 @@ namespace UnityEngine
             foreach (Transform child in go.transform.m_Children.ToArray()) RefreshTree(child.gameObject);
         }
 
-        internal static void CollectComponents(GameObject go, Type type, bool includeInactive, List<Component> list, bool firstOnly)
+        internal static void CollectComponents(GameObject go, Type type, bool includeInactive, List<Component> list)
         {
             if (!includeInactive && !go.activeInHierarchy) return;
             foreach (Component c in go.m_Components)
@@ -140,13 +139,11 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c))
                 {
                     list.Add(c);
-                    if (firstOnly) return;
                 }
             }
             foreach (Transform child in go.transform.m_Children)
             {
-                CollectComponents(child.gameObject, type, includeInactive, list, firstOnly);
-                if (firstOnly && list.Count > 0) return;
+                CollectComponents(child.gameObject, type, includeInactive, list);
             }
         }
 
@@ -393,12 +390,6 @@ namespace UnityEngine
             Host.RaiseTicking();
 
             RunCoroutines(true);
-            for (int i = s_TimedDestroy.Count - 1; i >= 0; i--)
-            {
-                if (s_TimedDestroy[i].Value > Time.s_Time) continue;
-                s_DestroyQueue.Add(s_TimedDestroy[i].Key);
-                s_TimedDestroy.RemoveAt(i);
-            }
             RunDestroys();
             SceneManagement.SceneManager.RunPendingLoads();
             RunDestroys();
@@ -450,11 +441,10 @@ namespace UnityEngine
 
         // ---- destroying ----
 
-        internal static void QueueDestroy(Object obj, float t)
+        internal static void QueueDestroy(Object obj)
         {
             if (ReferenceEquals(obj, null)) return;
-            if (t > 0f) s_TimedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.s_Time + t));
-            else if (!s_DestroyQueue.Exists(o => ReferenceEquals(o, obj))) s_DestroyQueue.Add(obj);
+            if (!s_DestroyQueue.Exists(o => ReferenceEquals(o, obj))) s_DestroyQueue.Add(obj);
         }
 
         static void RunDestroys()
@@ -555,7 +545,6 @@ namespace UnityEngine
             s_Coroutines.Clear();
             s_Invokes.Clear();
             s_DestroyQueue.Clear();
-            s_TimedDestroy.Clear();
             Time.s_Time = 0f;
             Time.s_DeltaTime = 0f;
             Time.s_FrameCount = 0;

@@ -94,7 +94,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<Component> list = new List<Component>();
-            Engine.CollectComponents(this, typeof(T), includeInactive, list, false);
+            Engine.CollectComponents(this, typeof(T), includeInactive, list);
             T[] result = new T[list.Count];
             for (int i = 0; i < list.Count; i++) result[i] = (T)(object)list[i];
             return result;

@@ -58,7 +58,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            Engine.QueueDestroy(obj, 0f);
+            Engine.QueueDestroy(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
