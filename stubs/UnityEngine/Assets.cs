@@ -98,7 +98,6 @@ namespace UnityEngine
     {
         internal static readonly List<AssetBundle> s_Loaded = new List<AssetBundle>();
         readonly Dictionary<string, GameObject> m_Assets = new Dictionary<string, GameObject>();
-        internal byte[] m_Bytes;
 
         public static AssetBundle LoadFromFile(string path)
         {
@@ -108,7 +107,6 @@ namespace UnityEngine
                 return null;
             }
             AssetBundle bundle = new AssetBundle();
-            bundle.m_Bytes = File.ReadAllBytes(path);
             bundle.name = Path.GetFileName(path).ToLower();
             s_Loaded.Add(bundle);
             return bundle;
