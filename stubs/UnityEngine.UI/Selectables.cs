@@ -31,7 +31,6 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick
         {
             get { return m_OnClick; }
-            set { m_OnClick = value; }
         }
     }
 
@@ -45,20 +44,6 @@ namespace UnityEngine.UI
 
         private bool m_IsOn;
         private ToggleGroup m_Group;
-
-        public ToggleGroup group
-        {
-            get { return m_Group; }
-            set
-            {
-                Leave();
-                m_Group = value;
-                if (isActiveAndEnabled)
-                {
-                    Join();
-                }
-            }
-        }
 
         // As in Unity, a toggle belongs to its group while it is active and enabled.
         private void OnEnable()
@@ -120,7 +105,7 @@ namespace UnityEngine.UI
     {
         internal readonly List<Toggle> toggles = new List<Toggle>();
 
-        public bool allowSwitchOff { get; set; }
+        public bool allowSwitchOff { get; }
 
         internal void NotifyToggleOn(Toggle toggle)
         {
@@ -171,7 +156,6 @@ namespace UnityEngine.UI
         public SliderEvent onValueChanged
         {
             get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
         }
 
         public float value
@@ -202,7 +186,6 @@ namespace UnityEngine.UI
         public DropdownEvent onValueChanged
         {
             get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
         }
 
         // The option list lives in the art, which the stand-in has not got: the value is kept as set.
