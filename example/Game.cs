@@ -87,14 +87,9 @@ namespace Example
                     foreach (Scrollbar bar in target.GetComponentsInChildren<Scrollbar>()) bar.value = 0;
                     for (Transform at = target.transform; at != null; at = at.parent)
                     {
-                        bool found = false;
-                        foreach (MonoBehaviour behaviour in at.gameObject.GetComponentsInChildren<MonoBehaviour>())
-                            if (behaviour.gameObject == at.gameObject && behaviour is IEndDragHandler)
-                            {
-                                ((IEndDragHandler)behaviour).OnEndDrag(new PointerEventData());
-                                found = true;
-                            }
-                        if (found) return "";
+                        IEndDragHandler[] handlers = at.gameObject.GetComponents<IEndDragHandler>();
+                        foreach (IEndDragHandler handler in handlers) handler.OnEndDrag(new PointerEventData());
+                        if (handlers.Length > 0) return "";
                     }
                     return "no end-drag handler at " + words[1];
                 case "set":
@@ -105,9 +100,8 @@ namespace Example
                 case "send":
                     // As the native side's UnitySendMessage: a method by name with one string argument.
                     string[] call = rest.Split(new[] { ' ' }, 2);
-                    foreach (MonoBehaviour behaviour in target.GetComponentsInChildren<MonoBehaviour>())
+                    foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
                     {
-                        if (behaviour.gameObject != target) continue;
                         MethodInfo method = behaviour.GetType().GetMethod(call[0], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                         if (method == null) continue;
                         method.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new object[] { call.Length > 1 ? call[1] : "" });
