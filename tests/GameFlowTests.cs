@@ -127,7 +127,7 @@ namespace Tests
             Push(() => Shown("expeditionResultDialog(Clone)"), "{'pid':1027,'result':2,'damage':0,'protect':2}");
             screen = Screen();
             Assert.Contains("expeditionResultDialog(Clone)/ImageResult: <出征成功>", screen);
-            Assert.Contains("MissionInfo/flag1: <出征成功旗子>", screen);
+            Assert.Contains("MissionInfo/MissionBar/flag1: <出征成功旗子>", screen);
 
             // The fairy on seat 5 checks seat 1 and hands the token on.
             Push(() => Shown("fairyNotificationDialog(Clone)"), "{'pid':1028,'index':4,'time':30}");
@@ -139,8 +139,8 @@ namespace Tests
             Mission(2, "2,3,4", 1, 1);
             Mission(3, "0,2", 2, 0);
             screen = Screen();
-            Assert.Contains("MissionInfo/flag2: <出征失败旗帜>", screen);
-            Assert.Contains("MissionInfo/flag3: <出征成功旗子>", screen);
+            Assert.Contains("MissionInfo/MissionBar/flag2: <出征失败旗帜>", screen);
+            Assert.Contains("MissionInfo/MissionBar/flag3: <出征成功旗子>", screen);
             Push(() => Shown("assassinaNotificationDialog(Clone)"), "{'pid':1048,'roles':[{'index':3,'role':3},{'index':4,'role':6}],'time':30}");
             Push(() => Shown("SeatMediators[2]/outFlag"), "{'pid':1030,'index':2}");
 
