@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using com.avalon.constant;
 using com.avalon.entity;
@@ -134,6 +135,24 @@ namespace Tests
             Assert.Equal("", Do("tap _LeaveButton"));
             Assert.NotNull(Server.WaitFor(1038));
             RunUntil(() => Example.Game.Find("Lobby") != null, "back in the lobby");
+        }
+
+        [Fact]
+        public void TheServersLeaveStopsTheGuestsPublishingInAGameSpeech()
+        {
+            EnterRoom(GameRoomReply().Replace(PlayerJson(1, "游客", 4, 7), PlayerJson(1, "游客", 4, 4)));
+            TextWriter log = Console.Error;
+            StringWriter lines = new StringWriter();
+            Console.SetError(lines);
+            try
+            {
+                Server.Push("{\"pid\":1064}");
+                RunUntil(() => lines.ToString().Contains("call stopPublish"), "publishing stopped");
+            }
+            finally
+            {
+                Console.SetError(log);
+            }
         }
 
         [Fact]

@@ -15,9 +15,8 @@ namespace com.avalon.commander
 			try{
 				com.avalon.entity.Account account = com.avalon.entity.App.getAccount (m_AppId);
 				account.stopAllPlay();
-				// Only state 1 publishes, matching one of the states in which JoinRoomCommander
-				// starts publishing.
-				if (account.GetState().Id() == 1) {
+				// States 4, 9 and 1 publish, the states in which JoinRoomCommander starts publishing.
+				if (account.GetState().Id() == 4 || account.GetState().Id() == 9 || account.GetState().Id() == 1) {
 					account.stopPublish();
 				}
 

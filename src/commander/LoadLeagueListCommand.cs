@@ -35,8 +35,7 @@ namespace com.avalon.commander
                     int id = (int)itemJson["id"];
                     string leagueName = itemJson["name"].ToString();
                     string leagueDesc = itemJson["des"].ToString();
-                    // The cast needs createTime to be a JSON long; a smaller number that LitJson
-                    // reads as an int makes this cast throw.
+                    // LitJson reads a small createTime, such as 0, as an int; the long cast takes it too.
                     long createdTime = (long)itemJson["createTime"];
                     bool validate = (bool)itemJson["validate"];
                     int strength = (int)itemJson["shili"];

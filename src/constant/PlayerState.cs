@@ -18,7 +18,7 @@ namespace com.avalon.constant
         public const int HEARASSASSIN = 9; // AbsPlayerState.ASSASSINATE: the red side talking with the assassin (StartAssassinateCommander)
         public const int HEARPLAYER = 9; // AbsPlayerState.ASSASSINATE: the assassin talking with the red side (StartAssassinateCommander)
         public const int MIC_WAIT = 10; // AbsPlayerState.LINE_UP: queued for the mic (PlayerLineUpCommander)
-        public const int WATCHING = 0; // AbsPlayerState.IDLE: the state SeizeSeatCommand leaves the account in, outside a game
+        public const int WATCHING = 0; // AbsPlayerState.IDLE: the state SeizeSeatCommand leaves the displaced player in, outside a game
         public const int EMPTY = 0; // AbsPlayerState.IDLE: the state KickCommand leaves the kicked player in
 
         public static class Speak

@@ -47,6 +47,7 @@ namespace com.avalon.entity
 
         public static void addRoom(string appId, Room room)
         {
+            removeRoom(appId);
             Rooms[appId] = room;
         }
 
@@ -78,6 +79,10 @@ namespace com.avalon.entity
 
         public static void removeRoom(string mAppId)
         {
+            if (Rooms.ContainsKey(mAppId))
+            {
+                Rooms[mAppId].stopTimer();
+            }
             Rooms.Remove(mAppId);
         }
 

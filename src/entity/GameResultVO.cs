@@ -51,11 +51,14 @@ namespace com.avalon.entity
         public bool mvp { get; set; }// MVP
 
         /// <summary>
-        /// Orders items by Index ascending. This never returns 0, even for equal indexes or the
-        /// same item, so sorting gives no stable order for duplicates.
+        /// Orders items by Index ascending; equal indexes compare as 0.
         /// </summary>
         public int CompareTo(PlayerItem playerItem)
         {
+            if (playerItem.Index == Index)
+            {
+                return 0;
+            }
             if (playerItem.Index<Index)
             {
                 return 1;

@@ -46,12 +46,12 @@ namespace com.avalon.entity
         }
 
         /// <summary>
-        /// The page can drop to 0, which makes getBeginIndex negative.
+        /// Stops at page 1.
         /// </summary>
         public void prePage()
         {
 
-            if (currentPage > 0)
+            if (currentPage > 1)
             {
 
                 currentPage--;

@@ -88,6 +88,14 @@ namespace com.avalon.entity
         }
 
         /// <summary>
+        /// Stops the countdown of a room that is replaced or removed, so its timer no longer keeps it alive.
+        /// </summary>
+        public void stopTimer()
+        {
+            _timer.Dispose();
+        }
+
+        /// <summary>
         /// Counts EventTime down by one each second and clamps it at zero, so a value of 3 reads 2,
         /// 1, 0, 0 on later ticks.
         /// </summary>
@@ -151,8 +159,7 @@ namespace com.avalon.entity
         }
 
         /// <summary>
-        /// Matches by id but removes the given instance, so a different object with the same id
-        /// leaves the list unchanged.
+        /// Matches by id and removes the seated instance, which may be another object than the given one.
         /// </summary>
         public void removePresent(Player player)
         {
@@ -160,7 +167,7 @@ namespace com.avalon.entity
             {
                 if (p.Id == player.Id)
                 {
-                    _presents.Remove(player);
+                    _presents.Remove(p);
                     return;
                 }
             }
@@ -455,7 +462,7 @@ namespace com.avalon.entity
         }
 
         /// <summary>
-        /// Matches by id but removes the given instance.
+        /// Matches by id and removes the queued instance.
         /// </summary>
         public void removeMicQueue(Player player)
         {
@@ -463,7 +470,7 @@ namespace com.avalon.entity
             {
                 if (player.Id == p.Id)
                 {
-                    _micQueue.Remove(player);
+                    _micQueue.Remove(p);
                     return;
                 }
             }

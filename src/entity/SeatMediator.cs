@@ -1062,6 +1062,7 @@ namespace com.avalon.entity
             showTag(false);
             showCheck(false);
             showOutFlag(false);
+            showOnline(false);
             tagItem.Tag = Role.NONE;
             showMemberFrame(false);
         }

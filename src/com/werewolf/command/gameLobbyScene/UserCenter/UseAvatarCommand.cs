@@ -18,9 +18,12 @@ namespace com.werewolf.command.gameLobbyScene.UserCenter
                 Account account = App.getAccount(m_AppId);
                 JsonPacket p = notification.Body as JsonPacket;
                 int code = p.GetInt(Constants.CODE);
-                account.Avatar.ItemId = p.GetInt("itemId");
-                account.Avatar.InUse = true;
-                account.Avatar.FileName = p.GetString("fileName");
+                if (code == AvalonConstants.SUCCESS)
+                {
+                    account.Avatar.ItemId = p.GetInt("itemId");
+                    account.Avatar.InUse = true;
+                    account.Avatar.FileName = p.GetString("fileName");
+                }
 
                 GameEvent evt = new GameEvent(code);
                 SendNotification(AvalonConstants.ON_USE_AVATAR, evt);
