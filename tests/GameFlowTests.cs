@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using com.avalon.constant;
 using com.avalon.entity;
+using com.game.utils;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -167,7 +169,12 @@ namespace Tests
             EnterRoom(true);
             Push(() => Shown("GameStartDialog(Clone)"), "{'pid':1004,'time':15,'enableSelectRole':true}");
             Assert.False(Shown("selectRoleDialog(Clone)"));
+            // The game start sound ends while the app is paused; the countdown after the pause still plays.
+            Loom.getInstance().pause = true;
+            Frames(40);
+            Loom.getInstance().pause = false;
             RunUntil(() => !Shown("GameStartDialog(Clone)"), "the notice closes by itself");
+            RunUntil(() => Example.Game.Find("BaseAudioSource").GetComponent<AudioSource>().clip.name == "倒计时", "the countdown sound");
         }
 
         [Fact]

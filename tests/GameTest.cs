@@ -34,6 +34,8 @@ namespace Tests
             Clear();
             // The gift list is a process-wide singleton filled at start; each run starts without one.
             typeof(GiftListCtrl).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // So is the sound queue, registered at start.
+            typeof(com.avalon.gameRoomScene.SoundManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Application.dataPath = Path.Combine(Root, "Assets");
             // LoginMediator reads the guest code relative to the working directory, as the example runs from the checkout.
             Directory.SetCurrentDirectory(Root);
@@ -87,6 +89,7 @@ namespace Tests
         void Clear()
         {
             Loom.getInstance().Update();
+            Loom.getInstance().pause = false;
             Host.Reset();
             PureMVC.Patterns.Facade.RemoveCore(App.APP_ID);
             App.removeAccount(App.APP_ID);

@@ -45,6 +45,8 @@ namespace com.avalon.gameRoomScene
 
         private MonoBehaviour monoBehaviour;
         private bool isPlaying = false;
+        // Counts stopSound calls, so a wait started before a stop no longer advances the queue.
+        private int stopCount;
 
         private static SoundManager instance;
         private Dictionary<string,AudioClip> _audioClips;
@@ -152,15 +154,15 @@ namespace com.avalon.gameRoomScene
         }
 
         /// <summary>
-        /// Takes the head of the queue. If the queue is empty it clears isPlaying so the next play
-        /// call restarts the chain.
+        /// Takes the head of the queue. If the queue is empty, or the game is paused, it clears
+        /// isPlaying so the next play call restarts the chain.
         /// </summary>
         private void playSound()
         {
-            // When paused it returns without clearing isPlaying, so the queue stalls: later play
-            // calls see isPlaying still true and only add to the queue.
+            // When paused it stops the chain; the clips still queued play from the next play call.
             if (Loom.getInstance().pause)
             {
+                isPlaying = false;
                 return;
             }
             if (playList.Count > 0)
@@ -172,7 +174,14 @@ namespace com.avalon.gameRoomScene
                 audioSource.Play();
                 // The wait uses the clip length and not the AudioSource state, so stopping the
                 // source early does not shorten the wait.
-                monoBehaviour.StartCoroutine(haveNextMusic(audioSource.clip.length, playSound));
+                int chain = stopCount;
+                monoBehaviour.StartCoroutine(haveNextMusic(audioSource.clip.length, () =>
+                {
+                    if (chain == stopCount)
+                    {
+                        playSound();
+                    }
+                }));
                 return;
             }
 
@@ -400,12 +409,13 @@ namespace com.avalon.gameRoomScene
         }
 
         /// <summary>
-        /// Clears the queue and the flag. A wait already running will still call playSound, which
-        /// then finds the queue empty, or new clips if any were added.
+        /// Clears the queue and the flag. A wait already running ends without calling playSound, so
+        /// the next play call starts the only chain.
         /// </summary>
         public void stopSound()
         {
             audioSource.Stop();
+            stopCount++;
             isPlaying = false;
             playList.Clear();
         }
