@@ -107,8 +107,8 @@ namespace Tests
         }
 
         // The gift list asked for at start (156) has each gift's bundle fetched and recorded in the database on a
-        // thread of the client's that brings the process down if the server or the folder has gone: both stay until
-        // the bundles are recorded (ten seconds at most).
+        // thread of the client's that brings the process down if the database's folder has gone: the server and the
+        // folder stay until the bundles are recorded (ten seconds at most).
         void GiftsFetched()
         {
             Stopwatch clock = Stopwatch.StartNew();

@@ -493,14 +493,24 @@ namespace Tests
         [Fact]
         public void SendAGiftWithItsAnimation()
         {
-            Server.SetReply(156, "[{\"pid\":156,\"code\":0,\"list\":[{\"id\":7,\"fileName\":\"rose\",\"prize\":5,\"cost\":10,\"charm\":2,"
-                + "\"version\":1,\"validate\":true,\"name\":\"玫瑰\",\"type\":1}]}]");
+            string rose = "{\"id\":7,\"fileName\":\"rose\",\"prize\":5,\"cost\":10,\"charm\":2,\"version\":1,\"validate\":true,\"name\":\"玫瑰\",\"type\":1}";
+            Server.SetReply(156, "[{\"pid\":156,\"code\":0,\"list\":[" + rose + "]}]");
             Server.SetReply(1063, "[{\"pid\":1063,\"code\":0,\"buffId\":7,\"player1\":2,\"player2\":1}]");
             ProfileReplies();
             EnterRoom(RoomReply());
             // B19: the gift's bundle is downloaded where it is read.
             RunUntil(() => GiftListCtrl.GetInstance().GetGift(7).StatusIsValid(), "gift bundle downloaded");
-            Assert.True(File.Exists(Config.persistentDataPath + "/AssetBundle/Gift/rose"));
+            string bundle = Config.persistentDataPath + "/AssetBundle/Gift/rose";
+            Assert.True(File.Exists(bundle));
+            // Version 2 of the bundle replaces a longer file whole; a bundle the host lacks ends as a failed download.
+            File.AppendAllText(bundle, "left over from version 1");
+            rose = rose.Replace("\"version\":1", "\"version\":2");
+            Server.Push("{\"pid\":156,\"code\":0,\"list\":[" + rose + "," + rose.Replace("\"id\":7", "\"id\":8").Replace("rose", "lily") + "]}");
+            RunUntil(() => GiftListCtrl.GetInstance().GetGift(8) != null && GiftListCtrl.GetInstance().GetGift(8).IsLoaded
+                && GiftListCtrl.GetInstance().GetGift(7).CurrentVersionNum() == 2, "bundle updated");
+            Assert.Equal(File.ReadAllBytes(Path.Combine(Root, "Assets/StaticHost/view/buff/AssetBundle/pc/rose")), File.ReadAllBytes(bundle));
+            Server.Push("{\"pid\":156,\"code\":0,\"list\":[" + rose + "]}");
+            RunUntil(() => GiftListCtrl.GetInstance().GetGift(8) == null, "list without the failed gift");
             App.getAccount(App.APP_ID).Diamonds = 30;
             OpenProfileOfSeat(0);
             Assert.Equal("", Do("tap BtnGift"));

@@ -28,25 +28,35 @@ namespace com.avalon.platform.utils
                 request.KeepAlive = true;
                 request.SendChunked = false;
                 request.Timeout = 10000;
-                if (request.GetResponse() != null)
+                try
                 {
-                    byteLength = (int)request.GetResponse().ContentLength;
-                    Stream sr = request.GetResponse().GetResponseStream();
-                    Stream sw = new FileStream(dir, FileMode.OpenOrCreate, FileAccess.Write);
-                    byte[] buff = new byte[512];
-                    int c = 0; //实际读取的字节数  
-                    while ((c = sr.Read(buff, 0, buff.Length)) > 0)
+                    WebResponse response = request.GetResponse();
+                    if (response != null)
                     {
-                        downloadedByteLength += c;
+                        byteLength = (int)response.ContentLength;
+                        using (response)
+                        using (Stream sr = response.GetResponseStream())
+                        using (Stream sw = new FileStream(dir, FileMode.Create, FileAccess.Write))
+                        {
+                            byte[] buff = new byte[512];
+                            int c = 0; //实际读取的字节数  
+                            while ((c = sr.Read(buff, 0, buff.Length)) > 0)
+                            {
+                                downloadedByteLength += c;
 
-                        sw.Write(buff, 0, c);
+                                sw.Write(buff, 0, c);
+                            }
+                        }
+                        DownloadedCallback(GiftId, true);
                     }
-                    sw.Close();
-                    sr.Close();
-                    DownloadedCallback(GiftId, true);
+                    else
+                    {
+                        DownloadedCallback(GiftId, false);
+                    }
                 }
-                else
+                catch (Exception e) when (e is WebException || e is IOException)
                 {
+                    // An error status, a timeout or a failed read or write is a failed download.
                     DownloadedCallback(GiftId, false);
                 }
             });
