@@ -23,16 +23,16 @@ namespace com.avalon.utils
         public static void ChangeImageAlpha(RawImage rawImage,int value=255)
         {
             Color changedColor = rawImage.color;
-            // Color channels range from 0 to 1, so the default 255 and any value of 1 or more give
-            // full opacity.
-            changedColor.a = value;
+            // Color channels range from 0 to 1, so the value, from 0 to 255, is scaled down; the
+            // default 255 gives full opacity.
+            changedColor.a = value / 255f;
             rawImage.color = changedColor;
         }
 
         public static void ChangeImageAlpha(Image image, int value = 255)
         {
             Color changedColor = image.color;
-            changedColor.a = value;
+            changedColor.a = value / 255f;
             image.color = changedColor;
         }
 

@@ -58,8 +58,8 @@ namespace com.avalon.utils
                     {
                         SqliteHelp.insertSmallAvatar(Url, small);
                     }
-                    www.Dispose();
                 }
+                www.Dispose();
             }
             
             // The handler is always called, even after a failed download.
@@ -91,6 +91,7 @@ namespace com.avalon.utils
                     catch (Exception ex)
                     {
                         Debug.Log(ex);
+                        throw;
                     }
                 }
             }

@@ -34,11 +34,11 @@ namespace com.avalon.platform.utils
         
         public static int readDeclarationValue()
         {
-            // Returns 1 whenever a declaration row exists, whatever value was written, including
-            // "0".
-            if (readConfig("declaration")!=null)
+            // Returns the value written, or 0 when no declaration row exists.
+            string value = readConfig("declaration");
+            if (value!=null)
             {
-                return 1;
+                return int.Parse(value);
             }
             return 0;
         }
