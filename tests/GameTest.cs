@@ -34,6 +34,8 @@ namespace Tests
             Clear();
             // The gift list is a process-wide singleton filled at start; each run starts without one.
             typeof(GiftListCtrl).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // So is the sound queue, registered at start.
+            typeof(com.avalon.gameRoomScene.SoundManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Application.dataPath = Path.Combine(Root, "Assets");
             // LoginMediator reads the guest code relative to the working directory, as the example runs from the checkout.
             Directory.SetCurrentDirectory(Root);
@@ -87,6 +89,7 @@ namespace Tests
         void Clear()
         {
             Loom.getInstance().Update();
+            Loom.getInstance().pause = false;
             Host.Reset();
             PureMVC.Patterns.Facade.RemoveCore(App.APP_ID);
             App.removeAccount(App.APP_ID);
@@ -104,8 +107,8 @@ namespace Tests
         }
 
         // The gift list asked for at start (156) has each gift's bundle fetched and recorded in the database on a
-        // thread of the client's that brings the process down if the server or the folder has gone: both stay until
-        // the bundles are recorded (ten seconds at most).
+        // thread of the client's that brings the process down if the database's folder has gone: the server and the
+        // folder stay until the bundles are recorded (ten seconds at most).
         void GiftsFetched()
         {
             Stopwatch clock = Stopwatch.StartNew();
