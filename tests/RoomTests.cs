@@ -230,6 +230,15 @@ namespace Tests
             Server.SetReply(1062, "[{\"pid\":1062,\"code\":0,\"index\":4,\"time\":30}]");
             EnterRoom(GameRoomReply());
             Assert.Null(Example.Game.Find("GuoMaiButton"));
+            // Player 2 stops speaking while his costume is still downloading: the late load shows nothing and throws nothing.
+            StringWriter log = new StringWriter();
+            TextWriter stderr = System.Console.Error;
+            System.Console.SetError(log);
+            Server.Push("{\"pid\":1016,\"playerId\":2,\"time\":60}");
+            Server.Push("{\"pid\":1017,\"playerId\":2}");
+            RunUntil(() => File.Exists(App.getRoom(App.APP_ID).findPlayerFromPresentByIndex(0).Avatar.AssetBundlePath()), "costume downloaded");
+            System.Console.SetError(stderr);
+            Assert.DoesNotContain("NullReferenceException", log.ToString());
             Server.Push("{\"pid\":1016,\"playerId\":1,\"time\":60}");
             RunUntil(() => Example.Game.Find("GuoMaiButton") != null, "my turn");
 

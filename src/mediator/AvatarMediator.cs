@@ -77,8 +77,8 @@ namespace com.avalon.mediator
 
         private void OnloadAssetbundle()
         {
-            // If hideAvatar has run before the load finishes, _player is null here and this
-            // throws.
+            // If hideAvatar has run before the load finishes, _player is null and nothing is shown.
+            if (_player == null) return;
             CommonMediatorMethods.ShowSkin(_player.Avatar, Content,0.4f);
         }
 
