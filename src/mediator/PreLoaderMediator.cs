@@ -198,9 +198,8 @@ namespace com.avalon.mediator
         }
 
         /// <summary>
-        /// Checks Config.LOADED every frame. The flag is never reset here, so once it is true,
-        /// every later frame clears dialogs and starts another async load of the login scene until
-        /// this object is destroyed.
+        /// Checks Config.LOADED every frame. Once it is true, dialogs are cleared and the login scene
+        /// load starts once: this behaviour then disables itself.
         /// </summary>
         void Update()
         {
@@ -211,6 +210,7 @@ namespace com.avalon.mediator
                 // Async loading keeps this scene drawing while the login scene loads. It is only
                 // called once Config.LOADED is true.
                 SceneManager.LoadSceneAsync(SceneName.LOGIN_SCENE);
+                enabled = false;
             }
         }
 
