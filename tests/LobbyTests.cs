@@ -163,6 +163,10 @@ namespace Tests
             Until("shili: \"1200\"");
             Assert.Equal("", Do("drag rankDialog(Clone)"));
             Assert.Contains("\"page\":1", Sent(61));
+            // Back to the league tab from another: the list starts again at its first page.
+            Toggle("toggleScore");
+            Toggle("toggleLeague");
+            Assert.Contains("\"page\":0", Sent(61));
 
             Toggle("history");
             Until("des: \"蓝方胜\"");

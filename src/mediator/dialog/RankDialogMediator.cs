@@ -37,6 +37,11 @@ namespace com.avalon.mediator.dialog
 		/// chosen, and it keeps counting across league pages.
 		/// </summary>
 		int i = 1;
+		/// <summary>
+		/// The tab whose list was last asked for: the order codes 0 to 2, or 3 for the league tab.
+		/// A reply for another tab is dropped.
+		/// </summary>
+		int tab;
 		public override void OnRegister ()
 		{
 		    _pagination = new Pagination(LeagueListPageSize);
@@ -72,6 +77,7 @@ namespace com.avalon.mediator.dialog
                 if (arg0)
                 {
                     i = 1;
+                    _pagination = new Pagination(LeagueListPageSize);
                     loadLeagueRank();
                 }
             });
@@ -89,7 +95,7 @@ namespace com.avalon.mediator.dialog
 	    /// <summary>
 	    /// Paging only applies to the league tab. A scrollbar value of 0 means the list was dragged
 	    /// to the bottom. The page is advanced first, and a request is only sent while it stays
-	    /// below the max page. The page is never reset when switching tabs.
+	    /// below the max page. Choosing the league tab starts again from the first page.
 	    /// </summary>
 	    public void OnEndDrag(PointerEventData eventData)
 	    {
@@ -113,7 +119,7 @@ namespace com.avalon.mediator.dialog
         private void onLoadRank(INotification notification)
 		{
 			GameEvent ge = (GameEvent)notification.Body;
-		    if (ge.GetCode() == 0)
+		    if (ge.GetCode() == 0 && ge.getData<int>("order") == tab)
 			{
 				List<PlayerOrderVO> list = ge.getData<List<PlayerOrderVO>>("list");
 				int order = ge.getData<int>("order");
@@ -134,6 +140,7 @@ namespace com.avalon.mediator.dialog
         private void onLoadLeagueRank(INotification notification)
         {
             GameEvent ge = notification.Body as GameEvent;
+            if (tab != 3) return;
             List<LeagueItemVO> list = ge.getData<List<LeagueItemVO>>("list");
             int count = ge.getData<int>("totalCount");
             // The total count must be set before the next drag, because getMaxPage is derived from
@@ -152,7 +159,7 @@ namespace com.avalon.mediator.dialog
 			{
 				GameObject obj = Instantiate (PrefabCharm);
 				obj.transform.SetParent (ContentPanel.transform);
-				obj.transform.localScale = Vector2.one;
+				obj.transform.localScale = Vector3.one;
 				RankCharmItem rci = obj.GetComponent<RankCharmItem> ();
 				rci.order = i;
 			    rci.SetItem(item);
@@ -167,7 +174,7 @@ namespace com.avalon.mediator.dialog
 		    {
 		        GameObject obj = Instantiate(PrefabScore);
 		        obj.transform.SetParent(ContentPanel.transform);
-		        obj.transform.localScale = Vector2.one;
+		        obj.transform.localScale = Vector3.one;
 		        RankShiliItem rci = obj.GetComponent<RankShiliItem>();
 		        rci.order = i;
 		        rci.SetItem(item);
@@ -182,7 +189,7 @@ namespace com.avalon.mediator.dialog
 			{
 				GameObject obj = Instantiate (PrefabWealth);
 				obj.transform.SetParent (ContentPanel.transform);
-				obj.transform.localScale = Vector2.one;
+				obj.transform.localScale = Vector3.one;
 				RankWealthItem rci = obj.GetComponent<RankWealthItem> ();
 				rci.order = i;
 			    rci.SetItem(item);
@@ -197,7 +204,7 @@ namespace com.avalon.mediator.dialog
             {
                 GameObject obj = Instantiate(PrefabLeague);
                 obj.transform.SetParent(ContentPanel.transform);
-                obj.transform.localScale = Vector2.one;
+                obj.transform.localScale = Vector3.one;
                 var rci = obj.GetComponent<RankLeagueItem>();
                 rci.order = i;
                 rci.SetItem(item);
@@ -208,12 +215,13 @@ namespace com.avalon.mediator.dialog
 
 
         /// <summary>
-        /// The panel is cleared when the request goes out, so rows from the previous tab never mix
-        /// with the reply.
+        /// The panel is cleared when the request goes out, and a late reply of the previous tab is
+        /// dropped, so rows from the previous tab never mix with the reply.
         /// </summary>
         private void loadRank(int order)
         {
             CommonMediatorMethods.DeleteAllChildren(ContentPanel);
+            tab = order;
 
             var proxy = FacadeInstance.RetrieveProxy(typeof(AvalonProxy).ToString()) as AvalonProxy;
             proxy.getOrder(order);
@@ -226,6 +234,7 @@ namespace com.avalon.mediator.dialog
         private void loadLeagueRank()
         {
             CommonMediatorMethods.DeleteAllChildren(ContentPanel);
+            tab = 3;
             RetrieveProxy().listLeague(LeagueListPageSize,_pagination.getCurrentPage());
         }
 	}
