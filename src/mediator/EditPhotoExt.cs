@@ -55,9 +55,9 @@ namespace com.avalon.mediator
             Vector3 frameCenter = RectTransformUtility.WorldToScreenPoint(Camera.main, frame.transform.position);
             Debug.Log(frameCenter);
             var texture2D = new Texture2D(width, height, TextureFormat.RGB24, false);
-            // The rectangle starts at the frame's screen position, and its size comes from the
+            // The rectangle is centred on the frame's screen position, and its size comes from the
             // frame's rect units, not screen pixels.
-            texture2D.ReadPixels(new Rect(frameCenter.x, frameCenter.y, width, height), 0, 0);
+            texture2D.ReadPixels(new Rect(frameCenter.x - width / 2f, frameCenter.y - height / 2f, width, height), 0, 0);
             texture2D.Apply();
             // The callback receives the texture before the dialog is removed.
             callback(texture2D);
