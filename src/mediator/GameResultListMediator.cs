@@ -52,7 +52,7 @@ namespace com.avalon.mediator
                 item.show();
                 // Parented after instantiation, so the scale is reset to one below.
                 obj.transform.SetParent(Content.transform);
-                obj.transform.localScale = Vector2.one;
+                obj.transform.localScale = Vector3.one;
             }
         }
     }

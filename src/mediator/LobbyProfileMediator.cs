@@ -102,9 +102,9 @@ namespace com.avalon.mediator
             var rectTransform = go.GetComponent<RectTransform>();
             rectTransform.offsetMin = new Vector2(0, 0);
             rectTransform.offsetMax = new Vector2(0, 0);
-            // Sets localPosition to (1,1) after the offsets, which moves the panel one unit from
-            // where zero offsets put it.
-            rectTransform.localPosition = Vector2.one;
+            // Sets localPosition to (0,0) after the offsets: where the zero offsets put a centred
+            // panel, at depth 0.
+            rectTransform.localPosition = Vector2.zero;
         }
     }
 }

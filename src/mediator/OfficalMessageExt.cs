@@ -67,7 +67,7 @@ namespace com.avalon.mediator
 					OfficalMessageItemExt item = obj.GetComponent<OfficalMessageItemExt>();
 					obj.transform.SetParent(ContentPanel.transform);
                          
-					obj.transform.localScale = Vector2.one;
+					obj.transform.localScale = Vector3.one;
 					
 					item.SetItem(p);
 				}

@@ -32,11 +32,10 @@ namespace com.avalon.mediator
         {
             int heightRes = Screen.height;
             int widhRes = Screen.width;
-            // Integer division, so the result is a whole number before it is compared; 1920 / 1080
-            // gives 1, not 1.78.
-            float rate = heightRes / widhRes;
+            // Height over width: 1920 / 1080 gives 1.78.
+            float rate = (float)heightRes / widhRes;
 
-            // On screens taken as not taller than 16:9, the seat layout is shrunk to 70 percent.
+            // On screens shorter than 16:9, such as 4:3 tablets, the seat layout is shrunk to 70 percent.
             if (rate <= 1.77f)
             {
                 float v = 0.7f;

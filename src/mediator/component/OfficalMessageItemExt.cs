@@ -29,9 +29,8 @@ namespace com.avalon.mediator.component
         {
             _mi = mi;
             TxtNickname.text = _mi.FromPlayerNickname;
-            // The "hh" format is a 12-hour clock with no AM/PM marker, so 14:05 is shown as
-            // "02:05".
-            TxtDate.text = DateUtils.GetDateTime(_mi.CreateTime).ToString("yyyy/MM/dd hh:mm:ss");
+            // A 24-hour clock, so 14:05 is shown as "14:05".
+            TxtDate.text = DateUtils.GetDateTime(_mi.CreateTime).ToString("yyyy/MM/dd HH:mm:ss");
             TxtMessage.text = _mi.Content;
             Player player = new Player();
             player.Id = _mi.FromPlayer;

@@ -26,15 +26,15 @@ namespace com.avalon.mediator.component
         {
         }
         /// <summary>
-        /// A later call overwrites _player and isSmall before earlier loads finish, so any pending
-        /// callback uses the latest mode.
+        /// A later call overwrites _player and isSmall before earlier loads finish; an earlier load
+        /// finishing later is dropped, so the latest player's image stays.
         /// </summary>
         public void loadHeadImageWithCache(bool small,Player player)
         {
             this._player = player;
             isSmall = small;
             StartCoroutine(ImageLoader.LoadImage(isSmall, _player.Head, _player.PersistentHeadDataPath,
-                completeHandler
+                texture => { if (_player == player) completeHandler(texture); }
                 ));
         }
         

@@ -55,15 +55,16 @@ namespace com.avalon.mediator.dialog.com.avalon.mediator.dialog
             {
                 return;
             }
-            // A zero or negative id clears the field and leaves the history already shown
-            // untouched.
-            if (int.Parse(IFPlayer.text) <= 0)
+            // A zero, negative or unreadable id clears the field and leaves the history already
+            // shown untouched.
+            int id;
+            if (!int.TryParse(IFPlayer.text, out id) || id <= 0)
             {
                 IFPlayer.text = "";
                 return;
             }
 
-            playerId = int.Parse(IFPlayer.text);
+            playerId = id;
             // Old rows are removed and pagination restarts, so the new player's history is not
             // appended below the previous player's rows.
             CommonMediatorMethods.DeleteAllChildren(Grid);
@@ -79,20 +80,20 @@ namespace com.avalon.mediator.dialog.com.avalon.mediator.dialog
             {
                 return;
             }
-            var coin = int.Parse(IFCoin.text);
-            if (coin <= 0)
+            int coin;
+            if (!int.TryParse(IFCoin.text, out coin) || coin <= 0)
             {
                 return;
             }
 
-            // Both the amount and the target id must be positive before anything is sent. An empty
-            // field aborts quietly with no hint.
+            // Both the amount and the target id must be positive numbers before anything is sent. An
+            // empty or unreadable field aborts quietly with no hint.
             if (IFPlayer.text.IsNullOrEmpty())
             {
                 return;
             }
-            var player = int.Parse(IFPlayer.text);
-            if (player <= 0)
+            int player;
+            if (!int.TryParse(IFPlayer.text, out player) || player <= 0)
             {
                 return;
             }
