@@ -17,6 +17,11 @@ namespace UnityEngine.Events
             calls.Add(call);
         }
 
+        public void RemoveAllListeners()
+        {
+            calls.Clear();
+        }
+
         public void Invoke()
         {
             // A listener may add or remove listeners while it runs.

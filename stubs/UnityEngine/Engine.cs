@@ -232,6 +232,11 @@ namespace UnityEngine
             s_Invokes.RemoveAll(i => ReferenceEquals(i.owner, mb));
         }
 
+        internal static void CancelInvoke(MonoBehaviour mb, string method)
+        {
+            s_Invokes.RemoveAll(i => ReferenceEquals(i.owner, mb) && i.method == method);
+        }
+
         static void RunInvokes()
         {
             List<Invocation> due = s_Invokes.FindAll(i => i.due <= Time.s_Time);

@@ -33,8 +33,8 @@ namespace com.avalon.mediator.component
         {
             gameObject.SetActive(true);
             text.text = Message;
-            // Each call queues a separate hide. A new message shown soon after an earlier one can
-            // be hidden before its full three seconds.
+            // A new message cancels the earlier one's pending hide, so each shows its full three seconds.
+            CancelInvoke("hideMessage");
             Invoke("hideMessage", 3);
         }
 

@@ -216,6 +216,7 @@ namespace com.avalon.mediator.component
         /// </summary>
         private void BindBtnListener(int type)
         {
+            BtnGet.onClick.RemoveAllListeners();
             BtnGet.onClick.AddListener(() =>
             {
                 var avalonProxy = FacadeInstance.RetrieveProxy(typeof(AvalonProxy).ToString()) as AvalonProxy;
