@@ -46,6 +46,8 @@ namespace com.avalon.entity
 
         private int eventTime;
 
+        private readonly object eventTimeLock = new object();
+
         private List<Checker> _checkers;
 
         private string appId;
@@ -70,7 +72,7 @@ namespace com.avalon.entity
         public int EventTime
         {
             get { return eventTime; }
-            set { eventTime = value; }
+            set { lock (eventTimeLock) { eventTime = value; } }
         }
 
         public Player Fairy
@@ -101,12 +103,17 @@ namespace com.avalon.entity
         /// </summary>
         private void Timer_TimesUp(object sender, ElapsedEventArgs e)
         {
-            if (EventTime <= 0)
+            // The main thread may set EventTime for a new phase meanwhile; the lock keeps the
+            // countdown from writing back the old value less one over it.
+            lock (eventTimeLock)
             {
-                EventTime = 0;
-                return;
+                if (EventTime <= 0)
+                {
+                    EventTime = 0;
+                    return;
+                }
+                EventTime = EventTime - 1;
             }
-            EventTime = EventTime - 1;
         }
 
         /// <summary>

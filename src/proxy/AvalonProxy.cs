@@ -46,8 +46,8 @@ namespace com.avalon.proxy
     }
 
     /// <summary>
-    /// Socket errors are only formatted here, while any other exception is written to the Unity
-    /// log. Neither branch notifies observers or reconnects.
+    /// Socket errors, with their error code, and any other exception are written to the Unity log.
+    /// Neither branch notifies observers or reconnects.
     /// </summary>
     protected override void client_ErrorReceived(object sender, NetSockErrorReceivedEventArgs e)
     {
@@ -55,7 +55,7 @@ namespace com.avalon.proxy
       {
         System.Net.Sockets.SocketException exception = (System.Net.Sockets.SocketException)e.Exception;
         String err = "Error: " + e.Function + " - " + exception.SocketErrorCode + "\r\n" + exception.ToString();
-        String.Format(err);
+        Debug.Log(err);
       }
       else
       {
