@@ -68,6 +68,23 @@ namespace Tests
             }
         }
 
+        /// <summary>Runs the steps with the log (standard error) going to the writer they get; returns what was logged.</summary>
+        protected static string Logged(Action<StringWriter> steps)
+        {
+            TextWriter stderr = Console.Error;
+            StringWriter log = new StringWriter();
+            Console.SetError(log);
+            try
+            {
+                steps(log);
+            }
+            finally
+            {
+                Console.SetError(stderr);
+            }
+            return log.ToString();
+        }
+
         protected void Frames(int count)
         {
             for (int i = 0; i < count; i++) Host.RunFrame();

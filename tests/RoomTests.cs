@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using com.avalon.constant;
 using com.avalon.entity;
@@ -141,18 +140,11 @@ namespace Tests
         public void TheServersLeaveStopsTheGuestsPublishingInAGameSpeech()
         {
             EnterRoom(GameRoomReply().Replace(PlayerJson(1, "游客", 4, 7), PlayerJson(1, "游客", 4, 4)));
-            TextWriter log = Console.Error;
-            StringWriter lines = new StringWriter();
-            Console.SetError(lines);
-            try
+            Logged(log =>
             {
                 Server.Push("{\"pid\":1064}");
-                RunUntil(() => lines.ToString().Contains("call stopPublish"), "publishing stopped");
-            }
-            finally
-            {
-                Console.SetError(log);
-            }
+                RunUntil(() => log.ToString().Contains("call stopPublish"), "publishing stopped");
+            });
         }
 
         [Fact]
@@ -250,14 +242,12 @@ namespace Tests
             EnterRoom(GameRoomReply());
             Assert.Null(Example.Game.Find("GuoMaiButton"));
             // Player 2 stops speaking while his costume is still downloading: the late load shows nothing and throws nothing.
-            StringWriter log = new StringWriter();
-            TextWriter stderr = System.Console.Error;
-            System.Console.SetError(log);
-            Server.Push("{\"pid\":1016,\"playerId\":2,\"time\":60}");
-            Server.Push("{\"pid\":1017,\"playerId\":2}");
-            RunUntil(() => File.Exists(App.getRoom(App.APP_ID).findPlayerFromPresentByIndex(0).Avatar.AssetBundlePath()), "costume downloaded");
-            System.Console.SetError(stderr);
-            Assert.DoesNotContain("NullReferenceException", log.ToString());
+            Assert.DoesNotContain("NullReferenceException", Logged(log =>
+            {
+                Server.Push("{\"pid\":1016,\"playerId\":2,\"time\":60}");
+                Server.Push("{\"pid\":1017,\"playerId\":2}");
+                RunUntil(() => File.Exists(App.getRoom(App.APP_ID).findPlayerFromPresentByIndex(0).Avatar.AssetBundlePath()), "costume downloaded");
+            }));
             Server.Push("{\"pid\":1016,\"playerId\":1,\"time\":60}");
             RunUntil(() => Example.Game.Find("GuoMaiButton") != null, "my turn");
 
