@@ -69,7 +69,7 @@ namespace Tests
         [Fact]
         public void ALockedRoomAsksThePasswordAndTheFailingCodesGiveTheirHints()
         {
-            // B29: the guest has no league and the room is no league room; he must still be asked.
+            // The guest has no league and the room is no league room; he must still be asked.
             Server.SetReply(1057, "[{\"pid\":1057,\"roomList\":[{\"id\":105,\"name\":\"密室\",\"state\":0,\"level\":1,\"currentCount\":1,"
                 + "\"des\":\"\",\"password\":\"abc\",\"league\":0,\"maxPlayerCount\":10}]}]");
             Server.SetReply(1002, "[{\"pid\":1002,\"code\":2}]");
@@ -266,7 +266,7 @@ namespace Tests
             Assert.True(App.getAccount(App.APP_ID).IsMute);
             Assert.NotNull(Example.Game.Find("SpeakInGameButton/DeselectImage"));
 
-            // B22: the end-turn button sends in the speaking turn.
+            // The end-turn button sends in the speaking turn.
             Assert.Equal("", Do("tap GuoMaiButton"));
             Assert.NotNull(Server.WaitFor(1017));
             Server.Push("{\"pid\":1017,\"playerId\":1}");
@@ -282,7 +282,7 @@ namespace Tests
             Assert.Equal("", Do("key 大家好"));
             Frames(1);
             Assert.Contains("\"msg\":\"大家好\"", Server.WaitFor(1024));
-            // B31: a spectator's line shows in the talk area.
+            // A spectator's line shows in the talk area.
             RunUntil(() => Screen().Contains("SystemMessageText(Clone)/message: \"大家好\""), "my line");
             Assert.Contains("SystemMessageText(Clone)/TxtIndex: \"观众\"", Screen());
 
@@ -418,7 +418,7 @@ namespace Tests
             Assert.Contains("\"index\":1", Server.WaitFor(1020));
             RunUntil(() => Screen().Contains("SeatMediators[1]/nickname: \"点击上座\""), "seat freed");
             Assert.Contains("\"玩家三被游客抱上树\"", Screen());
-            // B17: the displaced player leaves the seats and only he becomes a viewer.
+            // The displaced player leaves the seats and only he becomes a viewer.
             Room room = App.getRoom(App.APP_ID);
             Assert.Null(room.findPlayerFromPresentById(3));
             Assert.NotNull(room.findPlayerFromViewer(3));
@@ -492,7 +492,7 @@ namespace Tests
                 RunUntil(() => Screen().Contains(hints[i]), hints[i]);
             }
 
-            // B10: player 3 asks; the answer goes out and its reply has a command.
+            // Player 3 asks; the answer goes out and its reply has a command.
             Server.SetReply(126, "[{\"pid\":126,\"code\":0,\"id\":55}]");
             Server.Push("{\"pid\":1065,\"code\":0,\"playerId\":3,\"id\":55,\"nickname\":\"玩家三\"}");
             RunUntil(() => Screen().Contains("\"玩家三请求加你好友\""), "request notice");
@@ -516,7 +516,7 @@ namespace Tests
             Server.SetReply(1063, "[{\"pid\":1063,\"code\":0,\"buffId\":7,\"player1\":2,\"player2\":1}]");
             ProfileReplies();
             EnterRoom(RoomReply());
-            // B19: the gift's bundle is downloaded where it is read.
+            // The gift's bundle is downloaded where it is read.
             RunUntil(() => GiftListCtrl.GetInstance().GetGift(7).StatusIsValid(), "gift bundle downloaded");
             string bundle = Config.persistentDataPath + "/AssetBundle/Gift/rose";
             Assert.True(File.Exists(bundle));
