@@ -44,7 +44,7 @@ namespace com.avalon.mediator.component
             // startTime is converted through DateUtils before formatting.
             date.text = DateUtils.GetDateTime(Item.startTime).ToString("yyyy/MM/dd HH:mm:ss"); ;
             
-            var player = App.getAccount(getAppId());
+            var account = App.getAccount(getAppId());
             // Builds two lines: the first for Merlin's side, the second for Mordred's side. For
             // one Merlin, one Percival and three loyal servants, the first line is "梅林 派西维尔 忠臣x3".
             var roles = "";
@@ -113,7 +113,7 @@ namespace com.avalon.mediator.component
 
             foreach (PlayerItem playerItem in Item.Items)
             {
-                if (playerItem.Player == player.Id)
+                if (playerItem.Player == account.Id)
                 {
                     myRole = (Role) playerItem.Role;
                 }

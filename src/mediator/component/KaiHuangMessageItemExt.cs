@@ -44,14 +44,14 @@ namespace com.avalon.mediator.component
         private void Go()
         {
             // _messageItem is set in show, so show must run before the button can work.
-            var roowmId = _messageItem.getData<int>("roomId");
+            var roomId = _messageItem.getData<int>("roomId");
             var room = App.getRoom(getAppId());
-            if (room.Id == roowmId)
+            if (room.Id == roomId)
             {
                 DialogManager.HintInfo("您已经在该房间");
                 return;
             }
-            RetrieveProxy().changeRoom(roowmId);
+            RetrieveProxy().changeRoom(roomId);
             // The freeze dialog blocks input while the room change is pending.
             DialogManager.showFreezeDialog();
         }

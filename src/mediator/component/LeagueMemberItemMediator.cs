@@ -38,7 +38,7 @@ namespace com.avalon.mediator.component
         protected override void registerNotificationHandler(
            System.Collections.Generic.Dictionary<string, BaseMediator.handler> handlers)
         {
-            handlers[AvalonConstants.ON_REMOVE_LEAGUE_MEMBER] = OnRremoveLeagueMember;
+            handlers[AvalonConstants.ON_REMOVE_LEAGUE_MEMBER] = OnRemoveLeagueMember;
             handlers[AvalonConstants.UPDATE_LEAGUE_MEMBER] = OnUpdateLeagueMember;
         }
 
@@ -67,7 +67,7 @@ namespace com.avalon.mediator.component
                 show();
             }
         }
-        private void OnRremoveLeagueMember(INotification notification)
+        private void OnRemoveLeagueMember(INotification notification)
         {
             // The notification body must be a boxed int member id, or the cast throws.
             var id = (int)notification.Body;

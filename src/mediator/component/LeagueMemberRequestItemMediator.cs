@@ -27,11 +27,11 @@ namespace com.avalon.mediator.component
             // The detail dialog gets the same VO instance, not a copy made here.
             ViewInfo.onClick.AddListener(() =>
             {
-                var viewLeaguePlayerInfoDialogMediator =
+                var requestInfoDialog =
                     DialogManager.popupDialog("Prefabs/lobby/League/ViewRequestJoinLeaguePlayerInfoDialog")
                         .GetComponent<ViewRequestJoinLeaguePlayerInfoDialogMediator>();
-                viewLeaguePlayerInfoDialogMediator.LeagueMemberVO = Item;
-                viewLeaguePlayerInfoDialogMediator.show();
+                requestInfoDialog.LeagueMemberVO = Item;
+                requestInfoDialog.show();
             }
                 );
         }

@@ -38,9 +38,9 @@ namespace com.avalon.mediator.component
                 // Every open dialog is closed first, so the player info dialog is the only one
                 // showing.
                 DialogManager.removeAllDialog();
-                ViewPlayerInfoDialogMediator g = DialogManager.popupDialog("Prefabs/dialog/ViewPlayerInfoDialog").GetComponent<ViewPlayerInfoDialogMediator>();
-                g.Player = Player;
-                g.show();
+                ViewPlayerInfoDialogMediator dialog = DialogManager.popupDialog("Prefabs/dialog/ViewPlayerInfoDialog").GetComponent<ViewPlayerInfoDialogMediator>();
+                dialog.Player = Player;
+                dialog.show();
             });
         }
 

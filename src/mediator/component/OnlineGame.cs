@@ -29,19 +29,19 @@ namespace com.avalon.mediator.component
 
         private void updateView()
         {
-            Account ac = App.getAccount(getAppId()) as Account;
+            Account account = App.getAccount(getAppId());
             // GameTime is in milliseconds. For example, Index 2 with GameTime 5,400,000 gives
             // 7,200,000 minus 5,400,000, which is 1,800,000 ms, or 30 minutes left.
-            int time_gone = 3600000*Index - ac.GameTime;
+            int timeLeft = 3600000*Index - account.GameTime;
             // The button is shown only once the required time has been reached or passed.
-            if(time_gone <= 0)
+            if(timeLeft <= 0)
             {
                 TxtDes.text = "现在可领取";
                 BtnUse.gameObject.SetActive(true);
             }
             else
             {
-                TxtDes.text = string.Format("游戏{0}后领取", DateUtils.GetDateTimeSpanH(time_gone));
+                TxtDes.text = string.Format("游戏{0}后领取", DateUtils.GetDateTimeSpanH(timeLeft));
                 BtnUse.gameObject.SetActive(false);
             }
 

@@ -55,9 +55,9 @@ namespace com.avalon.mediator.component
             StartCoroutine(ImageLoader.LoadImage(Item.downloadingURL, Item.persistentDataPath, OnLoadComplete));
             
         }
-        void OnLoadComplete(Texture texture2D)
+        void OnLoadComplete(Texture texture)
         {
-            Head.texture = texture2D;
+            Head.texture = texture;
         }
 
         public void SetItem(LeagueItemVO mi)

@@ -123,10 +123,10 @@ namespace com.avalon.mediator.component
 
         private void joinRoom()
         {
-            Account ac = App.getAccount(getAppId());
+            Account account = App.getAccount(getAppId());
             // The password is skipped when the room has no password or when the player is in the
             // room's league (a league room: league 0 is no league).
-            if(_roomVo.Pwd.IsNullOrEmpty() || (_roomVo.League != 0 && ac.LeagueId == _roomVo.League))
+            if(_roomVo.Pwd.IsNullOrEmpty() || (_roomVo.League != 0 && account.LeagueId == _roomVo.League))
             {
                 AvalonProxy proxy = FacadeInstance.RetrieveProxy(typeof(AvalonProxy).ToString()) as AvalonProxy;
                 // A freeze dialog blocks input until the join reply arrives.
@@ -135,8 +135,8 @@ namespace com.avalon.mediator.component
             }
             else
             {
-                PasswordDialogMediator loginD = DialogManager.popupDialog("Prefabs/dialog/PasswordDialog").GetComponent<PasswordDialogMediator>();
-                loginD.RoomItem = _roomVo;
+                PasswordDialogMediator passwordDialog = DialogManager.popupDialog("Prefabs/dialog/PasswordDialog").GetComponent<PasswordDialogMediator>();
+                passwordDialog.RoomItem = _roomVo;
             }
 
 

@@ -29,9 +29,9 @@ namespace com.avalon.mediator.component
             {
                 // Other dialogs are closed first so the profile opens alone.
                 DialogManager.removeAllDialog();
-                ViewPlayerInfoDialogMediator go =  DialogManager.popupDialog("Prefabs/dialog/ViewPlayerInfoDialog").GetComponent<ViewPlayerInfoDialogMediator>();
-                go.Player = Player;
-                go.show();
+                ViewPlayerInfoDialogMediator dialog = DialogManager.popupDialog("Prefabs/dialog/ViewPlayerInfoDialog").GetComponent<ViewPlayerInfoDialogMediator>();
+                dialog.Player = Player;
+                dialog.show();
             });
 		}
 

@@ -36,9 +36,9 @@ namespace com.avalon.mediator.component
            
 			
 			// This fills the list once. Later changes arrive only through notifications.
-			foreach (Player receiver in App.getRoom(getAppId()).getViewer())
+			foreach (Player viewer in App.getRoom(getAppId()).getViewer())
 			{
-				AppendPlayer(receiver);
+				AppendPlayer(viewer);
 			}
 
 
