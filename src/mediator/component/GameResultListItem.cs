@@ -42,7 +42,7 @@ namespace com.avalon.mediator.component
           
             
             // startTime is converted through DateUtils before formatting.
-            date.text = DateUtils.GetDateTime(Item.startTime).ToString("yyyy/MM/dd HH:mm:ss"); ;
+            date.text = DateUtils.GetDateTime(Item.startTime).ToString("yyyy/MM/dd HH:mm:ss");
             
             var account = App.getAccount(getAppId());
             // Builds two lines: the first for Merlin's side, the second for Mordred's side. For

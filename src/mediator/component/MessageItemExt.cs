@@ -28,8 +28,7 @@ namespace com.avalon.mediator.component
 
         public void show(MessageItem messageItem)
         {
-            var type = messageItem.Player.Type;
-            switch (type)
+            switch (messageItem.Player.Type)
             {
                 case (int)PlayerType.Normal:
                     // Index is a 0-based seat, shown 1-based: seat 0 displays "1". A value of -1

@@ -29,11 +29,11 @@ namespace com.avalon.mediator.component
             {
                 DialogManager.removeDialog(gameObject);
             });
-            Room r = App.getRoom(getAppId());
+            Room room = App.getRoom(getAppId());
 
-            foreach (Player p in r.MicQueue)
+            foreach (Player player in room.MicQueue)
             {
-                AppendPlayer(p);
+                AppendPlayer(player);
             }
         }
 
@@ -49,12 +49,12 @@ namespace com.avalon.mediator.component
         /// </summary>
         private void AppendPlayer(Player player)
         {
-            GameObject itemo = Instantiate(PlayerItemPrefab) as GameObject;
-            MicItemExt item = itemo.GetComponent<MicItemExt>();
+            GameObject itemObject = Instantiate(PlayerItemPrefab);
+            MicItemExt item = itemObject.GetComponent<MicItemExt>();
             item.Player = player;
             item.show();
-            itemo.transform.SetParent(Content.transform);
-            itemo.transform.localScale = Vector2.one;
+            itemObject.transform.SetParent(Content.transform);
+            itemObject.transform.localScale = Vector2.one;
         }
 
         private void onLineUp(INotification notification)
@@ -62,20 +62,20 @@ namespace com.avalon.mediator.component
             // The list is cleared and rebuilt rather than changed in place, so the row order
             // always follows MicQueue.
             CommonMediatorMethods.DeleteAllChildren(Content);
-            Room r = App.getRoom(getAppId());
-            foreach (Player p in r.MicQueue)
+            Room room = App.getRoom(getAppId());
+            foreach (Player player in room.MicQueue)
             {
-                AppendPlayer(p);
+                AppendPlayer(player);
             }
         }
 
         private void OnSpeakInGame(INotification notification)
         {
             CommonMediatorMethods.DeleteAllChildren(Content);
-            Room r = App.getRoom(getAppId());
-            foreach (Player p in r.MicQueue)
+            Room room = App.getRoom(getAppId());
+            foreach (Player player in room.MicQueue)
             {
-                AppendPlayer(p);
+                AppendPlayer(player);
             }
         }
     }

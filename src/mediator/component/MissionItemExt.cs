@@ -32,9 +32,7 @@ namespace com.avalon.mediator.component
         /// </summary>
         public void show()
         {
-            GameResult r = _mission.Result;
-
-            switch (r)
+            switch (_mission.Result)
             {
                 case GameResult.RED:
                     resultImage.color = new Color(0.59f, 0.15f, 0.15f);
@@ -50,9 +48,9 @@ namespace com.avalon.mediator.component
 					TxtTitle.text = string.Format("等待第{0}次出征结果",(_mission.Times + 1).ToString());
                     break;
             }
-            foreach(Team t in _mission.Teams)
+            foreach(Team team in _mission.Teams)
             {
-                createTeam(t);
+                createTeam(team);
             }
         }
 
@@ -98,10 +96,10 @@ namespace com.avalon.mediator.component
 
 		private void createTeam(Team team)
 		{
-			GameObject itemo = Instantiate(prefabTeam) as GameObject;
-			itemo.transform.SetParent(Content.transform);
-			itemo.transform.localScale = Vector2.one;
-			TeamItemExt item = itemo.GetComponent<TeamItemExt>();
+			GameObject itemObject = Instantiate(prefabTeam);
+			itemObject.transform.SetParent(Content.transform);
+			itemObject.transform.localScale = Vector2.one;
+			TeamItemExt item = itemObject.GetComponent<TeamItemExt>();
 			item.Team = team;
 			item.show();
 			// The layout is forced to rebuild so the parent grows with each added team.

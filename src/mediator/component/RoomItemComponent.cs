@@ -87,8 +87,7 @@ namespace com.avalon.mediator.component
             }
 
             // Any state not listed leaves the previous status text in place.
-            int m = _roomVo.State;
-            switch (m)
+            switch (_roomVo.State)
             {
                 case (int)RoomStates.WAITING:
                     status.text = "等待";

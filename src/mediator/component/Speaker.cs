@@ -46,24 +46,24 @@ namespace com.avalon.mediator.component
                 case 1:
                 case 4:
                 case 9:
-                    var e = notification.Body as GameEvent;
-                    var player = e.getData<int>("player");
-                    var volume = e.getData<float>("volume");
+                    var gameEvent = notification.Body as GameEvent;
+                    var playerId = gameEvent.getData<int>("player");
+                    var volume = gameEvent.getData<float>("volume");
 
                     // Every speaker receives each notification, so only the one whose Player
                     // matches the sender updates.
-                    if (player == Player.Id)
+                    if (playerId == Player.Id)
                     {
-                        var v = (float) Math.Round((double) volume, 2);
+                        var rounded = (float) Math.Round(volume, 2);
                         // Volumes of exactly 20 or 60, or at or below 20, change nothing, so the
                         // bars stay as last set.
-                        if (v < 60 && v > 20)
+                        if (rounded < 60 && rounded > 20)
                         {
                             Two.gameObject.SetActive(true);
                             Three.gameObject.SetActive(false);
                         }
 
-                        if (v > 60)
+                        if (rounded > 60)
                         {
                             Two.gameObject.SetActive(false);
                             Three.gameObject.SetActive(true);
