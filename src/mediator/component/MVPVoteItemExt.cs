@@ -56,8 +56,8 @@ namespace com.avalon.mediator.component
         private void onMvpVote(INotification notification)
         {
             // index2 is read as the index of the player who receives the vote.
-            int index2 = (notification.Body as GameEvent).getData<int>("index2");
-            if (_player.Index == index2)
+            int votedIndex = (notification.Body as GameEvent).getData<int>("index2");
+            if (_player.Index == votedIndex)
             {
                 count++;
                 TxtCount.text = count.ToString();

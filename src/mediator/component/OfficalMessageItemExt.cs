@@ -23,18 +23,18 @@ namespace com.avalon.mediator.component
         public Text TxtDate;
 
         public SmallAvatarMediator SmallAvatarMediator;
-        PersonalMessageVO _mi;
+        PersonalMessageVO _message;
 
-        public void SetItem(PersonalMessageVO mi)
+        public void SetItem(PersonalMessageVO message)
         {
-            _mi = mi;
-            TxtNickname.text = _mi.FromPlayerNickname;
+            _message = message;
+            TxtNickname.text = _message.FromPlayerNickname;
             // A 24-hour clock, so 14:05 is shown as "14:05".
-            TxtDate.text = DateUtils.GetDateTime(_mi.CreateTime).ToString("yyyy/MM/dd HH:mm:ss");
-            TxtMessage.text = _mi.Content;
+            TxtDate.text = DateUtils.GetDateTime(_message.CreateTime).ToString("yyyy/MM/dd HH:mm:ss");
+            TxtMessage.text = _message.Content;
             Player player = new Player();
-            player.Id = _mi.FromPlayer;
-            player.Head = _mi.FromPlayerHead;
+            player.Id = _message.FromPlayer;
+            player.Head = _message.FromPlayerHead;
             SmallAvatarMediator.loadHeadImageWithCache(true, player);
         }
 

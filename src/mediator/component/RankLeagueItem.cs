@@ -60,9 +60,9 @@ namespace com.avalon.mediator.component
             Head.texture = texture;
         }
 
-        public void SetItem(LeagueItemVO mi)
+        public void SetItem(LeagueItemVO item)
         {
-            Item = mi;
+            Item = item;
         }
     }
 }

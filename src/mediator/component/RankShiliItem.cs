@@ -59,9 +59,9 @@ namespace com.avalon.mediator.component
             Head.loadHeadImageWithCache(true, Item.Player);
         }
 
-        public void SetItem(PlayerOrderVO mi)
+        public void SetItem(PlayerOrderVO item)
         {
-            Item = mi;
+            Item = item;
         }
     }
 }

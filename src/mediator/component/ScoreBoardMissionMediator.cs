@@ -30,12 +30,12 @@ namespace com.avalon.mediator.component
         {
             foreach (var scoreBoardTeam in Mission.Teams)
             {
-                var gameObject = Instantiate(PrefabTeam);
-                gameObject.transform.SetParent(TeamList.transform);
-                gameObject.transform.localScale = Vector2.one;
-                var component = gameObject.GetComponent<ScoreBoardTeamMediator>();
-                component.Team = scoreBoardTeam;
-                component.show();
+                var teamObject = Instantiate(PrefabTeam);
+                teamObject.transform.SetParent(TeamList.transform);
+                teamObject.transform.localScale = Vector2.one;
+                var teamMediator = teamObject.GetComponent<ScoreBoardTeamMediator>();
+                teamMediator.Team = scoreBoardTeam;
+                teamMediator.show();
             }
 
             var support = 0;
@@ -47,14 +47,14 @@ namespace com.avalon.mediator.component
             list.Sort((s1, s2) => (s2.Key.Index < s1.Key.Index) ? 1 : -1);
             foreach (var item in list)
             {
-                var gameObject = Instantiate(PreFabPlayer);
-                gameObject.transform.SetParent(expedition.transform);
-                gameObject.transform.localScale = Vector2.one;
-                var component = gameObject.GetComponent<ScoreBoardHeadMediator>();
-                component.PlayerItem = item.Key;
-                component.Vote = item.Value;
-                component.ImgVote.gameObject.SetActive(true);
-                component.show();
+                var headObject = Instantiate(PreFabPlayer);
+                headObject.transform.SetParent(expedition.transform);
+                headObject.transform.localScale = Vector2.one;
+                var head = headObject.GetComponent<ScoreBoardHeadMediator>();
+                head.PlayerItem = item.Key;
+                head.Vote = item.Value;
+                head.ImgVote.gameObject.SetActive(true);
+                head.show();
                 // These counts feed the summary text. For example, 3 true and 1 false gives 3
                 // support and 1 stop.
                 if (item.Value)
@@ -69,17 +69,17 @@ namespace com.avalon.mediator.component
 
             // round is zero-based, so round 0 displays as the first expedition.
             TxtRound.text = string.Format("第{0}次出征", Mission.round+ 1);
-            var component1 = expedition.GetComponent<Image>();
+            var expeditionImage = expedition.GetComponent<Image>();
             // ASSASSINATE shares the red tint with RED. Any other result leaves the image color
             // unchanged.
             switch ((GameResult) Mission.result)
             {
                 case GameResult.RED:
                 case GameResult.ASSASSINATE:
-                    component1.color = new Color(0.54901963f, 0.16470589f, 0.16470589f);
+                    expeditionImage.color = new Color(0.54901963f, 0.16470589f, 0.16470589f);
                     break;
                 case GameResult.BLUE:
-                    component1.color = new Color(0.16470589f, 0.30980393f, 0.54901963f);
+                    expeditionImage.color = new Color(0.16470589f, 0.30980393f, 0.54901963f);
                     break;
             }
 

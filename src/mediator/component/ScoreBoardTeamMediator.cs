@@ -29,26 +29,26 @@ namespace com.avalon.mediator.component
             Team.members.Sort((a, b) => a.CompareTo(b));
             foreach (var playerItem in Team.members)
             {
-                var gameObject = Instantiate(PreFabPlayer);
-                gameObject.transform.SetParent(memberContent.transform);
-                gameObject.transform.localScale = Vector2.one;
-                var component = gameObject.GetComponent<ScoreBoardHeadMediator>();
-                component.PlayerItem = playerItem;
-                component.show();
+                var headObject = Instantiate(PreFabPlayer);
+                headObject.transform.SetParent(memberContent.transform);
+                headObject.transform.localScale = Vector2.one;
+                var head = headObject.GetComponent<ScoreBoardHeadMediator>();
+                head.PlayerItem = playerItem;
+                head.show();
             }
 
             // Vote cells activate the icon before show(). Member cells above do not, so they show
             // no vote.
             foreach (var item in Team.vote)
             {
-                var gameObject = Instantiate(PreFabPlayer);
-                gameObject.transform.SetParent(VoteContent.transform);
-                gameObject.transform.localScale = Vector2.one;
-                var component = gameObject.GetComponent<ScoreBoardHeadMediator>();
-                component.PlayerItem = item.Key;
-                component.Vote = item.Value;
-                component.ImgVote.gameObject.SetActive(true);
-                component.show();
+                var headObject = Instantiate(PreFabPlayer);
+                headObject.transform.SetParent(VoteContent.transform);
+                headObject.transform.localScale = Vector2.one;
+                var head = headObject.GetComponent<ScoreBoardHeadMediator>();
+                head.PlayerItem = item.Key;
+                head.Vote = item.Value;
+                head.ImgVote.gameObject.SetActive(true);
+                head.show();
             }
 
             // Index is zero-based, so 0 displays as the first team attempt.

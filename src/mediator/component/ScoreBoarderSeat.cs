@@ -32,11 +32,11 @@ namespace com.avalon.mediator.component
 
         public void show()
         {
-            Account mAccount = App.getAccount(getAppId());
+            Account account = App.getAccount(getAppId());
 
             // Only the local account's seat gets the highlighted nickname background. Other seats
             // keep the prefab's sprite.
-            if (PlayerItem.Player == mAccount.Id)
+            if (PlayerItem.Player == account.Id)
             {
                 ImgNickname.sprite = Resources.Load<Sprite>("Images/游戏房间/自己名字");
             }

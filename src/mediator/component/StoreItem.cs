@@ -62,10 +62,10 @@ namespace com.avalon.mediator.component
                 }
 
 
-                var component = DialogManager.popupDialog("Prefabs/lobby/store/BuyDialog")
+                var buyDialog = DialogManager.popupDialog("Prefabs/lobby/store/BuyDialog")
                     .GetComponent<BuyDialogMediator>();
-                component.MallItemVO = m_MallItemVO;
-                component.show();
+                buyDialog.MallItemVO = m_MallItemVO;
+                buyDialog.show();
             });
         }
     }
