@@ -171,7 +171,7 @@ namespace com.avalon.mediator.component
             // unchanged.
             switch (Item.GameResult)
             {
-                case 1:
+                case (int)GameResult.RED:
                     {
                         switch (myRole)
                         {
@@ -195,7 +195,7 @@ namespace com.avalon.mediator.component
                         des.text = "红方胜";
                         break;
                     }
-                case 2:
+                case (int)GameResult.BLUE:
                     {
                         switch (myRole)
                         {
@@ -219,7 +219,7 @@ namespace com.avalon.mediator.component
                         des.text = "蓝方胜";
                         break;
                     }
-                case 3:
+                case (int)GameResult.ASSASSINATE:
                     {
                         switch (myRole)
                         {

@@ -84,7 +84,7 @@ namespace com.avalon.mediator.component
             }
 
             // Only result 1 reads as failure. Every other value is shown as success.
-            TxtResult.text = string.Format("{0}个支持,{1}个阻止,出征{2}", support, stop, Mission.result == 1 ? "失败" : "成功");
+            TxtResult.text = string.Format("{0}个支持,{1}个阻止,出征{2}", support, stop, Mission.result == (int)GameResult.RED ? "失败" : "成功");
         }
     }
 }
