@@ -42,9 +42,9 @@ namespace com.avalon.mediator.component
           
             
             // startTime is converted through DateUtils before formatting.
-            date.text = DateUtils.GetDateTime(Item.startTime).ToString("yyyy/MM/dd HH:mm:ss"); ;
+            date.text = DateUtils.GetDateTime(Item.startTime).ToString("yyyy/MM/dd HH:mm:ss");
             
-            var player = App.getAccount(getAppId());
+            var account = App.getAccount(getAppId());
             // Builds two lines: the first for Merlin's side, the second for Mordred's side. For
             // one Merlin, one Percival and three loyal servants, the first line is "梅林 派西维尔 忠臣x3".
             var roles = "";
@@ -113,7 +113,7 @@ namespace com.avalon.mediator.component
 
             foreach (PlayerItem playerItem in Item.Items)
             {
-                if (playerItem.Player == player.Id)
+                if (playerItem.Player == account.Id)
                 {
                     myRole = (Role) playerItem.Role;
                 }
@@ -171,7 +171,7 @@ namespace com.avalon.mediator.component
             // unchanged.
             switch (Item.GameResult)
             {
-                case 1:
+                case (int)GameResult.RED:
                     {
                         switch (myRole)
                         {
@@ -195,7 +195,7 @@ namespace com.avalon.mediator.component
                         des.text = "红方胜";
                         break;
                     }
-                case 2:
+                case (int)GameResult.BLUE:
                     {
                         switch (myRole)
                         {
@@ -219,7 +219,7 @@ namespace com.avalon.mediator.component
                         des.text = "蓝方胜";
                         break;
                     }
-                case 3:
+                case (int)GameResult.ASSASSINATE:
                     {
                         switch (myRole)
                         {
