@@ -14,9 +14,9 @@ namespace com.avalon.gameRoomScene
     public class CircleCountdownMediator : AvalonAppMediator
     {
         public Image  circle;
-        private float coolingTimer;
+        private float totalTime;
 
-        private float currentTime;
+        private float elapsedTime;
 
         public override void OnRegister()
         {
@@ -41,15 +41,15 @@ namespace com.avalon.gameRoomScene
             {
                 circle.fillAmount = 1;
             }
-            coolingTimer = total;
-            currentTime = total - current;
+            totalTime = total;
+            elapsedTime = total - current;
         }
 
         public void Update() {
             if (circle.fillAmount > 0)
             {
-                currentTime += Time.deltaTime;
-                circle.fillAmount = 1- currentTime / coolingTimer;
+                elapsedTime += Time.deltaTime;
+                circle.fillAmount = 1- elapsedTime / totalTime;
 
             }
         }
