@@ -86,10 +86,10 @@ namespace com.avalon.gameRoomScene
 					go.GetComponent<MessageItemExt>().show(messageItem);
 					break;
 				case MSGType.KAIHUANG:
-					GameObject go2 = GameObject.Instantiate(PrefabKaiHuangMessageText);
-					go2.transform.SetParent(messageText.transform);
-					go2.transform.localScale = Vector2.one;
-					go2.GetComponent<KaiHuangMessageItemExt>().show(messageItem);
+					GameObject kaiHuangText = GameObject.Instantiate(PrefabKaiHuangMessageText);
+					kaiHuangText.transform.SetParent(messageText.transform);
+					kaiHuangText.transform.localScale = Vector2.one;
+					kaiHuangText.GetComponent<KaiHuangMessageItemExt>().show(messageItem);
 					break;
 			}
 			StartCoroutine(scrollDown());
