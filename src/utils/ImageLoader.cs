@@ -26,24 +26,24 @@ namespace com.avalon.utils
             //read cache
             DataRow dataRow = SqliteHelp.readSamllAvatar(Url,small);
             byte[] bytes;
-            bool downloadSmall = false;
+            bool loadedFromCache = false;
             if (dataRow != null && File.Exists(fileName))
             {
                 bytes = File.ReadAllBytes(fileName);
                 texture.LoadImage(bytes);
-                downloadSmall = true;
+                loadedFromCache = true;
             }
             //download
-            if (!downloadSmall)
+            if (!loadedFromCache)
             {
-                string smallUrl = new string(Url.ToCharArray());
+                string downloadUrl = new string(Url.ToCharArray());
                 // For large images, a URL ending in "/132" is rewritten to end in "/0" before
                 // download; the cache row stays keyed by the original URL.
-                if (!small && smallUrl.EndsWith("/132"))
+                if (!small && downloadUrl.EndsWith("/132"))
                 {
-                    smallUrl = smallUrl.Replace("/132", "/0");
+                    downloadUrl = downloadUrl.Replace("/132", "/0");
                 }
-                WWW www = new WWW(smallUrl);
+                WWW www = new WWW(downloadUrl);
                 yield return www;
                 if (www.isDone && www.error == null) {
                     texture = www.texture;
@@ -85,7 +85,7 @@ namespace com.avalon.utils
                     {
                         // Sampling at j/width, i/height does bilinear resampling into the new
                         // size; for example, a 64-wide result samples column 32 at u=0.5.
-                        Color newColor = source.GetPixelBilinear((float)j / (float)result.width, (float)i / (float)result.height);
+                        Color newColor = source.GetPixelBilinear((float)j / result.width, (float)i / result.height);
                         result.SetPixel(j, i, newColor);
                     }
                     catch (Exception ex)
