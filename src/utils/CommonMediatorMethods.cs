@@ -36,28 +36,28 @@ namespace com.avalon.utils
             image.color = changedColor;
         }
 
-        private static AssetBundle LoadAssetBundle(PrefabItemVO mallItemVo)
+        private static AssetBundle LoadAssetBundle(PrefabItemVO itemVo)
         {
-            AssetBundle _assetBundle = null;
+            AssetBundle assetBundle = null;
             // Try to load assetBundle from App storage
             AssetBundle[] assetBundles = Resources.FindObjectsOfTypeAll<AssetBundle>();
             foreach (var item in assetBundles)
             {
                 // Loaded bundle names are compared with the lowercased file name, so the name
                 // given to a bundle must be lowercase for reuse to work.
-                if (mallItemVo.FileName.ToLower() == item.name)
+                if (itemVo.FileName.ToLower() == item.name)
                 {
-                    _assetBundle = item;
+                    assetBundle = item;
                     break;
                 }
             }
-            if (_assetBundle==null)
+            if (assetBundle==null)
             {
                 // Loading from file only when no loaded bundle matches avoids loading the same
                 // bundle twice.
-                _assetBundle = AssetBundle.LoadFromFile(mallItemVo.AssetBundlePath());
+                assetBundle = AssetBundle.LoadFromFile(itemVo.AssetBundlePath());
             }
-            return _assetBundle;
+            return assetBundle;
         }
 
         /// <summary>
