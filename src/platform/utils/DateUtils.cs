@@ -16,24 +16,23 @@ namespace com.avalon.platform.utils
         public static DateTime GetDateTime(long time)
         {
             DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
-            return dt.AddMilliseconds(Convert.ToInt64(time)).ToLocalTime();
+            return dt.AddMilliseconds(time).ToLocalTime();
         }
 
-        public static string GetDateTimeSpanD(long my_time)
+        public static string GetDateTimeSpanD(long milliseconds)
         {
-            decimal day = Math.Floor((decimal)(my_time / 1000 / 60 / 60 / 24));
-            decimal hour = Math.Floor(my_time / 1000 / 60 / 60 - day * 24);
-            decimal minute = Math.Floor(my_time / 1000 / 60 - (day * 24 + hour) * 60);
+            decimal day = Math.Floor((decimal)(milliseconds / 1000 / 60 / 60 / 24));
+            decimal hour = Math.Floor(milliseconds / 1000 / 60 / 60 - day * 24);
+            decimal minute = Math.Floor(milliseconds / 1000 / 60 - (day * 24 + hour) * 60);
             return day + "天" + hour + "小时" + minute + "分钟";
         }
 
-        public static string GetDateTimeSpanH(long my_time)
+        public static string GetDateTimeSpanH(long milliseconds)
         {
-            decimal hour = Math.Floor((decimal)(my_time / 1000 / 60 / 60));
-            decimal min_temp = my_time / 1000 / 60 - hour * 60;
+            decimal hour = Math.Floor((decimal)(milliseconds / 1000 / 60 / 60));
+            decimal min_temp = milliseconds / 1000 / 60 - hour * 60;
             decimal minute = Math.Floor(min_temp);
-            decimal sec_temp = my_time / 1000 - (hour * 60 + min_temp) * 60;
-            decimal seconds = sec_temp;
+            decimal seconds = milliseconds / 1000 - (hour * 60 + min_temp) * 60;
             return hour + "小时" + minute + "分" + seconds + "秒";
         }
 
