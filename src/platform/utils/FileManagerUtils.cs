@@ -50,11 +50,11 @@ namespace com.avalon.platform.utils
         {
             DirectoryInfo theFolder = new DirectoryInfo(path);
             //遍历文件夹
-            foreach (FileInfo NextFolder in theFolder.GetFiles())
+            foreach (FileInfo file in theFolder.GetFiles())
             {
-                if(NextFolder.Extension.Equals(".png"))
+                if(file.Extension.Equals(".png"))
                 {
-                    File.Delete(NextFolder.FullName);
+                    File.Delete(file.FullName);
                 }
             }
         }

@@ -20,8 +20,8 @@ namespace com.avalon.platform.utils
                 int byteLength = 0;
                 int downloadedByteLength = 0;
 
-                string[] ss = url.Split('/');
-                String dir = Path.GetDirectoryName(saveDir) + "/" + ss[ss.Length - 1];
+                string[] urlParts = url.Split('/');
+                String filePath = Path.GetDirectoryName(saveDir) + "/" + urlParts[urlParts.Length - 1];
                 FileManagerUtils.GetInstance().CreateDir(saveDir);
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = "GET";
@@ -36,7 +36,7 @@ namespace com.avalon.platform.utils
                         byteLength = (int)response.ContentLength;
                         using (response)
                         using (Stream sr = response.GetResponseStream())
-                        using (Stream sw = new FileStream(dir, FileMode.Create, FileAccess.Write))
+                        using (Stream sw = new FileStream(filePath, FileMode.Create, FileAccess.Write))
                         {
                             byte[] buff = new byte[512];
                             int c = 0; //实际读取的字节数  
