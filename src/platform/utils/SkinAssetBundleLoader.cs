@@ -1,4 +1,5 @@
 using System.IO;
+using com.avalon.constant;
 using com.avalon.entity;
 using com.game.utils;
 using UnityEngine;
@@ -51,7 +52,7 @@ namespace com.avalon.platform.utils
 				// Marks the row as status 1 at the target version, keyed by the lowercased name.
 				// The update changes nothing if that row does not exist. The callback fires only
 				// on success.
-				SqliteHelp.update (mi.FileName.ToLower(), 1, mi.TargetVersionNum);
+				SqliteHelp.update (mi.FileName.ToLower(), (int)FileLoadingStatus.complete, mi.TargetVersionNum);
 				_onLoadedCallback.Invoke ();
 			} else {
 				UnityEngine.Debug.Log ("Failed to load AssetBundle: " + mi.FileName);
