@@ -31,9 +31,9 @@ namespace com.avalon.platform.utils {
 		{
 			// Expects "player:volume", e.g. "3:0.75" gives player 3 and volume 0.75. A value
 			// without a colon throws here.
-			string[] playVul = value.Split(':');
-			int playerNum = Convert.ToInt32(playVul[0]);
-			float volume = Convert.ToSingle(playVul[1]);
+			string[] playerAndVolume = value.Split(':');
+			int playerNum = Convert.ToInt32(playerAndVolume[0]);
+			float volume = Convert.ToSingle(playerAndVolume[1]);
 			
 			GameEvent gameEvent=new GameEvent (0);
 			gameEvent.putData<int>("player",playerNum);
@@ -137,13 +137,13 @@ namespace com.avalon.platform.utils {
 			switch ((int)data ["code"]) {
 			case 0:
 				UnityEngine.Debug.Log ("登录成功");
-				JsonData tmp = data ["data"];
+				JsonData loginData = data ["data"];
 				// These Config fields are set before the notification because its listeners read
 				// them. Config.state is shared with WeChat authorization, so the latest login
 				// overwrites it.
-				Config.qqOpenId = tmp ["openId"].ToString();
-				Config.qqAccessToken = tmp ["accessToken"].ToString();
-				Config.state = tmp ["state"].ToString();	
+				Config.qqOpenId = loginData ["openId"].ToString();
+				Config.qqAccessToken = loginData ["accessToken"].ToString();
+				Config.state = loginData ["state"].ToString();	
 
 				Facade.Instance (App.APP_ID).SendNotification (AvalonConstants.ON_CALL_QQ_LOGIN);
 				break;
@@ -174,11 +174,11 @@ namespace com.avalon.platform.utils {
 			// Expects "page,room=ID&inviter=N", e.g. "room,room_id=42&inviter=7" sets page "room",
 			// room "42" and inviter 7. Keys are ignored, so room must come before inviter, and
 			// missing parts throw.
-			string[] arr = value.Split (',');
-			Config.OPEN_PAGE = arr [0];
-			string[] arr2=arr[1].Split ('&');
-			Config.OPEN_ROOM = arr2 [0].Split ('=') [1];
-			Config.INVITER = Convert.ToInt32(arr2 [1].Split ('=') [1]);
+			string[] parts = value.Split (',');
+			Config.OPEN_PAGE = parts [0];
+			string[] queryParts=parts[1].Split ('&');
+			Config.OPEN_ROOM = queryParts [0].Split ('=') [1];
+			Config.INVITER = Convert.ToInt32(queryParts [1].Split ('=') [1]);
 			Facade.Instance (App.APP_ID).SendNotification (AvalonConstants.ON_OPEN_URL);
 		}
 
@@ -227,9 +227,9 @@ namespace com.avalon.platform.utils {
 		/// <returns>The to WX.</returns>
 		private void AuthorizeToWx(JsonData data){
 			if ((int)data ["code"] == 0) {
-				JsonData tmp = data ["data"];
-				Config.code = tmp ["code"].ToString ();
-				Config.state = tmp ["state"].ToString();	
+				JsonData authData = data ["data"];
+				Config.code = authData ["code"].ToString ();
+				Config.state = authData ["state"].ToString();	
 				Facade.Instance (App.APP_ID).SendNotification (AvalonConstants.ON_CALL_WX_LOGIN);
 			}
 		}
