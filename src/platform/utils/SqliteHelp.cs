@@ -210,11 +210,11 @@ namespace com.avalon.platform.utils
         #region "accessToken"
 
         // 微信完成授权后的code
-        public static void updateCodeValue(string accessToken)
+        public static void updateCodeValue(string code)
         {
             // Stored under the "code" name. Because this is an update, a "code" row must already
             // exist.
-            updateConfig("code",accessToken);
+            updateConfig("code",code);
         }
 
         #endregion
