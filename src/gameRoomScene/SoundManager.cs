@@ -231,11 +231,11 @@ namespace com.avalon.gameRoomScene
             {
                 return;
             }
-            AudioClip tiaodao = _audioClips[this.tiaodao];
-            AudioClip killer = _audioClips[this.killer];
+            AudioClip knifeClip = _audioClips[tiaodao];
+            AudioClip killerClip = _audioClips[killer];
             // The knife clip is queued before the assassination clip, so the two always play back
             // to back in that order.
-            playList.AddRange(new List<AudioClip> {tiaodao,killer});
+            playList.AddRange(new List<AudioClip> {knifeClip,killerClip});
             if (isPlaying)
             {
                 return;
