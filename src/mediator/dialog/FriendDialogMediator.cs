@@ -94,16 +94,16 @@ namespace com.avalon.mediator.dialog
             {
                 CommonMediatorMethods.DeleteAllChildren(ContentPanel);
                 List<FriendshipVO> list = gameEvent.getData<List<FriendshipVO>>("list");
-                foreach (FriendshipVO mi in list)
+                foreach (FriendshipVO friendship in list)
                 {
                     // Each row shows its data before it is parented; the scale is then reset to
                     // one so the parent's scale does not change the row's size.
-                    GameObject mo = Instantiate(PrefabFriend);
-                    FriendItem erm = mo.GetComponent<FriendItem>();
-                    erm.Item = mi;
-                    erm.show();
-                    mo.transform.SetParent(ContentPanel.transform);
-                    mo.transform.localScale = Vector2.one;
+                    GameObject row = Instantiate(PrefabFriend);
+                    FriendItem item = row.GetComponent<FriendItem>();
+                    item.Item = friendship;
+                    item.show();
+                    row.transform.SetParent(ContentPanel.transform);
+                    row.transform.localScale = Vector2.one;
                 }
             }
         }
@@ -116,14 +116,14 @@ namespace com.avalon.mediator.dialog
             {
                 CommonMediatorMethods.DeleteAllChildren(ContentPanel);
                 List<FriendshipRequestVO> list = gameEvent.getData<List<FriendshipRequestVO>>("list");
-                foreach (FriendshipRequestVO mi in list)
+                foreach (FriendshipRequestVO request in list)
                 {
-                    GameObject mo = Instantiate(PrefabRequest);
-                    FriendRequestItem erm = mo.GetComponent<FriendRequestItem>();
-                    erm.Item = mi;
-                    erm.show();
-                    mo.transform.SetParent(ContentPanel.transform);
-                    mo.transform.localScale = Vector2.one;
+                    GameObject row = Instantiate(PrefabRequest);
+                    FriendRequestItem item = row.GetComponent<FriendRequestItem>();
+                    item.Item = request;
+                    item.show();
+                    row.transform.SetParent(ContentPanel.transform);
+                    row.transform.localScale = Vector2.one;
                 }
             }
         }

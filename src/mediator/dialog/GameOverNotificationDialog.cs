@@ -143,12 +143,12 @@ namespace com.avalon.mediator.dialog
 
         private void createItem(Player player)
         {
-            GameObject mo = Instantiate(PrefabMvpVoteItem);
-            mo.transform.SetParent(Content.transform);
-            mo.transform.localScale = Vector2.one;
-            MVPVoteItemExt erm = mo.GetComponent<MVPVoteItemExt>();
-            erm.Player = player;
-            erm.show();
+            GameObject row = Instantiate(PrefabMvpVoteItem);
+            row.transform.SetParent(Content.transform);
+            row.transform.localScale = Vector2.one;
+            MVPVoteItemExt item = row.GetComponent<MVPVoteItemExt>();
+            item.Player = player;
+            item.show();
         }
 
         protected override void registerNotificationHandler(Dictionary<string, BaseMediator.handler> handlers)

@@ -41,9 +41,9 @@ namespace com.avalon.mediator.dialog
             Account account = App.getAccount(getAppId());
             TxtName.text = _player.Nickname;
             TxtDiamond.text = account.Diamonds.ToString();
-            foreach (GiftVO mi in GiftListCtrl.GetInstance().GetGiftList())
+            foreach (GiftVO gift in GiftListCtrl.GetInstance().GetGiftList())
             {
-                processGiftItemDetail(mi);
+                processGiftItemDetail(gift);
             }
         }
         #endregion
@@ -68,15 +68,15 @@ namespace com.avalon.mediator.dialog
             TxtDiamond.text = account.Diamonds.ToString();
         }
 
-        public void processGiftItemDetail(GiftVO mi)
+        public void processGiftItemDetail(GiftVO gift)
         {
-            GameObject mo = Instantiate(Prefab);
-            GiftItemExt gie = mo.GetComponent<GiftItemExt>();
-            gie.Player = _player;
-            gie.GiftVO = mi;
-            gie.show();
-            mo.transform.SetParent(ContentPanel.transform);
-            mo.transform.localScale = Vector2.one;
+            GameObject row = Instantiate(Prefab);
+            GiftItemExt item = row.GetComponent<GiftItemExt>();
+            item.Player = _player;
+            item.GiftVO = gift;
+            item.show();
+            row.transform.SetParent(ContentPanel.transform);
+            row.transform.localScale = Vector2.one;
         }
 
         private void onCloseButtonClick()

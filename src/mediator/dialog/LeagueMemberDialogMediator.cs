@@ -67,14 +67,14 @@ namespace com.avalon.mediator.dialog
                 // The total count from each reply sets the page limit.
                 _pagination.setTotalSize(gameEvent.getData<int>("count"));
                 // Rows are added to the ones already shown so pages build up one after another.
-                foreach (LeagueMemberVO mi in list)
+                foreach (LeagueMemberVO member in list)
                 {
-                    GameObject mo = Instantiate(PrefabMember);
-                    LeagueMemberItemMediator erm = mo.GetComponent<LeagueMemberItemMediator>();
-                    erm.Item = mi;
-                    erm.show();
-                    mo.transform.SetParent(ContentPanel.transform);
-                    mo.transform.localScale = Vector2.one;
+                    GameObject row = Instantiate(PrefabMember);
+                    LeagueMemberItemMediator item = row.GetComponent<LeagueMemberItemMediator>();
+                    item.Item = member;
+                    item.show();
+                    row.transform.SetParent(ContentPanel.transform);
+                    row.transform.localScale = Vector2.one;
                 }
             }
         }

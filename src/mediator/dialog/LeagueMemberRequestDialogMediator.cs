@@ -39,14 +39,14 @@ namespace com.avalon.mediator.dialog
             {
                 // Rows are added without clearing, so loading again repeats entries.
                 List<LeagueMemberVO> list = gameEvent.getData<List<LeagueMemberVO>>("list");
-                foreach (LeagueMemberVO mi in list)
+                foreach (LeagueMemberVO member in list)
                 {
-                    GameObject mo = Instantiate(PrefabMember);
-                    LeagueMemberRequestItemMediator erm = mo.GetComponent<LeagueMemberRequestItemMediator>();
-                    erm.Item = mi;
-                    erm.show();
-                    mo.transform.SetParent(ContentPanel.transform);
-                    mo.transform.localScale = Vector2.one;
+                    GameObject row = Instantiate(PrefabMember);
+                    LeagueMemberRequestItemMediator item = row.GetComponent<LeagueMemberRequestItemMediator>();
+                    item.Item = member;
+                    item.show();
+                    row.transform.SetParent(ContentPanel.transform);
+                    row.transform.localScale = Vector2.one;
                 }
             }
         }

@@ -68,11 +68,11 @@ namespace com.avalon.mediator.dialog
             TxtStart.text = "开始时间:" + DateUtils.GetDateTime(scoreBoard.GameResult.startTime).ToString("yyyy/MM/dd HH:mm:ss");
             TxtStop.text = "结束时间:" + DateUtils.GetDateTime(scoreBoard.GameResult.stopTime).ToString("yyyy/MM/dd HH:mm:ss");
             //seats
-            foreach (PlayerItem pi in scoreBoard.GameResult.Items)
+            foreach (PlayerItem playerItem in scoreBoard.GameResult.Items)
             {
                 // A player Index outside the Seats list throws.
-                Seats[pi.Index].PlayerItem = pi;
-                Seats[pi.Index].show();
+                Seats[playerItem.Index].PlayerItem = playerItem;
+                Seats[playerItem.Index].show();
             }
 
             if (scoreBoard.CheckList.Count > 0)
@@ -82,24 +82,24 @@ namespace com.avalon.mediator.dialog
                 // 3) shows as checker 1 and target 4.
                 foreach (var item in scoreBoard.CheckList)
                 {
-                    GameObject cho = Instantiate(PreFabCheck);
-                    cho.transform.SetParent(checkList.transform);
+                    GameObject row = Instantiate(PreFabCheck);
+                    row.transform.SetParent(checkList.transform);
 
-                   ScoreBoardCheckMediator sbc = cho.GetComponent<ScoreBoardCheckMediator>();
-                    sbc.CheckIndex = item.Key + 1;
-                    sbc.TargetIndex = item.Value + 1;
-                    sbc.show();
+                   ScoreBoardCheckMediator check = row.GetComponent<ScoreBoardCheckMediator>();
+                    check.CheckIndex = item.Key + 1;
+                    check.TargetIndex = item.Value + 1;
+                    check.show();
                 }
             }
             //missions
-            foreach (ScoreBoardMission mi in scoreBoard.Missions)
+            foreach (ScoreBoardMission mission in scoreBoard.Missions)
             {
-                GameObject mo = Instantiate(PrefabMission);
-                mo.transform.SetParent(Content.transform);
-                mo.transform.localScale = Vector2.one;
-                ScoreBoardMissionMediator gi = mo.GetComponent<ScoreBoardMissionMediator>();
-                gi.Mission = mi;
-                gi.show();
+                GameObject row = Instantiate(PrefabMission);
+                row.transform.SetParent(Content.transform);
+                row.transform.localScale = Vector2.one;
+                ScoreBoardMissionMediator missionItem = row.GetComponent<ScoreBoardMissionMediator>();
+                missionItem.Mission = mission;
+                missionItem.show();
                 // The layout is rebuilt after each mission so the rows stack in order.
                 CommonMediatorMethods.UpdateLayout(Content.GetComponent<RectTransform>());
             }
