@@ -33,10 +33,10 @@ namespace com.avalon.mediator.dialog
 	    private Pagination _pagination;
 
 		/// <summary>
-		/// i is the running rank number shown on each row. It is reset to 1 whenever a tab is
+		/// rank is the running rank number shown on each row. It is reset to 1 whenever a tab is
 		/// chosen, and it keeps counting across league pages.
 		/// </summary>
-		int i = 1;
+		int rank = 1;
 		/// <summary>
 		/// The tab whose list was last asked for: the order codes 0 to 2, or 3 for the league tab.
 		/// A reply for another tab is dropped.
@@ -45,38 +45,38 @@ namespace com.avalon.mediator.dialog
 		public override void OnRegister ()
 		{
 		    _pagination = new Pagination(LeagueListPageSize);
-		    toggleScore.onValueChanged.AddListener(delegate(bool arg0)
+		    toggleScore.onValueChanged.AddListener(delegate(bool isOn)
 		    {
-		        if (arg0)
+		        if (isOn)
 		        {
-		            i = 1;
+		            rank = 1;
 		            loadRank(0);
 		        }
 		    });
 
-            toggleCharm.onValueChanged.AddListener(delegate (bool arg0)
+            toggleCharm.onValueChanged.AddListener(delegate (bool isOn)
             {
-                if (arg0)
+                if (isOn)
                 {
-                    i = 1;
+                    rank = 1;
                     loadRank(1);
                 }
             });
 			
-            toggleWealth.onValueChanged.AddListener(delegate (bool arg0)
+            toggleWealth.onValueChanged.AddListener(delegate (bool isOn)
 			{
-				if (arg0)
+				if (isOn)
 				{
-				    i = 1;
+				    rank = 1;
 					loadRank(2);
 				}
 			});
 
-            toggleLeague.onValueChanged.AddListener(delegate (bool arg0)
+            toggleLeague.onValueChanged.AddListener(delegate (bool isOn)
             {
-                if (arg0)
+                if (isOn)
                 {
-                    i = 1;
+                    rank = 1;
                     _pagination = new Pagination(LeagueListPageSize);
                     loadLeagueRank();
                 }
@@ -161,10 +161,10 @@ namespace com.avalon.mediator.dialog
 				obj.transform.SetParent (ContentPanel.transform);
 				obj.transform.localScale = Vector3.one;
 				RankCharmItem rci = obj.GetComponent<RankCharmItem> ();
-				rci.order = i;
+				rci.order = rank;
 			    rci.SetItem(item);
 		        rci.show();
-			    i++;
+			    rank++;
 			}
 		}
 
@@ -176,10 +176,10 @@ namespace com.avalon.mediator.dialog
 		        obj.transform.SetParent(ContentPanel.transform);
 		        obj.transform.localScale = Vector3.one;
 		        RankShiliItem rci = obj.GetComponent<RankShiliItem>();
-		        rci.order = i;
+		        rci.order = rank;
 		        rci.SetItem(item);
 		        rci.show();
-		        i++;
+		        rank++;
 		    }
 		}
 
@@ -191,10 +191,10 @@ namespace com.avalon.mediator.dialog
 				obj.transform.SetParent (ContentPanel.transform);
 				obj.transform.localScale = Vector3.one;
 				RankWealthItem rci = obj.GetComponent<RankWealthItem> ();
-				rci.order = i;
+				rci.order = rank;
 			    rci.SetItem(item);
 		        rci.show();
-			    i++;
+			    rank++;
 			}
 		}
 
@@ -206,10 +206,10 @@ namespace com.avalon.mediator.dialog
                 obj.transform.SetParent(ContentPanel.transform);
                 obj.transform.localScale = Vector3.one;
                 var rci = obj.GetComponent<RankLeagueItem>();
-                rci.order = i;
+                rci.order = rank;
                 rci.SetItem(item);
                 rci.show();
-                i++;
+                rank++;
             }
         }
 
@@ -229,7 +229,7 @@ namespace com.avalon.mediator.dialog
 
         /// <summary>
         /// Each league page clears the panel, so only the current page is shown. The rank numbering
-        /// carries on through i.
+        /// carries on through the rank counter.
         /// </summary>
         private void loadLeagueRank()
         {
