@@ -31,9 +31,9 @@ namespace com.avalon.mediator
         public override void OnRegister()
         {
             int heightRes = Screen.height;
-            int widhRes = Screen.width;
+            int widthRes = Screen.width;
             // Height over width: 1920 / 1080 gives 1.78.
-            float rate = (float)heightRes / widhRes;
+            float rate = (float)heightRes / widthRes;
 
             // On screens shorter than 16:9, such as 4:3 tablets, the seat layout is shrunk to 70 percent.
             if (rate <= 1.77f)
@@ -60,7 +60,7 @@ namespace com.avalon.mediator
         {
             Room room = App.getRoom(getAppId());
             // No countdown sound in state 6; otherwise only while 1 to 10 seconds remain.
-            if (room.GetState().Id() != 6 && room.EventTime <= 10 && room.EventTime > 0)
+            if (room.GetState().Id() != RoomState.MVP && room.EventTime <= 10 && room.EventTime > 0)
             {
                 SoundManager.GetInstance().playCountdown();
             }
@@ -78,37 +78,37 @@ namespace com.avalon.mediator
             Account acc = App.getAccount(getAppId());
             switch (room.GetState().Id())
             {
-                case 4:
-                    if (acc.GetState().Id() == 5 && !acc.IsAction)
+                case RoomState.VOTE:
+                    if (acc.GetState().Id() == PlayerState.VOTE && !acc.IsAction)
                     {
                         DialogManager.popupDialog("Prefabs/dialog/voteDialog");
                     }
                     break;
-                case 7:
-                    if (acc.GetState().Id() == 8 && !acc.IsAction)
+                case RoomState.EXPEDITION:
+                    if (acc.GetState().Id() == PlayerState.PROVIDING && !acc.IsAction)
                     {
                         DialogManager.popupDialog("Prefabs/dialog/expeditionDialog");
                     }
                     break;
-                case 1:
-                    if (acc.GetState().Id() == 6 && !acc.IsAction)
+                case RoomState.PREPARE:
+                    if (acc.GetState().Id() == PlayerState.WAIT_SELECT_TEAM && !acc.IsAction)
                     {
                         DialogManager.popupDialog("Prefabs/dialog/selectRoleDialog");
                     }
                     break;
-                case 6:
+                case RoomState.MVP:
                     if (!acc.IsAction)
                     {
                         DialogManager.popupDialog("Prefabs/dialog/GameOverNotificationDialog");
                     }
                     break;
-                case 2:
+                case RoomState.FAIRY:
                     break;
-                case 3:
+                case RoomState.TEAM:
                     break;
-                case 5:
+                case RoomState.SELECT_TEAM:
                     break;
-                case 8:
+                case RoomState.ASSASSIN_VOTE:
                     break;
             }
         }
@@ -349,7 +349,7 @@ namespace com.avalon.mediator
 
             Account acc = App.getAccount(getAppId());
             // Account state 5 votes; everyone else only gets the notice.
-            if (acc.GetState().Id() == 5)
+            if (acc.GetState().Id() == PlayerState.VOTE)
             {
                 DialogManager.popupDialog("Prefabs/dialog/voteDialog");
             }
@@ -366,7 +366,7 @@ namespace com.avalon.mediator
             Account acc = App.getAccount(getAppId());
             // Account state 8 is on the expedition and gets the action dialog; others get the
             // notice.
-            if (acc.GetState().Id() == 8)
+            if (acc.GetState().Id() == PlayerState.PROVIDING)
             {
                 DialogManager.popupDialog("Prefabs/dialog/expeditionDialog");
             }
@@ -413,7 +413,7 @@ namespace com.avalon.mediator
             Account acc = App.getAccount(getAppId());
             // Account state 6 picks a role only when the room allows role selection; if not, no
             // dialog opens.
-            if (acc.GetState().Id() == 6)
+            if (acc.GetState().Id() == PlayerState.WAIT_SELECT_TEAM)
             {
                 if (room.enableSelectRole)
                 {
