@@ -61,7 +61,7 @@ namespace com.avalon.mediator
             RetrieveProxy().LoadLeagueInfo(acc.LeagueId);
             // The icon listener is added only in this branch. For other members the icon button
             // stays inert, with no handler to remove.
-            if (acc.leagueLevel == 5)
+            if (acc.leagueLevel == LeagueLevel.level5)
             {
                 SaveButton.gameObject.SetActive(true);
                 BtnCreateRoom.gameObject.SetActive(true);
@@ -234,7 +234,7 @@ namespace com.avalon.mediator
         {
             LeagueIcon.texture = texture;
             // 0xff is full opacity, so the icon becomes visible once the download lands.
-            CommonMediatorMethods.ChangeImageAlpha(LeagueIcon, (int) (0xff));
+            CommonMediatorMethods.ChangeImageAlpha(LeagueIcon, 0xff);
         }
 
         private void createRoom(RoomItem roomItem)
