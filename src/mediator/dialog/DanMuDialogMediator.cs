@@ -5,6 +5,7 @@ using PureMVC.Patterns;
 using UnityEngine;
 using UnityEngine.UI;
 using WebSocketSharp;
+using com.avalon.mediator.constants;
 
 namespace com.avalon.mediator.dialog
 {
@@ -28,33 +29,33 @@ namespace com.avalon.mediator.dialog
         /// <summary>
         /// Gold is the default until another toggle turns on.
         /// </summary>
-        private int msgType = 1;
+        private int msgType = DanMuType.Gold;
         public override void OnRegister()
         {
             goldPrice.text = Config.GoldenBroadcastFee.ToString();
             silverPrice.text = Config.SilverBroadcastFee.ToString();
             copperPrice.text = Config.BronzeBroadcastFee.ToString();
-            gold.onValueChanged.AddListener((arg0 =>
+            gold.onValueChanged.AddListener((isOn =>
             {
-                if (arg0)
+                if (isOn)
                 {
-                    msgType = 1;
+                    msgType = DanMuType.Gold;
                     return;
                 }
             }));
-            silver.onValueChanged.AddListener((arg0 =>
+            silver.onValueChanged.AddListener((isOn =>
             {
-                if (arg0)
+                if (isOn)
                 {
-                    msgType = 2;
+                    msgType = DanMuType.Silver;
                     return;
                 }
             }));
-            copper.onValueChanged.AddListener((arg0 =>
+            copper.onValueChanged.AddListener((isOn =>
             {
-                if (arg0)
+                if (isOn)
                 {
-                    msgType = 3;
+                    msgType = DanMuType.Bronze;
                     return;
                 }
             }));
