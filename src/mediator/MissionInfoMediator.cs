@@ -212,26 +212,26 @@ namespace com.avalon.mediator
         {
             Room room = App.getRoom(getAppId());
             int playerCount = room.getPresents().Count;
-            List <int> players = new List <int> ();
+            List <int> teamSizes = new List <int> ();
             // Player counts missing from Config.MemberCount leave the flags as they are. Each
             // entry in the list is the team size for one mission.
-            if (!Config.MemberCount.TryGetValue(playerCount, out players))
+            if (!Config.MemberCount.TryGetValue(playerCount, out teamSizes))
             {
                 return;
             }
             else
             {
-                for (int i = 0; i < players.Count; i++)
+                for (int i = 0; i < teamSizes.Count; i++)
                 {
                     // From seven players on, the fourth mission's size gets a "#" mark; i == 3 is
                     // that mission.
                     if (playerCount >= 7 && i == 3)
                     {
-                        TxtFlags[i].text = string.Format("{0}#", players[i]);
+                        TxtFlags[i].text = string.Format("{0}#", teamSizes[i]);
                     }
                     else
                     {
-                        TxtFlags[i].text = string.Format("{0}", players[i]);
+                        TxtFlags[i].text = string.Format("{0}", teamSizes[i]);
 
                     }
 
