@@ -110,15 +110,15 @@ namespace com.avalon.mediator
                 }
 
                 var endPos=Vector2.zero;
-                var endId=Vector2.zero;
+                var startPos=Vector2.zero;
                 // A recipient without a seat here is aimed at the viewer position instead.
                 if (seat2 != null)
                 {
-                    endId = seat2.transform.position;
+                    startPos = seat2.transform.position;
                 }
                 else
                 {
-                    endId=viewer.transform.position;   
+                    startPos=viewer.transform.position;   
                 }
                 // Without a sender seat there is no start point, so nothing is animated.
                 if (seat1 != null)
@@ -131,9 +131,9 @@ namespace com.avalon.mediator
                 }
                 // Rebuilding as Vector2 drops the z of the world position.
                 endPos = new Vector2(endPos.x,endPos.y);
-                endId = new Vector2(endId.x, endId.y);
+                startPos = new Vector2(startPos.x, startPos.y);
 
-                CommonMediatorMethods.ShowAnimation(gift,EntireRoomAnim,endId,endPos,seat1);
+                CommonMediatorMethods.ShowAnimation(gift,EntireRoomAnim,startPos,endPos,seat1);
             }
         }
 
