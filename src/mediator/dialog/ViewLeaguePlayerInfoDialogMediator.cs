@@ -42,14 +42,14 @@ namespace com.avalon.mediator.dialog
                 close();
             });
 
-            // Despite the handler name, this button removes the member from the club.
-            BtnTake.onClick.AddListener(OnClickBtnFriend);
+            // This button removes the member from the club.
+            BtnTake.onClick.AddListener(OnClickBtnTake);
         }
 
-        private void OnChangedLevel(int arg0)
+        private void OnChangedLevel(int option)
         {
             // Dropdown option 0 stands for level 2, so option 1 sends level 3.
-            RetrieveProxy().ChangeLeagueLevel(LeagueMemberVO.Id, arg0 + 2);
+            RetrieveProxy().ChangeLeagueLevel(LeagueMemberVO.Id, option + 2);
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace com.avalon.mediator.dialog
         }
 
 
-        private void OnClickBtnFriend()
+        private void OnClickBtnTake()
         {
             RetrieveProxy().deleteLeagueMember(LeagueMemberVO.Id);
             close();
