@@ -119,22 +119,22 @@ namespace com.avalon.mediator.dialog
             }
 
             // Each tag item needs the player so it can act on this player when tapped.
-            foreach (TagActionItemExt tai in TagActionItemExts)
-                tai.Player = Player;
+            foreach (TagActionItemExt tagItem in TagActionItemExts)
+                tagItem.Player = Player;
 
             SmallAvatarMediator.loadHeadImageWithCache(false, Player);
 
-            foreach (TagActionItemExt tai in TagActionItemExts)
+            foreach (TagActionItemExt tagItem in TagActionItemExts)
             {
                 // Highlights only the tag that matches the role guess already recorded for this
                 // player.
-                if (tai.Tag == Player.Tag)
+                if (tagItem.Tag == Player.Tag)
                 {
-                    tai.select(true);
+                    tagItem.select(true);
                 }
                 else
                 {
-                    tai.select(false);
+                    tagItem.select(false);
                 }
             }
 
@@ -267,10 +267,10 @@ namespace com.avalon.mediator.dialog
             // The gift dialog opens before this one is removed, and receives the same Player
             // object.
             GameObject dialog =DialogManager.popupDialog("Prefabs/room/giftDialog");
-            GiftDialogMediator gdm = dialog.GetComponent<GiftDialogMediator>();
-            gdm.Player = Player;
+            GiftDialogMediator giftDialog = dialog.GetComponent<GiftDialogMediator>();
+            giftDialog.Player = Player;
 
-            gdm.show();
+            giftDialog.show();
 
             close();
         }
