@@ -191,7 +191,7 @@ namespace com.avalon.mediator
         {
             handlers[AvalonConstants.START_SPEAKING_IN_TURN] = onStartSpeakingInTurn;
             handlers[AvalonConstants.STANDUP] = onStandup;
-            handlers[AvalonConstants.SITDOWN] = onStidown;
+            handlers[AvalonConstants.SITDOWN] = onSitdown;
 
             handlers[AvalonConstants.SPEAK_OVER_IN_GAME] = onEndSpeak;
             handlers[AvalonConstants.SPEAK_IN_GAME] = onStartSpeak;
@@ -525,7 +525,7 @@ namespace com.avalon.mediator
             updateView();
         }
 
-        private void onStidown(INotification notification)
+        private void onSitdown(INotification notification)
         {
             updateView();
         }
