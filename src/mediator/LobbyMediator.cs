@@ -61,8 +61,7 @@ namespace com.avalon.mediator
             }
             else
             {
-                var obj = MonoBehaviour.Instantiate(Resources.Load("Prefabs/lobby/room_list/lobby_room_list"));
-                GameObject go = obj as GameObject;
+                GameObject go = MonoBehaviour.Instantiate(Resources.Load("Prefabs/lobby/room_list/lobby_room_list")) as GameObject;
 
                 go.transform.SetParent(container.transform);
                 initGameObject(go);
