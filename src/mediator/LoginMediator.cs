@@ -211,8 +211,8 @@ namespace com.avalon.mediator
                             string jwtEncodeStr = appleIdCredential.IdentityToken;
                             Debug.Log("QuickLogin base64解码");
 
-                            string[] ss = jwtEncodeStr.Split('.');
-                            JWT jsonWebToken = new JWT(ss);
+                            string[] parts = jwtEncodeStr.Split('.');
+                            JWT jsonWebToken = new JWT(parts);
                             // The login is dropped silently when the token's sub differs from the
                             // credential's user, so a mismatched token never reaches the server.
                             if (jsonWebToken.payload.sub != appleIdCredential.User)
@@ -240,8 +240,8 @@ namespace com.avalon.mediator
                             string jwtEncodeStr = appleIdCredential.IdentityToken;
                             Debug.Log("LoginWithAppleId base64解码");
 
-                            string[] ss = jwtEncodeStr.Split('.');
-                            JWT jsonWebToken = new JWT(ss);
+                            string[] parts = jwtEncodeStr.Split('.');
+                            JWT jsonWebToken = new JWT(parts);
                             if (jsonWebToken.payload.sub != appleIdCredential.User)
                             {
                                 return;
