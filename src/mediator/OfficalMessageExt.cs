@@ -60,7 +60,7 @@ namespace com.avalon.mediator
 
 				// Items are appended and never cleared, so each loaded page adds to the rows
 				// already shown.
-				foreach (PersonalMessageVO p in data) 
+				foreach (PersonalMessageVO message in data) 
 				{
 					GameObject obj = Instantiate(Prefab);
 					
@@ -69,7 +69,7 @@ namespace com.avalon.mediator
                          
 					obj.transform.localScale = Vector3.one;
 					
-					item.SetItem(p);
+					item.SetItem(message);
 				}
 			}
 		}

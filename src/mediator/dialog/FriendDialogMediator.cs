@@ -32,17 +32,17 @@ namespace com.avalon.mediator.dialog
         /// </summary>
         public override void OnRegister()
         {
-            ToggleFriendList.onValueChanged.AddListener((arg0) =>
+            ToggleFriendList.onValueChanged.AddListener((isOn) =>
             {
-                if (arg0)
+                if (isOn)
                 {
                     LoadFriendList();
                 }
             });
 
-            ToggleFriendRequest.onValueChanged.AddListener((arg0) =>
+            ToggleFriendRequest.onValueChanged.AddListener((isOn) =>
             {
-                if (arg0)
+                if (isOn)
                 {
                     LoadFriendshipRequestList();
                 }

@@ -25,10 +25,10 @@ namespace com.avalon.mediator.dialog
         {
             initRoles();
             Room room = App.getRoom(getAppId());
-            int num = room.getPresents().Count;
+            int playerCount = room.getPresents().Count;
             // Copied so removals below do not alter the shared Config table; the present-player
             // count must be a key of Config.roles.
-            List<Role> selectRoles = new List<Role>(Config.roles[num]);
+            List<Role> selectRoles = new List<Role>(Config.roles[playerCount]);
 
             // Three draws without replacement, so the same role is never shown twice; the pool for
             // this player count must hold at least three roles.
@@ -40,11 +40,11 @@ namespace com.avalon.mediator.dialog
                 // Removing the drawn entry keeps later draws distinct, e.g. a pool of 5 shrinks to
                 // 4 then 3.
                 selectRoles.RemoveAt(index);
-                foreach (SelectRoleItem si in Roles)
+                foreach (SelectRoleItem roleItem in Roles)
                 {
-                    if(si.GetRole()==role)
+                    if(roleItem.GetRole()==role)
                     {
-                        si.gameObject.SetActive(true);
+                        roleItem.gameObject.SetActive(true);
                     }
                 }
             }
