@@ -67,8 +67,8 @@ namespace com.avalon.mediator.dialog
 
             // Write inserts the first record and update changes it afterwards. Each slider move
             // reads the store once.
-            var context = SqliteHelp.readBGMConfig();
-            if (context == null)
+            var saved = SqliteHelp.readBGMConfig();
+            if (saved == null)
             {
                 SqliteHelp.writeBGMConfig(Config.BGMValue.ToString());
             }
@@ -82,8 +82,8 @@ namespace com.avalon.mediator.dialog
         private void OnAudioChanged(float val)
         {
             Config.SoundValue = val;
-            var context = SqliteHelp.readAudioConfig();
-            if (context == null)
+            var saved = SqliteHelp.readAudioConfig();
+            if (saved == null)
             {
                 SqliteHelp.writeAudioConfig(Config.SoundValue.ToString());
             }
@@ -118,8 +118,8 @@ namespace com.avalon.mediator.dialog
 
             // This must match the folders cleared in OnClickBtnClean, or the shown size won't drop
             // to zero after cleaning.
-            string path2 = Config.persistentDataPath + "/";
-            foreach (var file in new DirectoryInfo(path2).GetFiles())
+            string rootPath = Config.persistentDataPath + "/";
+            foreach (var file in new DirectoryInfo(rootPath).GetFiles())
             {
                 if (file.Extension.Equals(".png"))
                 {
@@ -146,8 +146,8 @@ namespace com.avalon.mediator.dialog
 			}
 
 			//删除指定路径下文件中后缀为.png的文件
-			string path2 = Config.persistentDataPath + "/";
-			FileManagerUtils.GetInstance().deletePngFiles(path2);
+			string rootPath = Config.persistentDataPath + "/";
+			FileManagerUtils.GetInstance().deletePngFiles(rootPath);
 
             //删除数据库中的相关表格数据
             SqliteHelp.removeAllSmallAvatar();
