@@ -68,10 +68,10 @@ namespace com.avalon.mediator
             List<MallItemVO> list = (notification.Body as GameEvent).getData<List<MallItemVO>>("list");
             foreach (var mallItemVo in list)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate(prefabItem);
-                gameObject.transform.SetParent(Content.transform);
-                gameObject.transform.localScale = UnityEngine.Vector2.one;
-                BagItem bagItem = gameObject.GetComponent<BagItem>();
+                GameObject go = UnityEngine.Object.Instantiate(prefabItem);
+                go.transform.SetParent(Content.transform);
+                go.transform.localScale = UnityEngine.Vector2.one;
+                BagItem bagItem = go.GetComponent<BagItem>();
                 bagItem.MallItemVO = mallItemVo;
                 bagItem.Show();
             }

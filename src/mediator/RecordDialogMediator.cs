@@ -85,10 +85,10 @@ namespace com.avalon.mediator
         
         private void createMission(Mission mission)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(prefabMission);
-            gameObject.transform.SetParent(content.transform);
-            gameObject.transform.localScale = UnityEngine.Vector2.one;
-            MissionItemExt missionItemExt = gameObject.GetComponent<MissionItemExt>();
+            GameObject go = UnityEngine.Object.Instantiate(prefabMission);
+            go.transform.SetParent(content.transform);
+            go.transform.localScale = UnityEngine.Vector2.one;
+            MissionItemExt missionItemExt = go.GetComponent<MissionItemExt>();
             missionItemExt.Mission = mission;
             missionItemExt.show();
             // Forces a layout rebuild so the scroll content size includes the row just added.
