@@ -73,10 +73,10 @@ namespace com.avalon.mediator
         private void OnLoadLeagueList(INotification notification)
         {
             var result = notification.Body as GameEvent;
-            var rooms = result.getData<List<LeagueItemVO>>("list");
+            var leagues = result.getData<List<LeagueItemVO>>("list");
             var totalCount = result.getData<int>("totalCount");
             _pagination.setTotalSize(totalCount);
-            foreach (var league in rooms)
+            foreach (var league in leagues)
             {
                 createItem(league);
             }
