@@ -121,9 +121,9 @@ namespace com.avalon.mediator
         private void OnLoadImage(INotification notification)
         {
             var texture2D = notification.Body as Texture2D;
-            var comp = DialogManager.popupDialog("Prefabs/lobby/League/EditPhoto").GetComponent<EditPhotoExt>();
-            comp.setTexture(texture2D);
-            comp.callback = callback;
+            var editor = DialogManager.popupDialog("Prefabs/lobby/League/EditPhoto").GetComponent<EditPhotoExt>();
+            editor.setTexture(texture2D);
+            editor.callback = callback;
         }
 
         private void callback(Texture2D texture2D)
@@ -164,8 +164,8 @@ namespace com.avalon.mediator
             TextureUtility.ScalePoint(LeagueIcon.texture as Texture2D, width, height);
             // The icon is sent as base64 PNG text. The texture must be a readable Texture2D, or
             // the cast and encode fail.
-            var convertToBase64 = Convert.ToBase64String(ImageConversion.EncodeToPNG((Texture2D)LeagueIcon.texture));
-            RetrieveProxy().updateLeagueInfo(IFDes.text, IFName.text, convertToBase64);
+            var imageBase64 = Convert.ToBase64String(ImageConversion.EncodeToPNG((Texture2D)LeagueIcon.texture));
+            RetrieveProxy().updateLeagueInfo(IFDes.text, IFName.text, imageBase64);
         }
 
 
@@ -178,8 +178,8 @@ namespace com.avalon.mediator
 
         private void OnCreateLeagueRoom(INotification notification)
         {
-            var value = notification.Body as RoomItem;
-            createRoom(value);
+            var roomItem = notification.Body as RoomItem;
+            createRoom(roomItem);
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace com.avalon.mediator
             var des = result.getData<string>("des");
             var createTime = result.getData<long>("createTime");
             var shili = result.getData<int>("shili");
-            var imageUrl = result.getData<string>("image");
+            var imageName = result.getData<string>("image");
             IFName.text = leaguename;
             TxtRank.text = rank.ToString();
             TxtMemberCount.text = memberCount.ToString();
@@ -209,17 +209,17 @@ namespace com.avalon.mediator
             IFDes.text = des;
             // The remote URL and the local cache path use the same image name plus ".png". Only
             // the folder separator changes with platform.
-            var url = Config.LeagueImg + "/" + imageUrl + ".png";
+            var url = Config.LeagueImg + "/" + imageName + ".png";
             string path;
             // The Windows player joins with a backslash, and every other platform uses a forward
             // slash.
             if (Application.platform == RuntimePlatform.WindowsPlayer)
             {
-                path = Config.persistentDataPath + "\\" + imageUrl + ".png";
+                path = Config.persistentDataPath + "\\" + imageName + ".png";
             }
             else
             {
-                path = Config.persistentDataPath + "/" + imageUrl + ".png";
+                path = Config.persistentDataPath + "/" + imageName + ".png";
             }
 
             StartCoroutine(ImageLoader.LoadImage(url, path, this.downloadCompleteHandle));
