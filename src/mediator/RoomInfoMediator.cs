@@ -54,8 +54,8 @@ namespace com.avalon.mediator
 
             RoomSettingButton.onClick.AddListener(delegate ()
             {
-                var comp = DialogManager.popupDialog("Prefabs/dialog/RoomSettingDialog").GetComponent<RoomSettingDialogMediator>();
-                comp.show();
+                var dialog = DialogManager.popupDialog("Prefabs/dialog/RoomSettingDialog").GetComponent<RoomSettingDialogMediator>();
+                dialog.show();
             });
 
             _LeaveButton.onClick.AddListener(leaveRoom);
