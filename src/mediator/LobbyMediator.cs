@@ -199,8 +199,8 @@ namespace com.avalon.mediator
             if (e)
             {
                 CommonMediatorMethods.DeleteAllChildren(container);
-                var obj = Resources.Load("Prefabs/lobby/League/League");
-                var go = MonoBehaviour.Instantiate(obj) as GameObject;
+                var prefab = Resources.Load("Prefabs/lobby/League/League");
+                var go = MonoBehaviour.Instantiate(prefab) as GameObject;
                 go.transform.SetParent(container.transform);
                 initGameObject(go);
             }
