@@ -61,8 +61,7 @@ namespace com.avalon.mediator
             }
             else
             {
-                var obj = MonoBehaviour.Instantiate(Resources.Load("Prefabs/lobby/room_list/lobby_room_list"));
-                GameObject go = obj as GameObject;
+                GameObject go = MonoBehaviour.Instantiate(Resources.Load("Prefabs/lobby/room_list/lobby_room_list")) as GameObject;
 
                 go.transform.SetParent(container.transform);
                 initGameObject(go);
@@ -200,8 +199,8 @@ namespace com.avalon.mediator
             if (e)
             {
                 CommonMediatorMethods.DeleteAllChildren(container);
-                var obj = Resources.Load("Prefabs/lobby/League/League");
-                var go = MonoBehaviour.Instantiate(obj) as GameObject;
+                var prefab = Resources.Load("Prefabs/lobby/League/League");
+                var go = MonoBehaviour.Instantiate(prefab) as GameObject;
                 go.transform.SetParent(container.transform);
                 initGameObject(go);
             }
