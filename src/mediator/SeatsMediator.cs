@@ -111,7 +111,7 @@ namespace com.avalon.mediator
 
                 var endPos=Vector2.zero;
                 var startPos=Vector2.zero;
-                // A recipient without a seat here is aimed at the viewer position instead.
+                // A sender without a seat here sends from the viewer position instead.
                 if (seat2 != null)
                 {
                     startPos = seat2.transform.position;
@@ -120,7 +120,7 @@ namespace com.avalon.mediator
                 {
                     startPos=viewer.transform.position;   
                 }
-                // Without a sender seat there is no start point, so nothing is animated.
+                // Without a recipient seat there is no end point, so nothing is animated.
                 if (seat1 != null)
                 {
                    endPos = seat1.transform.position;
