@@ -12,6 +12,7 @@ using com.avalon.proxy;
 using com.avalon.gameRoomScene;
 using com.avalon.constant;
 using com.avalon.entity;
+using com.avalon.state;
 using com.avalon.utils;
 using com.avalon.mediator.dialog;
 using UnityEngine.SceneManagement;
@@ -60,7 +61,7 @@ namespace com.avalon.mediator
         {
             Room room = App.getRoom(getAppId());
             // No countdown sound in state 6; otherwise only while 1 to 10 seconds remain.
-            if (room.GetState().Id() != RoomState.MVP && room.EventTime <= 10 && room.EventTime > 0)
+            if (room.GetState().Id() != AbsRoomState.MVP_VOTE && room.EventTime <= 10 && room.EventTime > 0)
             {
                 SoundManager.GetInstance().playCountdown();
             }
@@ -78,37 +79,37 @@ namespace com.avalon.mediator
             Account acc = App.getAccount(getAppId());
             switch (room.GetState().Id())
             {
-                case RoomState.VOTE:
-                    if (acc.GetState().Id() == PlayerState.VOTE && !acc.IsAction)
+                case AbsRoomState.VOTE:
+                    if (acc.GetState().Id() == AbsPlayerState.VOTE && !acc.IsAction)
                     {
                         DialogManager.popupDialog("Prefabs/dialog/voteDialog");
                     }
                     break;
-                case RoomState.EXPEDITION:
-                    if (acc.GetState().Id() == PlayerState.PROVIDING && !acc.IsAction)
+                case AbsRoomState.EXPEDITION:
+                    if (acc.GetState().Id() == AbsPlayerState.EXPEDITION && !acc.IsAction)
                     {
                         DialogManager.popupDialog("Prefabs/dialog/expeditionDialog");
                     }
                     break;
-                case RoomState.PREPARE:
-                    if (acc.GetState().Id() == PlayerState.WAIT_SELECT_TEAM && !acc.IsAction)
+                case AbsRoomState.PREPARE:
+                    if (acc.GetState().Id() == AbsPlayerState.WAITING_GAME && !acc.IsAction)
                     {
                         DialogManager.popupDialog("Prefabs/dialog/selectRoleDialog");
                     }
                     break;
-                case RoomState.MVP:
+                case AbsRoomState.MVP_VOTE:
                     if (!acc.IsAction)
                     {
                         DialogManager.popupDialog("Prefabs/dialog/GameOverNotificationDialog");
                     }
                     break;
-                case RoomState.FAIRY:
+                case AbsRoomState.FAIRY_CHECK:
                     break;
-                case RoomState.TEAM:
+                case AbsRoomState.SPEAKING_IN_TURN:
                     break;
-                case RoomState.SELECT_TEAM:
+                case AbsRoomState.SELECT_TEAM:
                     break;
-                case RoomState.ASSASSIN_VOTE:
+                case AbsRoomState.ASSASSINATE:
                     break;
             }
         }
@@ -349,7 +350,7 @@ namespace com.avalon.mediator
 
             Account acc = App.getAccount(getAppId());
             // Account state 5 votes; everyone else only gets the notice.
-            if (acc.GetState().Id() == PlayerState.VOTE)
+            if (acc.GetState().Id() == AbsPlayerState.VOTE)
             {
                 DialogManager.popupDialog("Prefabs/dialog/voteDialog");
             }
@@ -366,7 +367,7 @@ namespace com.avalon.mediator
             Account acc = App.getAccount(getAppId());
             // Account state 8 is on the expedition and gets the action dialog; others get the
             // notice.
-            if (acc.GetState().Id() == PlayerState.PROVIDING)
+            if (acc.GetState().Id() == AbsPlayerState.EXPEDITION)
             {
                 DialogManager.popupDialog("Prefabs/dialog/expeditionDialog");
             }
@@ -413,7 +414,7 @@ namespace com.avalon.mediator
             Account acc = App.getAccount(getAppId());
             // Account state 6 picks a role only when the room allows role selection; if not, no
             // dialog opens.
-            if (acc.GetState().Id() == PlayerState.WAIT_SELECT_TEAM)
+            if (acc.GetState().Id() == AbsPlayerState.WAITING_GAME)
             {
                 if (room.enableSelectRole)
                 {
