@@ -56,7 +56,7 @@ namespace com.avalon.command
                         }
 
                         // Only the displaced player becomes a watcher.
-                        player.SetState((int)PlayerState.WATCHING);
+                        player.SetState(PlayerState.WATCHING);
 
                         GameEvent evt = new GameEvent(pack.GetInt(Constants.CODE));
                         // The old seat index is captured before it is reset to -1 below, so

@@ -20,7 +20,7 @@ namespace com.avalon.commander
             Room room = App.getRoom(m_AppId);
             Account account = App.getAccount(m_AppId);
             // Only the speaking and PK states publish audio, so only they need stopping.
-            if (account.GetState().Id() == (int)PlayerState.SPEAKING || account.GetState().Id() == (int)PlayerState.PK)
+            if (account.GetState().Id() == PlayerState.SPEAKING || account.GetState().Id() == PlayerState.PK)
             {
                 account.stopPublish();
             }

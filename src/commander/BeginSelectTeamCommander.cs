@@ -16,7 +16,7 @@ namespace com.avalon.commander
         {
             JsonPacket pack = notification.Body as JsonPacket;
             Room room = App.getRoom(m_AppId);
-            room.SetState((int)RoomState.SELECT_TEAM);
+            room.SetState(RoomState.SELECT_TEAM);
             int time = pack.GetInt("time");
             room.EventTime = time;
             // EventTime and TotalTime begin equal, so the countdown starts full.

@@ -27,9 +27,9 @@ namespace com.avalon.commander
 
             // A player in the PK state keeps it. AssassinateCommander treats PK like speaking, so
             // this keeps PK visible to it.
-            if (player.GetState().Id() != (int)PlayerState.PK)
+            if (player.GetState().Id() != PlayerState.PK)
             {
-                player.SetState((int)PlayerState.SPEAKING);
+                player.SetState(PlayerState.SPEAKING);
             }
             room.EventTime = time;
             room.TotalTime = time;

@@ -59,7 +59,7 @@ namespace com.avalon.commander
 
             foreach (Player player in room.getPresents())
             {
-                player.SetState((int)PlayerState.VOTE);
+                player.SetState(PlayerState.VOTE);
             }
 
             SendNotification(AvalonConstants.STOP_SELECT_TEAM);

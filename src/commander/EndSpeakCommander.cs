@@ -36,7 +36,7 @@ namespace com.avalon.commander
                 account.stopPlay(player.Id);
             }
 
-            player.SetState((int)PlayerState.VOTE);
+            player.SetState(PlayerState.VOTE);
 
             room.EventTime = 0;
             room.TotalTime = 0;

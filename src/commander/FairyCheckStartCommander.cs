@@ -20,8 +20,8 @@ namespace com.avalon.commander
             Room room = App.getRoom(m_AppId);
             Player player = room.findPlayerFromPresentByIndex(index);
             room.Fairy = player;
-            room.SetState((int)RoomState.FAIRY);
-            player.SetState((int)PlayerState.CHECK);
+            room.SetState(RoomState.FAIRY);
+            player.SetState(PlayerState.CHECK);
             room.EventTime = time;
             room.TotalTime = time;
 

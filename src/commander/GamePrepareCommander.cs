@@ -29,7 +29,7 @@ namespace com.avalon.commander
 
             foreach (Player item in room.getPresents())
             {
-                item.SetState((int)PlayerState.WAIT_SELECT_TEAM);
+                item.SetState(PlayerState.WAIT_SELECT_TEAM);
                 item.setReady(false);
                 // Roles revealed at game over are cleared here.
                 item.Role = Role.NONE;
@@ -40,7 +40,7 @@ namespace com.avalon.commander
             room.EventTime = time;
             room.TotalTime = time;
 
-            room.SetState((int)RoomState.PREPARE);
+            room.SetState(RoomState.PREPARE);
 
             SendNotification(AvalonConstants.GAME_PREPARED);
 

@@ -39,7 +39,7 @@ namespace com.avalon.commander
 
             foreach (Player item in room.getPresents())
             {
-                item.SetState((int)PlayerState.WAIT_SELECT_PEPARE);
+                item.SetState(PlayerState.WAIT_SELECT_PEPARE);
                 if (item.Id == account.Id)
                 {
                     // Only the local account's action flag is cleared.
@@ -53,22 +53,22 @@ namespace com.avalon.commander
             {
                 case GameResult.ASSASSINATE:
                     room.addMsg(Player.newInstanc((int)Role.AUDIENCE), MSGType.SYSTEM, "mes1012", "刺客刺杀成功，红方获胜，开始MVP投票");
-                    room.SetState((int)RoomState.MVP);
+                    room.SetState(RoomState.MVP);
                     SendNotification(AvalonConstants.GAME_OVER);
                     break;
                 case GameResult.BLUE:
                     room.addMsg(Player.newInstanc((int)Role.AUDIENCE), MSGType.SYSTEM, "mes1012", "蓝方获胜，开始MVP投票");
-                    room.SetState((int)RoomState.MVP);
+                    room.SetState(RoomState.MVP);
                     SendNotification(AvalonConstants.GAME_OVER);
                     break;
                 case GameResult.RED:
                     room.addMsg(Player.newInstanc((int)Role.AUDIENCE), MSGType.SYSTEM, "mes1012", "红方获胜，开始MVP投票");
-                    room.SetState((int)RoomState.MVP);
+                    room.SetState(RoomState.MVP);
                     SendNotification(AvalonConstants.GAME_OVER);
                     break;
                 case GameResult.TIE:
                     room.addMsg(Player.newInstanc((int)Role.AUDIENCE), MSGType.SYSTEM, "mes1012", "本局游戏流局");
-                    room.SetState((int)RoomState.IDLE);
+                    room.SetState(RoomState.IDLE);
                     SendNotification(AvalonConstants.GAME_OVER);
                     break;
                 default:

@@ -27,7 +27,7 @@ namespace com.avalon.commander
                     Player player = room.findPlayerFromPresentById(playerId);
                     // The state is set before the player joins the mic queue, so views reacting to
                     // LINE_UP already see MIC_WAIT.
-                    player.SetState((int)PlayerState.MIC_WAIT);
+                    player.SetState(PlayerState.MIC_WAIT);
                     room.addMicQueue(player);
                     this.SendNotification(AvalonConstants.LINE_UP,player);
                     this.SendNotification(AvalonConstants.UPDATE_MIC_COUNT);

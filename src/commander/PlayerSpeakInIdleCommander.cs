@@ -21,7 +21,7 @@ namespace com.avalon.commander
 
             int playerId = dp.GetInt("playerId");
             Player player = room.findPlayerFromPresentById(playerId);
-            player.SetState((int)PlayerState.SPEAKING);
+            player.SetState(PlayerState.SPEAKING);
 
             // Comparing with the account id decides whether to open the local microphone or
             // subscribe to the remote stream.

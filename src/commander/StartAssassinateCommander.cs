@@ -22,7 +22,7 @@ namespace com.avalon.commander
             //所有玩家为-思考中-状态
             foreach (Player player in room.getPresents())
             {
-                player.SetState((int)PlayerState.DECIDE);
+                player.SetState(PlayerState.DECIDE);
             }
 
             //为玩家赋状态
@@ -39,7 +39,7 @@ namespace com.avalon.commander
                     case Role.MORGANA:
                     case Role.OBERON:
                     case Role.HENCHMEN:
-                        player.SetState((int)PlayerState.HEARASSASSIN);
+                        player.SetState(PlayerState.HEARASSASSIN);
                         // Nobody subscribes to their own stream.
                         if (account.Id != player.Id)
                         {
@@ -47,7 +47,7 @@ namespace com.avalon.commander
                         }
                         break;
                     case Role.ASSASSIN:
-                        player.SetState((int)PlayerState.HEARPLAYER);
+                        player.SetState(PlayerState.HEARPLAYER);
                         if (account.Id != player.Id)
                         {
                             account.startPlay(player.Id);
@@ -57,12 +57,12 @@ namespace com.avalon.commander
             }
 
             // Checked after the loop, so the account's state reflects any role assigned above.
-            if (account.GetState().Id() == (int)PlayerState.HEARASSASSIN || account.GetState().Id() == (int)PlayerState.HEARPLAYER)
+            if (account.GetState().Id() == PlayerState.HEARASSASSIN || account.GetState().Id() == PlayerState.HEARPLAYER)
             {
                 account.startPublish();
             }
 
-            room.SetState((int)RoomState.ASSASSIN_VOTE);
+            room.SetState(RoomState.ASSASSIN_VOTE);
             int time = dp.GetInt("time");
             room.EventTime = time;
             room.TotalTime = time;

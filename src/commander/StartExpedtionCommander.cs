@@ -25,13 +25,13 @@ namespace com.avalon.commander
             foreach (int memberIndex in room.getCurrentMission().getCurrentTeam().getMember())
             {
                 Player player = room.findPlayerFromPresentByIndex(memberIndex);
-                player.SetState((int)PlayerState.PROVIDING);
+                player.SetState(PlayerState.PROVIDING);
                 if (player.Id == account.Id)
                 {
                     account.IsAction = false;
                 }
             }
-            room.SetState((int)RoomState.PROVIDING);
+            room.SetState(RoomState.PROVIDING);
             room.EventTime = time;
             room.TotalTime = time;
             room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1005");

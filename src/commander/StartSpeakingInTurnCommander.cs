@@ -16,13 +16,13 @@ namespace com.avalon.commander
 
             int leader = dp.GetInt("leader");
             Room room = App.getRoom(m_AppId);
-            room.SetState((int)RoomState.TEAM);
+            room.SetState(RoomState.TEAM);
             // newTeam starts a fresh team for the current mission, and the leader's seat index is
             // stored on it.
             room.getCurrentMission().newTeam().Leader = leader;
             foreach (Player player in room.getPresents())
             {
-                player.SetState((int)PlayerState.DECIDE);
+                player.SetState(PlayerState.DECIDE);
             }
             
             Player p = room.findPlayerFromPresentByIndex(leader);

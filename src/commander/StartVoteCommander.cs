@@ -23,13 +23,13 @@ namespace com.avalon.commander
             Account account = App.getAccount(m_AppId);
             foreach (Player player in room.getPresents())
             {
-                player.SetState((int)PlayerState.VOTE);
+                player.SetState(PlayerState.VOTE);
                 if (player.Id == account.Id)
                 {
                     account.IsAction = false;
                 }
             }
-            room.SetState((int)RoomState.VOTE);
+            room.SetState(RoomState.VOTE);
             room.EventTime = time;
             room.TotalTime = time;
             List<int> teams = new List<int>();

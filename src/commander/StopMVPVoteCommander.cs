@@ -16,11 +16,11 @@ namespace com.avalon.commander
         {
             JsonPacket dp = notification.Body as JsonPacket;
             Room room = App.getRoom(m_AppId);
-            room.SetState((int)RoomState.IDLE);
+            room.SetState(RoomState.IDLE);
             
             foreach (Player p in room.getPresents())
             {
-                p.SetState((int)PlayerState.IDLE);
+                p.SetState(PlayerState.IDLE);
                 p.Role = Role.NONE;
             }
             App.getAccount(m_AppId).IsAction = true;
