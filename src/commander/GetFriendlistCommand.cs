@@ -24,7 +24,7 @@ namespace com.avalon.commander
 				GameEvent events = new GameEvent (code);
 				if (code == 0) {
 					List<FriendshipVO> friendlist = new List<FriendshipVO> ();
-					foreach (LitJson.JsonData item in (LitJson.JsonData) packet.GetData ("list")) {
+					foreach (LitJson.JsonData item in packet.GetData ("list")) {
 						FriendshipVO firendshipVO = new FriendshipVO ();
 						// The friend's player id comes from "friendId", while "id" is the
 						// friendship record's own id.

@@ -23,7 +23,7 @@ namespace com.avalon.commander
 				GameEvent events = new GameEvent (code);
 				if (code == 0) {
 					List<FriendshipRequestVO> friendshipRequestList = new List<FriendshipRequestVO> ();
-					foreach (LitJson.JsonData item in (LitJson.JsonData) packet.GetData ("list")) {
+					foreach (LitJson.JsonData item in packet.GetData ("list")) {
 						FriendshipRequestVO fr = new FriendshipRequestVO ();
 						// Here the other player's id is read from "friend", not from "friendId" as
 						// in the friend list.

@@ -25,7 +25,7 @@ namespace com.avalon.commander
 				if (code == 0) {
 					List<GameResultVO> gameResultList = new List<GameResultVO> ();
 					events.putData<List<GameResultVO>> ("list", gameResultList);
-					foreach (LitJson.JsonData item in (LitJson.JsonData) packet.GetData ("gameList")) {
+					foreach (LitJson.JsonData item in packet.GetData ("gameList")) {
 
 						GameResultVO gameResult = new GameResultVO ();
 						gameResult.startTime = (long)item ["startTime"];
@@ -37,7 +37,7 @@ namespace com.avalon.commander
 						// The "jsonData" field is itself a JSON string. It is parsed a second time
 						// to get the per-seat player items.
 						LitJson.JsonData jsonData = JsonMapper.ToObject (item ["jsonData"].ToString ());
-						foreach (LitJson.JsonData entry in (LitJson.JsonData) jsonData) {
+						foreach (LitJson.JsonData entry in jsonData) {
 							PlayerItem playerItem = new PlayerItem ();
 							// Each item holds a seat index, a role value and a player id.
 							playerItem.Index = (int)entry ["index"];

@@ -26,7 +26,7 @@ namespace com.avalon.commander
 					// and the ranking is then not shown.
 					int order = packet.GetInt ("order");
 
-					foreach (LitJson.JsonData loop in (LitJson.JsonData) playerOrderList) {
+					foreach (LitJson.JsonData loop in playerOrderList) {
 						PlayerOrderVO playerOrderVO = new PlayerOrderVO ();
 						playerOrderVO.Player.Cost = (int)loop ["cost"];
 						playerOrderVO.Player.Charm = (int)loop ["charm"];

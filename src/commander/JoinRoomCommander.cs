@@ -2,6 +2,7 @@ using PureMVC.Interfaces;
 using com.avalon.entity;
 using com.avalon.constant;
 using com.game.core;
+using com.avalon.state;
 using System;
 using UnityEngine;
 
@@ -22,7 +23,7 @@ namespace com.avalon.commander
 				Account account = App.getAccount (m_AppId);
 				// The account's per-room state is reset before a new Room is built.
 				account.reset();
-				account.SetState(0);
+				account.SetState(PlayerState.IDLE);
 				account.Index = -1;
 				account.IsMute = false;
 				LitJson.JsonData room = packet.GetData ("room");
@@ -43,52 +44,52 @@ namespace com.avalon.commander
 				}
 
 				//观众
-				foreach (LitJson.JsonData loop in (LitJson.JsonData) room ["viewers"]) {
+				foreach (LitJson.JsonData loop in room ["viewers"]) {
 		
-					Player loop_player;
+					Player player;
 
 					// If the entry is the local player, the shared Account object is reused, so
 					// the room and the account point to the same instance.
 					if (account.Id == (int)loop["id"]) {
-						loop_player = account;
+						player = account;
 					} else {
-						loop_player = new Player ();
+						player = new Player ();
 					}
-					loop_player.copyFrom (loop);
+					player.copyFrom (loop);
 					// Viewers have no seat, so their index is -1.
-					loop_player.Index = -1;
-					r.addViewer (loop_player);
+					player.Index = -1;
+					r.addViewer (player);
 				}
 					
 				r.League = (int)room ["league"];
 
 				//参加游戏
-				foreach (LitJson.JsonData loop in (LitJson.JsonData) room ["players"]) {
+				foreach (LitJson.JsonData loop in room ["players"]) {
 		
-					Player loop_player;
+					Player player;
 
 					if (account.Id == (int)loop["id"]) {
-						loop_player = account;
+						player = account;
 
 
 					} else {
-						loop_player = new Player ();
+						player = new Player ();
 					}
-					loop_player.copyFrom (loop);
+					player.copyFrom (loop);
 					// This seat index is the key used later by the fairy, tags, roles, checks and
 					// mission data. Players must be added before those are resolved.
-					loop_player.Index = (short)(int)loop ["index"];
-					r.addPresent (loop_player);
+					player.Index = (short)(int)loop ["index"];
+					r.addPresent (player);
 				
 					// A seated player in state 4, 9 or 1 has an active stream. The local player
 					// publishes and any other player is played.
-					if (loop_player.GetState().Id() == 4 ||  loop_player.GetState().Id() ==9|| loop_player.GetState().Id()==1) {
-						if (loop_player.Id == account.Id) {
+					if (player.GetState().Id() == AbsPlayerState.IN_GAME_SPEAK ||  player.GetState().Id() ==AbsPlayerState.ASSASSINATE|| player.GetState().Id()==AbsPlayerState.IN_IDLE_SPEAK) {
+						if (player.Id == account.Id) {
 
 							account.startPublish();
 
 						} else {
-							account.startPlay (loop_player.Id);
+							account.startPlay (player.Id);
 						}
 					}
 				}
@@ -101,15 +102,15 @@ namespace com.avalon.commander
 				}
 
 				if (room.Contains ("checkList")) {
-					foreach (LitJson.JsonData loop in (LitJson.JsonData) room ["checkList"]) {
-						int checkIndex = (int)loop ["checkerIndex"];
+					foreach (LitJson.JsonData loop in room ["checkList"]) {
+						int checkerIndex = (int)loop ["checkerIndex"];
 						int targetIndex = (int)loop ["targetIndex"];
-						r.pushCheck (new Checker ((short)checkIndex, (short)targetIndex));
+						r.pushCheck (new Checker ((short)checkerIndex, (short)targetIndex));
 
 
 					}
 				}
-				foreach (LitJson.JsonData loop in (LitJson.JsonData) room ["tags"]) {
+				foreach (LitJson.JsonData loop in room ["tags"]) {
 					int index = (int)loop ["index"];
 					int tag = (int)loop ["tag"];
 					// "tags" is read with no Contains check, unlike the other optional fields.
@@ -117,7 +118,7 @@ namespace com.avalon.commander
 
 				}
 				if (room.Contains ("roles")) {
-					foreach (LitJson.JsonData loop in (LitJson.JsonData) room ["roles"]) {
+					foreach (LitJson.JsonData loop in room ["roles"]) {
 						int index = (int)loop ["index"];
 						int role = (int)loop ["role"];
 						r.findPlayerFromPresentByIndex (index).Role = (Role)role;
@@ -134,35 +135,35 @@ namespace com.avalon.commander
 				}
 
 				if (room.Contains ("micQueue")) {
-					foreach (LitJson.JsonData l in (LitJson.JsonData) room ["micQueue"]) {
+					foreach (LitJson.JsonData playerId in room ["micQueue"]) {
 						// The mic queue holds player ids, not seat indexes.
-						Player p = r.findPlayerFromPresentById ((int)l);
-						r.addMicQueue (p);
+						Player player = r.findPlayerFromPresentById ((int)playerId);
+						r.addMicQueue (player);
 					}
 				}
 							
 
 				if (room.Contains ("missionData")) {
-					foreach (LitJson.JsonData loop in (LitJson.JsonData) room ["missionData"]) {
+					foreach (LitJson.JsonData loop in room ["missionData"]) {
 
 						Mission mission = r.newMission ();
 						//组队数据
 						if (loop.Contains ("teamData")) {
-							foreach (LitJson.JsonData looper in (LitJson.JsonData) loop ["teamData"]) {
+							foreach (LitJson.JsonData teamData in loop ["teamData"]) {
 								Team team = mission.newTeam ();
-								team.Leader = (int)looper ["leader"];
+								team.Leader = (int)teamData ["leader"];
 
-								if (looper.Contains ("members")) {
-									foreach (var members in (LitJson.JsonData) looper ["members"]) {
+								if (teamData.Contains ("members")) {
+									foreach (var member in teamData ["members"]) {
 										// Members are parsed from their string form as short seat
 										// indexes.
-										team.addMember (short.Parse (members.ToString ()));
+										team.addMember (short.Parse (member.ToString ()));
 									}
 								}
 
 
-								if (looper.Contains ("vote")) {
-									foreach (LitJson.JsonData vote in (LitJson.JsonData) looper ["vote"]) {
+								if (teamData.Contains ("vote")) {
+									foreach (LitJson.JsonData vote in teamData ["vote"]) {
 										team.addVote ((int)vote ["index"], (bool)vote ["value"]);
 									}
 								}

@@ -24,7 +24,7 @@ namespace com.avalon.commander
 					
 				List<DailyTaskVO> data_list = new List<DailyTaskVO> ();
 
-				foreach (LitJson.JsonData loop in (LitJson.JsonData) list) {
+				foreach (LitJson.JsonData loop in list) {
 					DailyTaskVO dailyTaskVO = new DailyTaskVO ();
 					// Conditions and Type are raw ints from the server.
 					dailyTaskVO.Conditions = (int)loop ["conditions"];

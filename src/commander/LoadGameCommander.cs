@@ -45,8 +45,8 @@ namespace com.avalon.commander
 
 				// The items must be built before the missions, because findItem resolves every
 				// seat index against them.
-				LitJson.JsonData player = JsonMapper.ToObject (jsonData);
-				foreach (LitJson.JsonData loop in (LitJson.JsonData) player) {
+				LitJson.JsonData players = JsonMapper.ToObject (jsonData);
+				foreach (LitJson.JsonData loop in players) {
 		
 					PlayerItem playerItem = new PlayerItem ();
 					playerItem.Index = (int)loop ["index"];
@@ -62,48 +62,48 @@ namespace com.avalon.commander
 					}
 					scoreBoard.GameResult.Items.Add (playerItem);
 				}
-				foreach (LitJson.JsonData loop in (LitJson.JsonData) checkList) {
+				foreach (LitJson.JsonData loop in checkList) {
 					// The key is the checker's seat and the value is the target's seat. A repeated
 					// checker overwrites the earlier entry.
 					scoreBoard.CheckList [(int)loop ["checkerIndex"]] = (int)loop ["targetIndex"];
 				}
 				int round = 0;
-				foreach (LitJson.JsonData loop in (LitJson.JsonData) missions) {
+				foreach (LitJson.JsonData loop in missions) {
 					ScoreBoardMission mission = new ScoreBoardMission ();
 					scoreBoard.Missions.Add (mission);
 					// round is the mission's zero-based position in the missions array.
 					mission.round = round;
 
-					LitJson.JsonData bData = loop ["team"];
+					LitJson.JsonData teamsData = loop ["team"];
 					LitJson.JsonData protectData = loop ["protect"];
 					LitJson.JsonData damageData = loop ["damage"];
-					foreach (LitJson.JsonData loop_protect in (LitJson.JsonData) protectData) {
-						PlayerItem pitem = scoreBoard.GameResult.findItem ((int)loop_protect);
+					foreach (LitJson.JsonData protectIndex in protectData) {
+						PlayerItem pitem = scoreBoard.GameResult.findItem ((int)protectIndex);
 						// Protect seats are recorded as true, then damage seats as false. A seat
 						// that appears in both ends up false.
 						mission.Expedition [pitem] = true;
 					}
-					foreach (LitJson.JsonData loop_damage in (LitJson.JsonData) damageData) {
-						PlayerItem pitem = scoreBoard.GameResult.findItem ((int)loop_damage);
+					foreach (LitJson.JsonData damageIndex in damageData) {
+						PlayerItem pitem = scoreBoard.GameResult.findItem ((int)damageIndex);
 						mission.Expedition [pitem] = false;
 					}
 
 
 
-					int team_index = 0;
-					foreach (LitJson.JsonData l in (LitJson.JsonData) bData) {
+					int teamIndex = 0;
+					foreach (LitJson.JsonData teamData in teamsData) {
 						ScoreBoardTeam team = new ScoreBoardTeam ();
-						team.Index = team_index;
+						team.Index = teamIndex;
 						mission.Teams.Add (team);
 
-						team.Leader = scoreBoard.GameResult.findItem ((int)l ["leader"]);
+						team.Leader = scoreBoard.GameResult.findItem ((int)teamData ["leader"]);
 
 						//当次出征赞成反对和赞成数
-						LitJson.JsonData vote_result = l ["voteResult"];
+						LitJson.JsonData voteResult = teamData ["voteResult"];
 						int approve = 0;
-						foreach (LitJson.JsonData o in (LitJson.JsonData) vote_result) {
-							team.vote [scoreBoard.GameResult.findItem ((int)(o ["index"]))] = (Boolean)o ["value"];
-							if ((Boolean)o ["value"]) {
+						foreach (LitJson.JsonData vote in voteResult) {
+							team.vote [scoreBoard.GameResult.findItem ((int)(vote ["index"]))] = (Boolean)vote ["value"];
+							if ((Boolean)vote ["value"]) {
 								approve++;
 							}
 						}
@@ -115,10 +115,10 @@ namespace com.avalon.commander
 						}
 
 
-						foreach (LitJson.JsonData ld in (LitJson.JsonData) l ["members"]) {
-							team.members.Add (scoreBoard.GameResult.findItem ((int)ld));
+						foreach (LitJson.JsonData member in teamData ["members"]) {
+							team.members.Add (scoreBoard.GameResult.findItem ((int)member));
 						}
-						team_index++;
+						teamIndex++;
 					}
 					// The mission result is stored as the raw server int.
 					mission.result = (int)loop ["result"];
