@@ -39,7 +39,7 @@ namespace com.avalon.command
                         // is stopped before the player loses the seat.
                         if (player.Id == account.Id)
                         {
-                            if (account.GetState().Id() == 1)
+                            if (account.GetState().Id() == PlayerState.SPEAKING)
                             {
                                 account.stopPublish();
                             }
@@ -47,7 +47,7 @@ namespace com.avalon.command
                         }
                         else
                         {
-                            if (player.GetState().Id() == 1)
+                            if (player.GetState().Id() == PlayerState.SPEAKING)
                             {
                                 // For another player, only their playback is stopped, and only if
                                 // they were in state 1.

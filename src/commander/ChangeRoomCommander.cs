@@ -24,7 +24,7 @@ namespace com.avalon.commander
 
                     account.stopAllPlay();
 
-                    if (account.GetState().Id() == 1)
+                    if (account.GetState().Id() == PlayerState.SPEAKING)
                     {
                         account.stopPublish();
                     }

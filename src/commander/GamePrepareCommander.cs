@@ -20,7 +20,7 @@ namespace com.avalon.commander
             bool enableSelectRole = pack.GetBool("enableSelectRole");
             room.enableSelectRole = enableSelectRole;
             Account account = App.getAccount(m_AppId);
-            if (account.GetState().Id() == 1)
+            if (account.GetState().Id() == PlayerState.SPEAKING)
             {
                 account.stopPublish();
             }

@@ -1,6 +1,7 @@
 using PureMVC.Interfaces;
 using com.avalon.gameRoomScene;
 using UnityEngine;
+using com.avalon.state;
 
 
 namespace com.avalon.commander
@@ -16,7 +17,7 @@ namespace com.avalon.commander
 				com.avalon.entity.Account account = com.avalon.entity.App.getAccount (m_AppId);
 				account.stopAllPlay();
 				// States 4, 9 and 1 publish, the states in which JoinRoomCommander starts publishing.
-				if (account.GetState().Id() == 4 || account.GetState().Id() == 9 || account.GetState().Id() == 1) {
+				if (account.GetState().Id() == AbsPlayerState.IN_GAME_SPEAK || account.GetState().Id() == AbsPlayerState.ASSASSINATE || account.GetState().Id() == AbsPlayerState.IN_IDLE_SPEAK) {
 					account.stopPublish();
 				}
 

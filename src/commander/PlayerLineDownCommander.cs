@@ -20,7 +20,7 @@ namespace com.avalon.commander
             // throws.
             Player player = activeRoomVo.findPlayerFromPresentById(playerId);
             // State 7 is what this handler sets for a player who went offline.
-            player.SetState(7);
+            player.SetState(PlayerState.DECIDE);
             activeRoomVo.removeMicQueue(player);
             SendNotification(AvalonConstants.LINE_DOWN, player);
             SendNotification(AvalonConstants.UPDATE_MIC_COUNT);

@@ -22,7 +22,7 @@ namespace com.avalon.commander
             int playerId = dp.GetInt("playerId");
             Player player = room.findPlayerFromPresentById(playerId);
             // State 0 is the non-speaking state this handler restores.
-            player.SetState(0);
+            player.SetState(PlayerState.IDLE);
             if (player.Id == account.Id)
             {
                 account.stopPublish();
