@@ -12,12 +12,12 @@ namespace com.avalon.commander
 	{
 		public override void Execute (INotification notification)
 		{
-			LitJson.JsonData player = (notification.Body as JsonPacket).GetData ("playerList");
+			LitJson.JsonData players = (notification.Body as JsonPacket).GetData ("playerList");
 			Lobby lobby = App.getLobby (m_AppId);
 			// The list is cleared first so that a new join does not add duplicates of players
 			// already there.
 			lobby.ClearPlayer ();
-			foreach (LitJson.JsonData loop in player) {
+			foreach (LitJson.JsonData loop in players) {
 				Player p = new Player ();
 				p.copyFrom (loop);
 				lobby.addPlayer (p);

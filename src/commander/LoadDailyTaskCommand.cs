@@ -22,7 +22,7 @@ namespace com.avalon.commander
 					
 				LitJson.JsonData list = packet.GetData ("list");
 					
-				List<DailyTaskVO> data_list = new List<DailyTaskVO> ();
+				List<DailyTaskVO> dailyTasks = new List<DailyTaskVO> ();
 
 				foreach (LitJson.JsonData loop in list) {
 					DailyTaskVO dailyTaskVO = new DailyTaskVO ();
@@ -31,7 +31,7 @@ namespace com.avalon.commander
 					dailyTaskVO.Done = (Boolean)loop ["done"];
 					dailyTaskVO.Type = (int)loop ["type"];
 					dailyTaskVO.Id = (int)loop ["id"];
-					data_list.Add (dailyTaskVO);
+					dailyTasks.Add (dailyTaskVO);
 				}	
 
 
@@ -39,7 +39,7 @@ namespace com.avalon.commander
 				// all.
 				GameEvent events = new GameEvent (code);
 
-				events.putData<List<DailyTaskVO>> ("list", data_list);
+				events.putData<List<DailyTaskVO>> ("list", dailyTasks);
 
 				SendNotification (AvalonConstants.ON_LOAD_DAILY_TASK, events);
 

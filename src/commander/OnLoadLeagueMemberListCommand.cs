@@ -35,7 +35,7 @@ namespace com.avalon.commander
                     // own id.
                     int playerId = (int) itemJson["player"];
                     int level = (int) itemJson["levels"];
-                    string url = (string) itemJson["headImgUrl"].ToString();
+                    string url = itemJson["headImgUrl"].ToString();
                     item.Id = id;
                     item.Player.Id = playerId;
                     // The sex value is cut to a byte.

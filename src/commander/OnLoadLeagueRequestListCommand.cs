@@ -33,7 +33,7 @@ namespace com.avalon.commander
                     // The entry id and the player id are different ids and are stored apart.
                     int playerId = (int) itemJson["player"];
                     int level = (int) itemJson["levels"];
-                    string url = (string) itemJson["headImgUrl"].ToString();
+                    string url = itemJson["headImgUrl"].ToString();
                     item.Id = id;
                     item.Player.Id = playerId;
                     item.Player.Sex = (byte) sex;

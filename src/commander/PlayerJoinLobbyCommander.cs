@@ -13,14 +13,14 @@ namespace com.avalon.commander
         public override void Execute(INotification notification)
         {
             JsonPacket jp = notification.Body as JsonPacket;
-            JsonData prepare = jp.GetData("player");
+            JsonData playerData = jp.GetData("player");
             Player player = new Player();
-            player.copyFrom(prepare);
+            player.copyFrom(playerData);
           
             // Despite its name, this variable holds the Lobby.
-            Lobby room = App.getLobby(m_AppId);
+            Lobby lobby = App.getLobby(m_AppId);
             
-            room.addPlayer(player);
+            lobby.addPlayer(player);
             SendNotification(AvalonConstants.PLAYER_JOIN_LOBBY, player);
         }
     }

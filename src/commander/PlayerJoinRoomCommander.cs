@@ -15,8 +15,8 @@ namespace com.avalon.commander
         public override void Execute(INotification notification)
         {
             JsonPacket jp = notification.Body as JsonPacket;
-            JsonData prepare = jp.GetData("player");
-            int id = (int)prepare["id"];
+            JsonData playerData = jp.GetData("player");
+            int id = (int)playerData["id"];
             Account account = App.getAccount(m_AppId);
             Player player;
             // When the joiner is the user, the stored Account is updated in place, so the room and
@@ -29,7 +29,7 @@ namespace com.avalon.commander
             {
                 player = new Player();
             }
-            player.copyFrom(prepare);
+            player.copyFrom(playerData);
 
             Room room = App.getRoom(m_AppId);
             room.addViewer(player);

@@ -16,10 +16,10 @@ namespace com.avalon.commander
         public override void Execute(INotification notification)
         {
             JsonPacket dp = notification.Body as JsonPacket;
-            int code = (int)dp.GetInt("code");
+            int code = dp.GetInt("code");
             if (code == 0)
             {
-                int index = (int)dp.GetInt("index");
+                int index = dp.GetInt("index");
                 Room room = App.getRoom(m_AppId);
                 Player player = room.findPlayerFromPresentByIndex(index);
                 this.SendNotification(AvalonConstants.REQUEST_ASSASSINATE, player);

@@ -19,7 +19,7 @@ namespace com.avalon.commander
             try
             {
                 JsonPacket dp = notification.Body as JsonPacket;
-                int code = (int)dp.GetInt(Constants.CODE);
+                int code = dp.GetInt(Constants.CODE);
                 switch (code)
                 {
                     case 0:

@@ -14,7 +14,7 @@ namespace com.avalon.commander
             // The job value indexes the roles list. Entry 0 is blank, so valid job values are 1 to
             // 8.
             JsonPacket dp = notification.Body as JsonPacket;
-            int code = (int)dp.GetInt("code");
+            int code = dp.GetInt("code");
             List<string> roles = new List<string> { "", "梅林", "莫德雷德", "莫甘娜", "奥伯伦", "派西维尔", "刺客", "忠臣", "爪牙" };
             switch (code)
             {

@@ -16,7 +16,7 @@ namespace com.avalon.commander
         public override void Execute(INotification notification)
         {
             JsonPacket dp = notification.Body as JsonPacket;
-            int code = (int)dp.GetInt(Constants.CODE);
+            int code = dp.GetInt(Constants.CODE);
             switch (code)
             {
                 case 0:

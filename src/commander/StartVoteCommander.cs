@@ -32,15 +32,15 @@ namespace com.avalon.commander
             room.SetState(RoomState.VOTE);
             room.EventTime = time;
             room.TotalTime = time;
-            List<int> teams = new List<int>();
+            List<int> memberNumbers = new List<int>();
             // Converts 0-based seats to 1-based numbers and sorts them; for example, members {3,0}
             // are shown as "1,4".
             foreach (int i in room.getCurrentMission().getCurrentTeam().getMember())
             {
-                teams.Add(i + 1);
+                memberNumbers.Add(i + 1);
             }
-            teams.Sort((int a, int b) => { return a.CompareTo(b); });
-            room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1013",string.Join(",",teams));
+            memberNumbers.Sort((int a, int b) => { return a.CompareTo(b); });
+            room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1013",string.Join(",",memberNumbers));
 
             this.SendNotification(AvalonConstants.START_VOTE);
         }

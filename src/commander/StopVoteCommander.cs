@@ -20,13 +20,13 @@ namespace com.avalon.commander
             JsonPacket dp = notification.Body as JsonPacket;
             LitJson.JsonData votes = dp.GetData("vote");
             Room room = App.getRoom(m_AppId);
-            Team t = room.getCurrentMission().getCurrentTeam();
+            Team team = room.getCurrentMission().getCurrentTeam();
             foreach (LitJson.JsonData data in votes)
             {
                 Debug.Log(data);
                 // The server's index is narrowed to short. Keys in getvotes come back as int seat
                 // indexes.
-                t.addVote((short)(int)data["index"], (bool)data["value"]);
+                team.addVote((short)(int)data["index"], (bool)data["value"]);
             }
             room.EventTime = 0;
             room.TotalTime = 0;

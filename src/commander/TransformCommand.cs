@@ -15,7 +15,7 @@ namespace com.avalon.commander
             try
             {
                 JsonPacket dp = notification.Body as JsonPacket;
-                int code = (int)dp.GetInt(Constants.CODE);
+                int code = dp.GetInt(Constants.CODE);
                 // The event carries the response code, which is 0 on success.
                 GameEvent e = new GameEvent(code);
                 Account account = App.getAccount(m_AppId);
