@@ -62,11 +62,11 @@ namespace com.avalon.command
 			{
 				// Only the stack trace, without the message, is logged and reported to the server
 				// through the proxy.
-				string sns = e.StackTrace;
-				Debug.Log(sns);
+				string stackTrace = e.StackTrace;
+				Debug.Log(stackTrace);
 				Account account = App.getAccount(m_AppId);
 				AvalonProxy proxy = this.Facade.RetrieveProxy(typeof(AvalonProxy).ToString()) as AvalonProxy;
-				proxy.sendError(account.Id, sns);
+				proxy.sendError(account.Id, stackTrace);
 			}
 		}
 	}

@@ -25,10 +25,10 @@ namespace com.avalon.command
 				// The list is cleared before the code is checked, so a failed reply leaves the
 				// list empty.
 				GiftListCtrl.GetInstance().GetGiftList().Clear();
-				LitJson.JsonData leagues = jsonPacket.GetData("list");
+				LitJson.JsonData gifts = jsonPacket.GetData("list");
 				if(0 == code)
 				{
-					foreach (LitJson.JsonData data in leagues)
+					foreach (LitJson.JsonData data in gifts)
 					{
 						GiftVO giftVO = new GiftVO();
 						// LitJson's explicit casts throw when a field is missing or of the wrong

@@ -24,11 +24,11 @@ namespace com.avalon.command
 				if(code == 0)
 				{
 					int playerId = jsonPacket.GetInt("playerId");
-					int takeId = jsonPacket.GetInt("taker");
+					int takerId = jsonPacket.GetInt("taker");
 					Room room = App.getRoom(m_AppId);
 					// findPlayer may return null for an unknown id, and the dereference in the
 					// next lines would then throw into the catch block.
-					Player playerTaker = room.findPlayer(takeId);
+					Player playerTaker = room.findPlayer(takerId);
 					Player playerKicked = room.findPlayer(playerId);
 					room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1029", playerTaker.Nickname, playerKicked.Nickname);
 					Account account = App.getAccount(m_AppId);
@@ -64,11 +64,11 @@ namespace com.avalon.command
 			}
 			catch (Exception e)
 			{
-				string sns = e.StackTrace;
-				Debug.Log(sns);
+				string stackTrace = e.StackTrace;
+				Debug.Log(stackTrace);
 				Account account = App.getAccount(m_AppId);
 				AvalonProxy proxy = this.Facade.RetrieveProxy(typeof(AvalonProxy).ToString()) as AvalonProxy;
-				proxy.sendError(account.Id, sns);
+				proxy.sendError(account.Id, stackTrace);
 			}
 		}
 	}

@@ -34,7 +34,7 @@ namespace com.avalon.command
 					string LeagueName = leagueData["name"].ToString();
 					string des = leagueData["des"].ToString();
 					long createTime = (long)leagueData["createTime"];
-					int shili = (int)leagueData["shili"];
+					int strength = (int)leagueData["shili"];
 					string image = leagueData["image"].ToString();
 					LitJson.JsonData roomData = jsonPacket.GetData("rooms");
 
@@ -43,7 +43,7 @@ namespace com.avalon.command
 					gameEvent.putData<string>("LeagueName", LeagueName);
 					gameEvent.putData<string>("des", des);
 					gameEvent.putData<long>("createTime", createTime);
-					gameEvent.putData<int>("shili", shili);
+					gameEvent.putData<int>("shili", strength);
 					gameEvent.putData<string>("image", image);
 					gameEvent.putData<int>("memberCount", memberCount);
 					// The server's rank is zero-based; the view gets it one-based. For example,
