@@ -20,44 +20,44 @@ namespace com.werewolf.command.gameRoomScene.LeftCenter
                 int code = p.GetInt(Constants.CODE);
                 if (code == Status.SUCCESS)
                 {
-                    int BuffId = p.GetInt("buffId");
-                    int SN1 = p.GetInt("player1");
-                    int SN2 = p.GetInt("player2");
+                    int giftId = p.GetInt("buffId");
+                    int receiverId = p.GetInt("player1");
+                    int giverId = p.GetInt("player2");
                     Room room = App.getRoom(m_AppId);
                     Account account = App.getAccount(m_AppId);
 
-                    Player p1 = room.findPlayer(SN1);
-                    Player p2 = room.findPlayer(SN2);
+                    Player receiver = room.findPlayer(receiverId);
+                    Player giver = room.findPlayer(giverId);
 
 
-                    GiftVO gift = GiftListCtrl.GetInstance().GetGiftList().Find(t => t.Id == BuffId);
+                    GiftVO gift = GiftListCtrl.GetInstance().GetGiftList().Find(t => t.Id == giftId);
 
-                    if (p1.Id == account.Id)
+                    if (receiver.Id == account.Id)
                     {
                         account.Diamonds += gift.Prize;
                         account.Charm += gift.Charm;
                     }
 
-                    if(p2.Id == account.Id)
+                    if(giver.Id == account.Id)
                     {
                         account.Diamonds -= gift.Cost;
                     }
                     
                     if(gift.Charm < 0)
                     {
-                        room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1031", p2.Nickname, gift.Name, p1.Nickname, p1.Nickname, gift.Charm.ToString(), gift.Prize.ToString());
+                        room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1031", giver.Nickname, gift.Name, receiver.Nickname, receiver.Nickname, gift.Charm.ToString(), gift.Prize.ToString());
                     }
                     else
                     {
-                        room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1031", p2.Nickname, gift.Name, p1.Nickname, p1.Nickname, "+" + gift.Charm, gift.Prize.ToString());
+                        room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1031", giver.Nickname, gift.Name, receiver.Nickname, receiver.Nickname, "+" + gift.Charm, gift.Prize.ToString());
                     }
                     
 
                     CommonMediatorMethods.ProcessAssetBundleRecord(gift);
 
                     GameEvent evt = new GameEvent(code);
-                    evt.putData<Player>("player1", p1);
-                    evt.putData<Player>("player2", p2);
+                    evt.putData<Player>("player1", receiver);
+                    evt.putData<Player>("player2", giver);
                     evt.putData<GiftVO>("gift", gift);
                     SendNotification(AvalonConstants.ON_GIVE_GIFT, evt);
 
