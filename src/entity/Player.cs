@@ -317,17 +317,17 @@ namespace com.avalon.entity
         {
             switch (id)
             {
-                case 0: _state = new PlayerIdleState(); break;
-                case 5: _state = new PlayerVoteState(); break;
-                case 3: _state = new PlayerSelectTeamState(); break;
-                case 7: _state = new PlayerInGameState(); break;
-                case 1: _state = new PlayerIdleSpeakState(); break;
-                case 8: _state = new PlayerExpeditionState(); break;
-                case 2: _state = new PlayerFairyCheckState(); break;
-                case 9: _state = new PlayerAssassinateState(); break;
-                case 4: _state = new PlayerInGameSpeakState(); break;
-                case 6: _state = new PlayerWaitingState(); break;
-                case 10: _state = new PlayerLineUpState(); break;
+                case AbsPlayerState.IDLE: _state = new PlayerIdleState(); break;
+                case AbsPlayerState.VOTE: _state = new PlayerVoteState(); break;
+                case AbsPlayerState.SELECT_TEAM: _state = new PlayerSelectTeamState(); break;
+                case AbsPlayerState.IN_GAME: _state = new PlayerInGameState(); break;
+                case AbsPlayerState.IN_IDLE_SPEAK: _state = new PlayerIdleSpeakState(); break;
+                case AbsPlayerState.EXPEDITION: _state = new PlayerExpeditionState(); break;
+                case AbsPlayerState.FAIRY_CHECK: _state = new PlayerFairyCheckState(); break;
+                case AbsPlayerState.ASSASSINATE: _state = new PlayerAssassinateState(); break;
+                case AbsPlayerState.IN_GAME_SPEAK: _state = new PlayerInGameSpeakState(); break;
+                case AbsPlayerState.WAITING_GAME: _state = new PlayerWaitingState(); break;
+                case AbsPlayerState.LINE_UP: _state = new PlayerLineUpState(); break;
             }
         }
 

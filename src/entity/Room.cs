@@ -305,31 +305,31 @@ namespace com.avalon.entity
         {
             switch (value)
             {
-                case 0:
+                case AbsRoomState.IDLE:
                     _state = new script.avalon.ext.com.avalon.state.RoomIdleState();
                     break;
-                case 1:
+                case AbsRoomState.PREPARE:
                     _state = new script.avalon.ext.com.avalon.state.RoomPrepareState();
                     break;
-                case 2:
+                case AbsRoomState.FAIRY_CHECK:
                     _state = new script.avalon.ext.com.avalon.state.RoomFairyCheckState();
                     break;
-                case 3:
+                case AbsRoomState.SPEAKING_IN_TURN:
                     _state = new script.avalon.ext.com.avalon.state.RoomSpeakingInTurnState();
                     break;
-                case 4:
+                case AbsRoomState.VOTE:
                     _state = new script.avalon.ext.com.avalon.state.RoomVoteState();
                     break;
-                case 5:
+                case AbsRoomState.SELECT_TEAM:
                     _state = new script.avalon.ext.com.avalon.state.RoomSelectTeamState();
                     break;
-                case 6:
+                case AbsRoomState.MVP_VOTE:
                     _state = new script.avalon.ext.com.avalon.state.RoomMVPVoteState();
                     break;
-				case 7:
+				case AbsRoomState.EXPEDITION:
 					_state = new script.avalon.ext.com.avalon.state.RoomExpeditionState();
 					break;
-				case 8:
+				case AbsRoomState.ASSASSINATE:
 					_state = new script.avalon.ext.com.avalon.state.RoomAssassinateState();
 					break;
                 default:

@@ -14,7 +14,7 @@ namespace script.avalon.ext.com.avalon.state
 
         public override int Id()
         {
-            return 9; // ASSASSINATE
+            return ASSASSINATE;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace script.avalon.ext.com.avalon.state
 
         public override int Id()
         {
-            return 2; // FAIRY_CHECK
+            return FAIRY_CHECK;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace script.avalon.ext.com.avalon.state
 
         public override int Id()
         {
-            return 1; // IN_IDLE_SPEAK
+            return IN_IDLE_SPEAK;
         }
     }
 }

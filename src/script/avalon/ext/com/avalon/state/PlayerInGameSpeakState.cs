@@ -14,7 +14,7 @@ namespace script.avalon.ext.com.avalon.state
 
         public override int Id()
         {
-            return 4; // IN_GAME_SPEAK
+            return IN_GAME_SPEAK;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace script.avalon.ext.com.avalon.state
 
         public override int Id()
         {
-            return 8;
+            return ASSASSINATE;
         }
     }
 }

@@ -36,7 +36,7 @@ namespace script.avalon.ext.com.avalon.state
 
         public override int Id()
         {
-            return 2;
+            return FAIRY_CHECK;
         }
     }
 }

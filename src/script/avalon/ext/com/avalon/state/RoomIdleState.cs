@@ -56,7 +56,7 @@ namespace script.avalon.ext.com.avalon.state
 
         public override int Id()
         {
-            return 0;
+            return IDLE;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace script.avalon.ext.com.avalon.state
 
         public override int Id()
         {
-            return 6;
+            return MVP_VOTE;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace script.avalon.ext.com.avalon.state
 
         public override int Id()
         {
-            return 1;
+            return PREPARE;
         }
     }
 }

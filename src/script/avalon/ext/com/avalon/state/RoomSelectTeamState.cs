@@ -43,7 +43,7 @@ namespace script.avalon.ext.com.avalon.state
 
 		public override int Id()
 		{
-			return 5;
+			return SELECT_TEAM;
 		}
 	}
 }

@@ -65,7 +65,7 @@ namespace script.avalon.ext.com.avalon.state
 
 		public override int Id()
 		{
-			return 3;
+			return SPEAKING_IN_TURN;
 		}
 	}
 }

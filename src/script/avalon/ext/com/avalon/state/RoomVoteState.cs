@@ -37,7 +37,7 @@ namespace script.avalon.ext.com.avalon.state
 
 		public override int Id()
 		{
-			return 4;
+			return VOTE;
 		}
 	}
 }
