@@ -7,6 +7,7 @@ using com.avalon.mediator;
 using com.avalon.mediator.component;
 using com.avalon.mediator.dialog;
 using com.avalon.proxy;
+using com.avalon.state;
 using com.avalon.utils;
 using com.game.pureMVC;
 using DG.Tweening;
@@ -227,7 +228,7 @@ namespace com.avalon.entity
             {
                 //准备状态可以随意坐下
                 if (
-                    room.GetState().Id() == 0
+                    room.GetState().Id() == AbsRoomState.IDLE
                 )
                 {
                     (FacadeInstance.RetrieveProxy(typeof(AvalonProxy).ToString()) as AvalonProxy).sitdown(
@@ -240,7 +241,7 @@ namespace com.avalon.entity
                 Account account = App.getAccount(getAppId());
                 switch (room.GetState().Id())
                 {
-                    case 5:
+                    case AbsRoomState.SELECT_TEAM:
                         // Only the current team leader can toggle seats into or out of the team.
                         // Anyone else gets the info dialog.
                         if (room.getCurrentMission().getCurrentTeam().Leader == account.Index)
@@ -279,9 +280,9 @@ namespace com.avalon.entity
                         }
 
                         break;
-                    case 2:
+                    case AbsRoomState.FAIRY_CHECK:
                         //只有仙子可以验人
-                        if (account.GetState().Id() == 2)
+                        if (account.GetState().Id() == AbsPlayerState.FAIRY_CHECK)
                         {
                             FairyCheckDialogMediator dialog = DialogManager.popupDialog(
                                 "Prefabs/dialog/FairyCheckDialog").GetComponent<FairyCheckDialogMediator>();
@@ -294,7 +295,7 @@ namespace com.avalon.entity
                         }
 
                         break;
-                    case 8:
+                    case AbsRoomState.ASSASSINATE:
                         //只有刺客可以刺杀
                         if (account.Role == Role.ASSASSIN)
                         {
@@ -487,8 +488,8 @@ namespace com.avalon.entity
 
             // A player in state 9 or 4 keeps the speaker and the countdown during the
             // assassination phase.
-            if (MPlayer.GetState().Id() == 9
-                || MPlayer.GetState().Id() == 4 //发言阶段
+            if (MPlayer.GetState().Id() == AbsPlayerState.ASSASSINATE
+                || MPlayer.GetState().Id() == AbsPlayerState.IN_GAME_SPEAK //发言阶段
             )
             {
                 showSpeaker(true);
@@ -576,7 +577,7 @@ namespace com.avalon.entity
 
             // Only a player in state 4 restarts the countdown from the room's EventTime and
             // TotalTime.
-            if (MPlayer.GetState().Id() == 4)
+            if (MPlayer.GetState().Id() == AbsPlayerState.IN_GAME_SPEAK)
             {
                 Room room = App.getRoom(getAppId());
                 DountDownCircle.reset(room.EventTime, room.TotalTime);
@@ -636,17 +637,17 @@ namespace com.avalon.entity
             }
 
             GameEvent ge = notification.Body as GameEvent;
-            List<int> agreePlayerId = ge.getData<List<int>>("agree");
-            List<int> objectionPlayerId = ge.getData<List<int>>("objection");
+            List<int> agreeSeats = ge.getData<List<int>>("agree");
+            List<int> objectionSeats = ge.getData<List<int>>("objection");
             // The vote lists hold one-based seat numbers, hence Index + 1. If a seat is in neither
             // list, vote keeps its previous sprite.
-            if (agreePlayerId.Contains(Index + 1))
+            if (agreeSeats.Contains(Index + 1))
             {
                 vote.sprite =
                     Resources.Load<Sprite>("Images/游戏房间/同意");
             }
 
-            if (objectionPlayerId.Contains(Index + 1))
+            if (objectionSeats.Contains(Index + 1))
             {
                 vote.sprite =
                     Resources.Load<Sprite>("Images/游戏房间/反对");
@@ -1035,15 +1036,15 @@ namespace com.avalon.entity
             CommonMediatorMethods.DeleteAllChildren(avatarContainer.gameObject);
             if (show)
             {
-                GameObject avatar_ = Object.Instantiate(PrefabSmallAvatar);
+                GameObject avatar = Object.Instantiate(PrefabSmallAvatar);
                 // The scale is set again after SetParent, because reparenting can change the local
                 // scale.
-                avatar_.transform.localScale = Vector2.one;
-                avatar_.transform.SetParent(avatarContainer.transform);
-                avatar_.transform.localPosition = Vector2.zero;
-                avatar_.transform.localScale = Vector2.one;
-                avatar_.GetComponent<RectTransform>().sizeDelta = new Vector2(190, 190);
-                avatar_.GetComponent<SmallAvatarMediator>().loadHeadImageWithCache(false,MPlayer);
+                avatar.transform.localScale = Vector2.one;
+                avatar.transform.SetParent(avatarContainer.transform);
+                avatar.transform.localPosition = Vector2.zero;
+                avatar.transform.localScale = Vector2.one;
+                avatar.GetComponent<RectTransform>().sizeDelta = new Vector2(190, 190);
+                avatar.GetComponent<SmallAvatarMediator>().loadHeadImageWithCache(false,MPlayer);
             }
         }
 
@@ -1089,12 +1090,12 @@ namespace com.avalon.entity
 
             nickname.text = MPlayer.Nickname;
             // State 1 shows the speaker without a countdown, and states 4 and 9 show both.
-            if (MPlayer.GetState().Id() == 1)
+            if (MPlayer.GetState().Id() == AbsPlayerState.IN_IDLE_SPEAK)
             {
                 showSpeaker(true);
             }
-            else if (MPlayer.GetState().Id() == 4
-                || MPlayer.GetState().Id() == 9
+            else if (MPlayer.GetState().Id() == AbsPlayerState.IN_GAME_SPEAK
+                || MPlayer.GetState().Id() == AbsPlayerState.ASSASSINATE
 
             )
             {
@@ -1121,13 +1122,13 @@ namespace com.avalon.entity
             switch (room.GetState().Id())
             {
                 //游戏未开始
-                case 0:
+                case AbsRoomState.IDLE:
                     //应该都不显示
                     showRole(Role.NONE);
                     showCircle(false);
                     break;
                 //游戏开始了
-                case 1:
+                case AbsRoomState.PREPARE:
                 {
                     showRole(Role.NONE);
                     showCircle(false);
@@ -1136,7 +1137,7 @@ namespace com.avalon.entity
 
 
                 //游戏结束，宣布游戏结果
-                case 6:
+                case AbsRoomState.MVP_VOTE:
                 {
                     showTag(false);
                     //显示身份
@@ -1151,10 +1152,10 @@ namespace com.avalon.entity
                     showCheck();
                     break;
                 }
-                case 3:
-                case 4:
-                case 2:
-                case 7: //点击相应座位出征
+                case AbsRoomState.SPEAKING_IN_TURN:
+                case AbsRoomState.VOTE:
+                case AbsRoomState.FAIRY_CHECK:
+                case AbsRoomState.EXPEDITION: //点击相应座位出征
                 {
                     //显示标签
                     if (account.Id == MPlayer.Id)
@@ -1185,7 +1186,7 @@ namespace com.avalon.entity
                     break;
                 }
 
-                case 8:
+                case AbsRoomState.ASSASSINATE:
                 {
                     //显示标签
                     if (account.Id == MPlayer.Id)
@@ -1219,7 +1220,7 @@ namespace com.avalon.entity
                     showMemberFrame(false);
                     break;
                 }
-                case 5:
+                case AbsRoomState.SELECT_TEAM:
                 {
                     //显示标签
                     if (account.Id == MPlayer.Id)
@@ -1248,7 +1249,7 @@ namespace com.avalon.entity
 
             GameEvent ge = (notification.Body as GameEvent);
             Player player1 = ge.getData<Player>("player1");
-            GiftVO vo = (GiftVO) ge.getData<GiftVO>("gift");
+            GiftVO vo = ge.getData<GiftVO>("gift");
             // Only gifts of Type 1 play the animation, and only on the receiving seat.
             if (player1.Id == MPlayer.Id && vo.Type == 1)
             {
