@@ -43,11 +43,11 @@ namespace com.avalon.entity
         /// <summary>
         /// Returns the first player with a matching Id, or null.
         /// </summary>
-        public Player findPlayer(int numberData)
+        public Player findPlayer(int playerId)
         {
             foreach (Player player in _players)
             {
-                if (player.Id==numberData)
+                if (player.Id==playerId)
                 {
                     return player;
                 }

@@ -45,9 +45,9 @@ namespace com.avalon.entity
 			return _itemList;
 		}
 
-		public MallItemVO GetItem(int GiftId)
+		public MallItemVO GetItem(int itemId)
 		{
-			return _itemList.Find(t => t.Id == GiftId);
+			return _itemList.Find(t => t.Id == itemId);
 		}
 
 	}

@@ -83,9 +83,9 @@ namespace com.avalon.entity
         /// <summary>
         /// Removes only the first occurrence of the index.
         /// </summary>
-        public void removeMember(short indexDataValue)
+        public void removeMember(short index)
         {
-            members.Remove(indexDataValue);
+            members.Remove(index);
         }
 
         public bool constains(short index)
