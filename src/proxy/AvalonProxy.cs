@@ -215,7 +215,7 @@ namespace com.avalon.proxy
 
     public void loadPlayerSocial(int player)
     {
-      IPacket ipacket = new JsonPacket(23);
+      IPacket ipacket = new JsonPacket(LOAD_PLAYER_LIVING_SOCIAL);
       ipacket.PutValue("player", player);
       request(ipacket);
     }
@@ -294,7 +294,7 @@ namespace com.avalon.proxy
 
     public void loadConfig()
     {
-      IPacket packet = new JsonPacket(229);
+      IPacket packet = new JsonPacket(LOAD_CONFIG);
       request(packet);
     }
 
@@ -319,14 +319,14 @@ namespace com.avalon.proxy
 
     public void useAvatar(int id)
     {
-      IPacket packet = new JsonPacket(9);
+      IPacket packet = new JsonPacket(USE_AVATAR);
       packet.PutValue("id", id);
       request(packet);
     }
 
     public void LoadDailyTask()
     {
-      IPacket packet = new JsonPacket(22);
+      IPacket packet = new JsonPacket(LOAD_DAILY_TASK);
       request(packet);
     }
 
@@ -347,7 +347,7 @@ namespace com.avalon.proxy
     /// <param name="base64String"></param>
     public void createLeague(String LeagueName, String LeagueStatement, String base64String)
     {
-      IPacket packet = new JsonPacket(80);
+      IPacket packet = new JsonPacket(CREATE_LEAGUE);
       packet.PutValue("name", LeagueName.Trim());
       packet.PutValue("des", LeagueStatement.Trim());
       packet.PutValue("image", base64String);
@@ -357,21 +357,21 @@ namespace com.avalon.proxy
     // 退出拉面馆
     public void quitLeague()
     {
-      IPacket packet = new JsonPacket(89);
+      IPacket packet = new JsonPacket(QUIT_LEAGUE);
       request(packet);
     }
 
     //踢出公会
     public void deleteLeagueMember(int id)
     {
-      IPacket packet = new JsonPacket(81);
+      IPacket packet = new JsonPacket(DELETE_LEAGUE_MEMBER);
       packet.PutValue("id", id);
       request(packet);
     }
     // 处理加入公会的请求
     public void dealWithNewMemberRequest(int id, int op)
     {
-      IPacket packet = new JsonPacket(82);
+      IPacket packet = new JsonPacket(DEAL_WITH_NEW_MEMBER_REQUEST);
       packet.PutValue("id", id);
       packet.PutValue("op", op);
       request(packet);
@@ -386,7 +386,7 @@ namespace com.avalon.proxy
 
     public void applyLeague(int league)
     {
-      IPacket packet = new JsonPacket(27);
+      IPacket packet = new JsonPacket(APPLY_LEAGUE);
       // The league id is sent under the key "league", matching LoadLeagueInfo.
       packet.PutValue("league", league);
       request(packet);
@@ -398,7 +398,7 @@ namespace com.avalon.proxy
     /// </summary>
     public void updateLeagueInfo(String des, String name, String base64)
     {
-      IPacket packet = new JsonPacket(79);
+      IPacket packet = new JsonPacket(UPDATE_LEAGUE_INFO);
       packet.PutValue("des", des.Trim());
       packet.PutValue("name", name.Trim());
       packet.PutValue("image", base64);
@@ -438,7 +438,7 @@ namespace com.avalon.proxy
     /// </summary>
     public void CreateRoom(String name, String des, String password, int Level)
     {
-      IPacket packet = new JsonPacket(90);
+      IPacket packet = new JsonPacket(CREATE_ROOM);
       packet.PutValue("name", name.Trim());
       packet.PutValue("des", des.Trim());
       packet.PutValue("password", password.Trim());
@@ -449,7 +449,7 @@ namespace com.avalon.proxy
     // 获取好友列表
     public void getFriendList()
     {
-      IPacket packet = new JsonPacket(116);
+      IPacket packet = new JsonPacket(GET_FRIEND_LIST);
       request(packet);
     }
 
@@ -513,7 +513,7 @@ namespace com.avalon.proxy
     public void loadMallItemListInfo()
     {
 
-      IPacket packet = new JsonPacket(14);
+      IPacket packet = new JsonPacket(LIST_ITEM);
       request(packet);
     }
 
@@ -538,7 +538,7 @@ namespace com.avalon.proxy
     // 更换性别
     public void changeGender(int sex)
     {
-      IPacket ipacket = new JsonPacket(13);
+      IPacket ipacket = new JsonPacket(CHANGE_GENDER);
       ipacket.PutValue("sex", sex);
       request(ipacket);
     }
@@ -548,7 +548,7 @@ namespace com.avalon.proxy
     ///</summary>
     public void changeTitle(String title)
     {
-      IPacket jsonPacket = new JsonPacket(16);
+      IPacket jsonPacket = new JsonPacket(CHANGE_TITLE);
       jsonPacket.PutValue("title", title);
       request(jsonPacket);
     }
@@ -563,7 +563,7 @@ namespace com.avalon.proxy
 
     public void getFriendshipReqeustList()
     {
-      IPacket packet = new JsonPacket(117);
+      IPacket packet = new JsonPacket(GET_FRIENDSHIP_REQUEST_LIST);
       request(packet);
     }
     /// <summary>
@@ -572,7 +572,7 @@ namespace com.avalon.proxy
     /// </summary>
     public void acceptFriendshipRequest(int id, int status)
     {
-      IPacket packet = new JsonPacket(126);
+      IPacket packet = new JsonPacket(ACCEPT_FRIENDSHIP_REQUEST);
       packet.PutValue("id", id);
       packet.PutValue("status", status);
       request(packet);
@@ -580,7 +580,7 @@ namespace com.avalon.proxy
 
     public void deleteFriend(int id)
     {
-      IPacket packet = new JsonPacket(123);
+      IPacket packet = new JsonPacket(DELETE_FRIEND);
       packet.PutValue("id", id);
       request(packet);
     }
@@ -590,7 +590,7 @@ namespace com.avalon.proxy
     /// </summary>
     public void GetDailyTaskPrize(int type)
     {
-      IPacket packet = new JsonPacket(33);
+      IPacket packet = new JsonPacket(GET_DAILY_TASK_PRIZE);
       packet.PutValue("type", type);
       request(packet);
     }
@@ -598,14 +598,14 @@ namespace com.avalon.proxy
     //加载个人形象信息,用于判断是否拥有个性形象及状态
     public void loadAvatarList()
     {
-      IPacket packet = new JsonPacket(11);
+      IPacket packet = new JsonPacket(LOAD_AVATAR_LIST);
       request(packet);
     }
 
     // 分页获取拉面馆排名信息
     public void listLeague(int count, int page)
     {
-      IPacket packet = new JsonPacket(61);
+      IPacket packet = new JsonPacket(LOAD_LEAGUE_LIST);
       packet.PutValue("count", count);
       packet.PutValue("page", page);
       request(packet);
@@ -617,7 +617,7 @@ namespace com.avalon.proxy
     /// </summary>
     public void GuestLogin(String code)
     {
-      IPacket packet = new JsonPacket(2);
+      IPacket packet = new JsonPacket(LOGIN_GUEST);
       packet.PutValue(Constants.CODE, code);
       packet.PutValue("ver", Config.ver);
       packet.PutValue("sex", 0);
@@ -672,7 +672,7 @@ namespace com.avalon.proxy
     /// </summary>
     public void AppleUserLogin(string appleUserId,string identityToken)
     {
-      JsonPacket packet = new JsonPacket(19);
+      JsonPacket packet = new JsonPacket(LOGIN_APPLE);
       packet.PutValue(Constants.CODE, appleUserId);
       packet.PutValue("ver", Config.ver);
       packet.PutValue("inviter", Config.INVITER);
@@ -701,7 +701,7 @@ namespace com.avalon.proxy
     /// </summary>
     public void WeChatLogin(String code)
     {
-      JsonPacket packet = new JsonPacket(1);
+      JsonPacket packet = new JsonPacket(WECHAT_LOGIN);
       packet.PutValue(Constants.CODE, code);
       packet.PutValue("ver", Config.ver);
       packet.PutValue("inviter", Config.INVITER);
@@ -718,7 +718,7 @@ namespace com.avalon.proxy
 
     public void loadMyInfo()
     {
-      IPacket ipacket = new JsonPacket(7);
+      IPacket ipacket = new JsonPacket(LOAD_MY_INFO);
       request(ipacket);
     }
 
@@ -767,7 +767,7 @@ namespace com.avalon.proxy
     // 报错 
     public void sendError(int id, String error)
     {
-      IPacket iPacket = new JsonPacket(15);
+      IPacket iPacket = new JsonPacket(ERROR_MESSAGE);
       iPacket.PutValue("id", id);
       // The prefix records whether Loom reported the app as paused when the error was reported.
       // The error text is appended unchanged after the separator, e.g. "pause:true____" followed
@@ -816,7 +816,7 @@ namespace com.avalon.proxy
 
     public void LoadLeagueInfo(int accountLeagueId)
     {
-      IPacket ipacket = new JsonPacket(62);
+      IPacket ipacket = new JsonPacket(LOAD_LEAGUE_DETAIL_INFO);
       ipacket.PutValue("league", accountLeagueId);
       request(ipacket);
     }
@@ -826,7 +826,7 @@ namespace com.avalon.proxy
     /// </summary>
     public void listLeagueMember(int page, int count)
     {
-      IPacket ipacket = new JsonPacket(63);
+      IPacket ipacket = new JsonPacket(GET_LEAGUE_MEMBER_LIST);
       ipacket.PutValue("count", count);
       ipacket.PutValue("page", page);
       request(ipacket);
@@ -844,7 +844,7 @@ namespace com.avalon.proxy
     // 修改拉面馆成员等级
     public void ChangeLeagueLevel(int id, int level)
     {
-      IPacket ipacket = new JsonPacket(26);
+      IPacket ipacket = new JsonPacket(UPDATE_LEAGUE_MEMBER_PRIVILEGE);
       ipacket.PutValue("id", id);
       ipacket.PutValue("level", level);
       request(ipacket);
@@ -862,7 +862,7 @@ namespace com.avalon.proxy
     /// </summary>
     public void LoadSignInData()
     {
-      IPacket packet = new JsonPacket(17);
+      IPacket packet = new JsonPacket(LOAD_SIGN_IN_DATA);
       request(packet);
     }
 
@@ -891,7 +891,7 @@ namespace com.avalon.proxy
     /// <param name="device">token</param>
     public void sendDevice( int plat, String device)
     {
-      IPacket packet = new JsonPacket(25);
+      IPacket packet = new JsonPacket(SEND_DEVICE);
       packet.PutValue("deviceToken", device);
       packet.PutValue("plat", plat);
       request(packet);
