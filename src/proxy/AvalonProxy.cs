@@ -205,11 +205,11 @@ namespace com.avalon.proxy
     /// <summary>
     /// 队伍投票
     /// </summary>
-    /// <param name="i"></param>
-    public void vote(Boolean i)
+    /// <param name="agree"></param>
+    public void vote(Boolean agree)
     {
       IPacket packet = new JsonPacket(VOTE);
-      packet.PutValue("value", i);
+      packet.PutValue("value", agree);
       send(packet);
     }
 
@@ -223,11 +223,11 @@ namespace com.avalon.proxy
     /// <summary>
     /// 发起投票
     /// </summary>
-    /// <param name="b"></param>
-    public void expedition(Boolean b)
+    /// <param name="agree"></param>
+    public void expedition(Boolean agree)
     {
       IPacket ipacket = new JsonPacket(EXPEDTION);
-      ipacket.PutValue("expedition", b);
+      ipacket.PutValue("expedition", agree);
       send(ipacket);
     }
 
@@ -239,10 +239,10 @@ namespace com.avalon.proxy
     }
 
     // 查看玩家的角色
-    public void check(int i)
+    public void check(int index)
     {
       IPacket packet = new JsonPacket(CHECK_PLAYER_ROLE);
-      packet.PutValue("index", i);
+      packet.PutValue("index", index);
       send(packet);
     }
 
@@ -264,10 +264,10 @@ namespace com.avalon.proxy
     /// <summary>
     /// Agreement is sent as an int rather than a bool, unlike vote and expedition.
     /// </summary>
-    public void agreeAssassinate(int b)
+    public void agreeAssassinate(int answer)
     {
       IPacket ipacket = new JsonPacket(AGREE_ASSASSINATE);
-      ipacket.PutValue("agree", b);
+      ipacket.PutValue("agree", answer);
       send(ipacket);
     }
 
