@@ -30,7 +30,7 @@ namespace com.avalon.command
 					// next lines would then throw into the catch block.
 					Player playerTaker = room.findPlayer(takerId);
 					Player playerKicked = room.findPlayer(playerId);
-					room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1029", playerTaker.Nickname, playerKicked.Nickname);
+					room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1029", playerTaker.Nickname, playerKicked.Nickname);
 					Account account = App.getAccount(m_AppId);
 					if(account.Id == playerKicked.Id)
 					{

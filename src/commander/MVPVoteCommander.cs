@@ -22,7 +22,7 @@ namespace com.avalon.commander
                     int index1 = jp.GetInt("index1");
                     int index2 = jp.GetInt("index2");
                     //MVP投票
-                    room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1026", (index1 + 1).ToString(), (index2 + 1).ToString());
+                    room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1026", (index1 + 1).ToString(), (index2 + 1).ToString());
                     GameEvent gameEvent = new GameEvent(0);
                     gameEvent.putData<int>("index1", index1);
                     gameEvent.putData<int>("index2", index2);

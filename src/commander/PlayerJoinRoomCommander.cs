@@ -35,7 +35,7 @@ namespace com.avalon.commander
             room.addViewer(player);
             SendNotification(AvalonConstants.NEW_PLAYER_JOIN_ROOM, player);
             // The system message uses the nickname that copyFrom has just set.
-            room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1001", player.Nickname);
+            room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1001", player.Nickname);
             SendNotification(AvalonConstants.UPDATE_VIEWER_COUNT);
         }
     }

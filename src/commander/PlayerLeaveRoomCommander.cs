@@ -21,7 +21,7 @@ namespace com.avalon.commander
 			// The view gets the player before they are removed from the room.
 			SendNotification(AvalonConstants.PLAYER_LEAVE_ROOM, player);
 			priRoom.removePlayer(playerId);
-			priRoom.addMsg(Player.newInstanc(2), MSGType.SYSTEM,"mes1002", player.Nickname);
+			priRoom.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM,"mes1002", player.Nickname);
 			SendNotification (AvalonConstants.UPDATE_VIEWER_COUNT);
 		}
 	}

@@ -25,7 +25,7 @@ namespace com.avalon.commander
                     // Stop playing the leaving player's audio stream before the player is dropped
                     // from the room.
                     account.stopPlay(p.Id);
-                    room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1002", p.Nickname);
+                    room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1002", p.Nickname);
                     // The notification is sent before removePlayer so listeners can still find the
                     // player in the room while tearing down its view.
                     this.SendNotification(AvalonConstants.PLAYER_LOGOUT, p);

@@ -21,7 +21,7 @@ namespace com.avalon.commander
             Player player = room.findPlayerFromPresentById(playerId);
             room.EventTime = 0;
             room.TotalTime = 0;
-            room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1024", (player.Index+1).ToString());
+            room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1024", (player.Index+1).ToString());
             this.SendNotification(AvalonConstants.ROBOT,player);
         }
     }

@@ -26,7 +26,7 @@ namespace com.avalon.commander
                     room.EventTime += time;
                     room.TotalTime += time;
                     // Indexes are 0-based, so seat 0 is shown as 1.
-                    room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1021", (index+1).ToString());
+                    room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1021", (index+1).ToString());
                     this.SendNotification(AvalonConstants.SPEECH, index);
                     break;
 

@@ -66,7 +66,7 @@ namespace com.avalon.commander
             int time = dp.GetInt("time");
             room.EventTime = time;
             room.TotalTime = time;
-            room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1010");
+            room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1010");
             this.SendNotification(AvalonConstants.START_ASSASSINATE);
         }
     }

@@ -34,7 +34,7 @@ namespace com.avalon.commander
             room.SetState(RoomState.PROVIDING);
             room.EventTime = time;
             room.TotalTime = time;
-            room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1005");
+            room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1005");
             this.SendNotification(AvalonConstants.START_EXPEDTION,time);
         }
     }

@@ -27,7 +27,7 @@ namespace com.avalon.commander
             
             Player p = room.findPlayerFromPresentByIndex(leader);
             // The leader is shown 1-based.
-            room.addMsg(Player.newInstanc(2),MSGType.SYSTEM, "mes1004",(p.Index+1).ToString());
+            room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID),MSGType.SYSTEM, "mes1004",(p.Index+1).ToString());
             this.SendNotification(AvalonConstants.START_SPEAKING_IN_TURN,p);
         }
     }

@@ -40,7 +40,7 @@ namespace com.avalon.commander
                 memberNumbers.Add(i + 1);
             }
             memberNumbers.Sort((int a, int b) => { return a.CompareTo(b); });
-            room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1013",string.Join(",",memberNumbers));
+            room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1013",string.Join(",",memberNumbers));
 
             this.SendNotification(AvalonConstants.START_VOTE);
         }

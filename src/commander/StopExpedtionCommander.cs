@@ -31,12 +31,12 @@ namespace com.avalon.commander
             // damage and protect counts.
             if (room.getCurrentMission().Result == GameResult.BLUE)
             {
-                room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1016", room.getCurrentMission().Damage.ToString(),
+                room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1016", room.getCurrentMission().Damage.ToString(),
                     room.getCurrentMission().Protect.ToString());
             }
             else
             {
-                room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1009", room.getCurrentMission().Damage.ToString(),
+                room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1009", room.getCurrentMission().Damage.ToString(),
                     room.getCurrentMission().Protect.ToString());
             }
             this.SendNotification(AvalonConstants.STOP_EXPEDTION);

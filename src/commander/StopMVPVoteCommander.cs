@@ -30,12 +30,12 @@ namespace com.avalon.commander
             {
                 this.SendNotification(AvalonConstants.HINT_INFO, "本局没有mvp");
                 //游戏信息“本局没有mvp”
-                room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1028");
+                room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1028");
             }
             else
             {
                 //游戏信息“本局mvp：玩家xx”
-                room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1020", (mvp + 1).ToString());
+                room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1020", (mvp + 1).ToString());
             }
             // The reset happens after the message, which only needs the mvp number.
             room.resetPlayer();

@@ -50,11 +50,11 @@ namespace com.avalon.commander
             {
                 // An empty list is shown as "无". Otherwise the list is shown as the joined seats
                 // followed by "号"; for example, "2,5号".
-                room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1014", objectionList.Count > 0 ? string.Join(",", objectionList) + "号" : "无", agreeList.Count > 0 ? string.Join(",", agreeList) + "号" : "无");
+                room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1014", objectionList.Count > 0 ? string.Join(",", objectionList) + "号" : "无", agreeList.Count > 0 ? string.Join(",", agreeList) + "号" : "无");
             }
             else
             {
-                room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1008", objectionList.Count > 0 ? string.Join(",", objectionList) + "号" : "无", agreeList.Count > 0 ? string.Join(",", agreeList) + "号" : "无");
+                room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1008", objectionList.Count > 0 ? string.Join(",", objectionList) + "号" : "无", agreeList.Count > 0 ? string.Join(",", agreeList) + "号" : "无");
             }
 
             GameEvent e = new GameEvent(0);

@@ -239,9 +239,9 @@ namespace com.avalon.entity
 
 		public void addKaiHuangMsg(int roomId, string RoomName, int Count)
 		{
-			// Uses Player.newInstanc(2) as the sender; the room id is attached so the message's
+			// Uses the system sender as the player; the room id is attached so the message's
 			// handler can look it up later.
-			MessageItem message = new MessageItem(Player.newInstanc(2), MessageUtils.Instance().getMessage("mes1032", RoomName, Count.ToString()), MSGType.KAIHUANG);
+			MessageItem message = new MessageItem(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MessageUtils.Instance().getMessage("mes1032", RoomName, Count.ToString()), MSGType.KAIHUANG);
 			message.putData("roomId", roomId);
 			addMessage(message);
 		}
