@@ -18,9 +18,9 @@ namespace com.avalon.commander
 			// already there.
 			lobby.ClearPlayer ();
 			foreach (LitJson.JsonData loop in players) {
-				Player p = new Player ();
-				p.copyFrom (loop);
-				lobby.addPlayer (p);
+				Player player = new Player ();
+				player.copyFrom (loop);
+				lobby.addPlayer (player);
 			}
 			SendNotification (AvalonConstants.JOIN_LOBBY);
 		}

@@ -12,16 +12,16 @@ namespace com.avalon.commander
 		public override void Execute (INotification notification)
 		{
 			JsonPacket jp = notification.Body as JsonPacket;
-			Room priRoom = App.getRoom(m_AppId);
+			Room room = App.getRoom(m_AppId);
 			int playerId = jp.GetInt("playerId");
 			// The player is looked up before removal; if the id is not found, the Nickname read
 			// below throws.
-			Player player = priRoom.findPlayer(playerId);
+			Player player = room.findPlayer(playerId);
 			App.getAccount(m_AppId).stopPlay(playerId);
 			// The view gets the player before they are removed from the room.
 			SendNotification(AvalonConstants.PLAYER_LEAVE_ROOM, player);
-			priRoom.removePlayer(playerId);
-			priRoom.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM,"mes1002", player.Nickname);
+			room.removePlayer(playerId);
+			room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM,"mes1002", player.Nickname);
 			SendNotification (AvalonConstants.UPDATE_VIEWER_COUNT);
 		}
 	}

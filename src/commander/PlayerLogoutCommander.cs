@@ -18,17 +18,17 @@ namespace com.avalon.commander
             Room room = App.getRoom(m_AppId);
             if (room != null)
             {
-                Player p = room.findPlayer(playerId);
-                if (p != null)
+                Player player = room.findPlayer(playerId);
+                if (player != null)
                 {
                     Account account = App.getAccount(m_AppId);
                     // Stop playing the leaving player's audio stream before the player is dropped
                     // from the room.
-                    account.stopPlay(p.Id);
-                    room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1002", p.Nickname);
+                    account.stopPlay(player.Id);
+                    room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1002", player.Nickname);
                     // The notification is sent before removePlayer so listeners can still find the
                     // player in the room while tearing down its view.
-                    this.SendNotification(AvalonConstants.PLAYER_LOGOUT, p);
+                    this.SendNotification(AvalonConstants.PLAYER_LOGOUT, player);
                     room.removePlayer(playerId);
                     this.SendNotification(AvalonConstants.UPDATE_VIEWER_COUNT);
 
@@ -40,8 +40,8 @@ namespace com.avalon.commander
                 Lobby lobby = App.getLobby(m_AppId);
                 // The lobby branch has no null check, unlike the room branch, so PLAYER_LOGOUT may
                 // carry a null player.
-                Player p = lobby.findPlayer(playerId);
-                this.SendNotification(AvalonConstants.PLAYER_LOGOUT, p);
+                Player player = lobby.findPlayer(playerId);
+                this.SendNotification(AvalonConstants.PLAYER_LOGOUT, player);
                 lobby.removePlayer(playerId);
 
             }

@@ -25,10 +25,10 @@ namespace com.avalon.commander
                 player.SetState(PlayerState.DECIDE);
             }
             
-            Player p = room.findPlayerFromPresentByIndex(leader);
+            Player leaderPlayer = room.findPlayerFromPresentByIndex(leader);
             // The leader is shown 1-based.
-            room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID),MSGType.SYSTEM, "mes1004",(p.Index+1).ToString());
-            this.SendNotification(AvalonConstants.START_SPEAKING_IN_TURN,p);
+            room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID),MSGType.SYSTEM, "mes1004",(leaderPlayer.Index+1).ToString());
+            this.SendNotification(AvalonConstants.START_SPEAKING_IN_TURN,leaderPlayer);
         }
     }
 

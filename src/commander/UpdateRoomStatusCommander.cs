@@ -30,29 +30,29 @@ namespace com.avalon.commander {
 
                     // The current room is updated only when one exists; the lobby entry below is
                     // updated either way, so the change also reaches a lobby view.
-                    Room rm = App.getRoom(m_AppId);
-                    if (rm != null) {
-                        rm.Level = level;
-                        rm.Pwd = password;
-                        rm.Name = name;
-                        rm.Des = des;
-                        rm.MaxPlayerCount = maxPlayerCount;
+                    Room room = App.getRoom(m_AppId);
+                    if (room != null) {
+                        room.Level = level;
+                        room.Pwd = password;
+                        room.Name = name;
+                        room.Des = des;
+                        room.MaxPlayerCount = maxPlayerCount;
                         SendNotification(AvalonConstants.UPDATE_ROOM);
                     }
-                    Lobby lb = App.getLobby(m_AppId);
+                    Lobby lobby = App.getLobby(m_AppId);
                     // Room ids are matched one at a time and the loop stops at the first hit; if
                     // no entry has this id, only the notification below is sent.
-                    foreach (RoomItem ri in lb.RoomItems())
+                    foreach (RoomItem roomItem in lobby.RoomItems())
                     {
-                        if (roomId == ri.Id)
+                        if (roomId == roomItem.Id)
                         {
-                            ri.PlayerCount = playerCount;
-                            ri.MaxPlayerCount = maxPlayerCount;
-                            ri.Round = round;
-                            ri.State = state;
-                            ri.Pwd = password;
-                            ri.Name = name;
-                            ri.Des = des;
+                            roomItem.PlayerCount = playerCount;
+                            roomItem.MaxPlayerCount = maxPlayerCount;
+                            roomItem.Round = round;
+                            roomItem.State = state;
+                            roomItem.Pwd = password;
+                            roomItem.Name = name;
+                            roomItem.Des = des;
                             break;
                         }
                     }
