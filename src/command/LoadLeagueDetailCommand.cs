@@ -30,17 +30,17 @@ namespace com.avalon.command
 					LitJson.JsonData leagueData = jsonPacket.GetData("league");
 					int memberCount = jsonPacket.GetInt("memberCount");
 					int rank = jsonPacket.GetInt("rank");
-					int LeagueId = (int)leagueData["id"];
-					string LeagueName = leagueData["name"].ToString();
+					int leagueId = (int)leagueData["id"];
+					string leagueName = leagueData["name"].ToString();
 					string des = leagueData["des"].ToString();
 					long createTime = (long)leagueData["createTime"];
 					int strength = (int)leagueData["shili"];
 					string image = leagueData["image"].ToString();
 					LitJson.JsonData roomData = jsonPacket.GetData("rooms");
 
-					gameEvent.putData<int>("id", LeagueId);
+					gameEvent.putData<int>("id", leagueId);
 					gameEvent.putData<string>("founder", founder);
-					gameEvent.putData<string>("LeagueName", LeagueName);
+					gameEvent.putData<string>("LeagueName", leagueName);
 					gameEvent.putData<string>("des", des);
 					gameEvent.putData<long>("createTime", createTime);
 					gameEvent.putData<int>("shili", strength);

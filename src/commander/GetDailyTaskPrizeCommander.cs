@@ -24,15 +24,15 @@ namespace com.avalon.commander
 				// Only the local balance is raised here, by the prize amount the reply reports.
 				account.Coin = account.Coin + prize;
 
-				GameEvent getPrizePacket = new GameEvent (0);
+				GameEvent prizeEvent = new GameEvent (0);
 
-				getPrizePacket.putData<int> ("id", id);
+				prizeEvent.putData<int> ("id", id);
 				// Type 0 is sent as a fixed value, the same value the online-time prize handler
 				// uses.
-				getPrizePacket.putData<int> ("type", 0);
-				getPrizePacket.putData<int> ("prize", prize);
+				prizeEvent.putData<int> ("type", 0);
+				prizeEvent.putData<int> ("prize", prize);
 
-				SendNotification (AvalonConstants.ON_GET_DAILY_TASK_PRIZE, getPrizePacket);
+				SendNotification (AvalonConstants.ON_GET_DAILY_TASK_PRIZE, prizeEvent);
 				SendNotification (AvalonConstants.ON_UPDATE_ACCOUNT_INFO);
 				break;
 			case 1:

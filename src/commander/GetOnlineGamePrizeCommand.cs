@@ -27,12 +27,12 @@ namespace com.avalon.commander
 
 					account.Coin = account.Coin + coin;
 
-					GameEvent getPrizePacket = new GameEvent (0);
+					GameEvent prizeEvent = new GameEvent (0);
 
-					getPrizePacket.putData<int> ("type", 0);
-					getPrizePacket.putData<int> ("prize", coin);
+					prizeEvent.putData<int> ("type", 0);
+					prizeEvent.putData<int> ("prize", coin);
 
-					SendNotification (AvalonConstants.ON_GET_ONLINE_GAME_PRIZE, getPrizePacket);
+					SendNotification (AvalonConstants.ON_GET_ONLINE_GAME_PRIZE, prizeEvent);
 					SendNotification (AvalonConstants.ON_UPDATE_ACCOUNT_INFO);
 					break;
 				// Code 1 means the game time is not enough yet. Any other code sends nothing.
