@@ -39,7 +39,7 @@ namespace com.avalon.command
                         // is stopped before the player loses the seat.
                         if (player.Id == account.Id)
                         {
-                            if (account.GetState().Id() == 1)
+                            if (account.GetState().Id() == PlayerState.SPEAKING)
                             {
                                 account.stopPublish();
                             }
@@ -47,7 +47,7 @@ namespace com.avalon.command
                         }
                         else
                         {
-                            if (player.GetState().Id() == 1)
+                            if (player.GetState().Id() == PlayerState.SPEAKING)
                             {
                                 // For another player, only their playback is stopped, and only if
                                 // they were in state 1.
@@ -56,7 +56,7 @@ namespace com.avalon.command
                         }
 
                         // Only the displaced player becomes a watcher.
-                        player.SetState((int)PlayerState.WATCHING);
+                        player.SetState(PlayerState.WATCHING);
 
                         GameEvent evt = new GameEvent(pack.GetInt(Constants.CODE));
                         // The old seat index is captured before it is reset to -1 below, so

@@ -12,15 +12,15 @@ namespace com.avalon.commander
 	{
 		public override void Execute (INotification notification)
 		{
-			LitJson.JsonData player = (notification.Body as JsonPacket).GetData ("playerList");
+			LitJson.JsonData players = (notification.Body as JsonPacket).GetData ("playerList");
 			Lobby lobby = App.getLobby (m_AppId);
 			// The list is cleared first so that a new join does not add duplicates of players
 			// already there.
 			lobby.ClearPlayer ();
-			foreach (LitJson.JsonData loop in player) {
-				Player p = new Player ();
-				p.copyFrom (loop);
-				lobby.addPlayer (p);
+			foreach (LitJson.JsonData loop in players) {
+				Player player = new Player ();
+				player.copyFrom (loop);
+				lobby.addPlayer (player);
 			}
 			SendNotification (AvalonConstants.JOIN_LOBBY);
 		}

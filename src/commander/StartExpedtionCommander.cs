@@ -25,16 +25,16 @@ namespace com.avalon.commander
             foreach (int memberIndex in room.getCurrentMission().getCurrentTeam().getMember())
             {
                 Player player = room.findPlayerFromPresentByIndex(memberIndex);
-                player.SetState((int)PlayerState.PROVIDING);
+                player.SetState(PlayerState.PROVIDING);
                 if (player.Id == account.Id)
                 {
                     account.IsAction = false;
                 }
             }
-            room.SetState((int)RoomState.PROVIDING);
+            room.SetState(RoomState.PROVIDING);
             room.EventTime = time;
             room.TotalTime = time;
-            room.addMsg(Player.newInstanc(2), MSGType.SYSTEM, "mes1005");
+            room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MSGType.SYSTEM, "mes1005");
             this.SendNotification(AvalonConstants.START_EXPEDTION,time);
         }
     }

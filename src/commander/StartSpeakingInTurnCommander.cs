@@ -16,19 +16,19 @@ namespace com.avalon.commander
 
             int leader = dp.GetInt("leader");
             Room room = App.getRoom(m_AppId);
-            room.SetState((int)RoomState.TEAM);
+            room.SetState(RoomState.TEAM);
             // newTeam starts a fresh team for the current mission, and the leader's seat index is
             // stored on it.
             room.getCurrentMission().newTeam().Leader = leader;
             foreach (Player player in room.getPresents())
             {
-                player.SetState((int)PlayerState.DECIDE);
+                player.SetState(PlayerState.DECIDE);
             }
             
-            Player p = room.findPlayerFromPresentByIndex(leader);
+            Player leaderPlayer = room.findPlayerFromPresentByIndex(leader);
             // The leader is shown 1-based.
-            room.addMsg(Player.newInstanc(2),MSGType.SYSTEM, "mes1004",(p.Index+1).ToString());
-            this.SendNotification(AvalonConstants.START_SPEAKING_IN_TURN,p);
+            room.addMsg(Player.newInstanc(Player.SYSTEM_PLAYER_ID),MSGType.SYSTEM, "mes1004",(leaderPlayer.Index+1).ToString());
+            this.SendNotification(AvalonConstants.START_SPEAKING_IN_TURN,leaderPlayer);
         }
     }
 

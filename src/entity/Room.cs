@@ -239,9 +239,9 @@ namespace com.avalon.entity
 
 		public void addKaiHuangMsg(int roomId, string RoomName, int Count)
 		{
-			// Uses Player.newInstanc(2) as the sender; the room id is attached so the message's
+			// Uses the system sender as the player; the room id is attached so the message's
 			// handler can look it up later.
-			MessageItem message = new MessageItem(Player.newInstanc(2), MessageUtils.Instance().getMessage("mes1032", RoomName, Count.ToString()), MSGType.KAIHUANG);
+			MessageItem message = new MessageItem(Player.newInstanc(Player.SYSTEM_PLAYER_ID), MessageUtils.Instance().getMessage("mes1032", RoomName, Count.ToString()), MSGType.KAIHUANG);
 			message.putData("roomId", roomId);
 			addMessage(message);
 		}
@@ -305,31 +305,31 @@ namespace com.avalon.entity
         {
             switch (value)
             {
-                case 0:
+                case AbsRoomState.IDLE:
                     _state = new script.avalon.ext.com.avalon.state.RoomIdleState();
                     break;
-                case 1:
+                case AbsRoomState.PREPARE:
                     _state = new script.avalon.ext.com.avalon.state.RoomPrepareState();
                     break;
-                case 2:
+                case AbsRoomState.FAIRY_CHECK:
                     _state = new script.avalon.ext.com.avalon.state.RoomFairyCheckState();
                     break;
-                case 3:
+                case AbsRoomState.SPEAKING_IN_TURN:
                     _state = new script.avalon.ext.com.avalon.state.RoomSpeakingInTurnState();
                     break;
-                case 4:
+                case AbsRoomState.VOTE:
                     _state = new script.avalon.ext.com.avalon.state.RoomVoteState();
                     break;
-                case 5:
+                case AbsRoomState.SELECT_TEAM:
                     _state = new script.avalon.ext.com.avalon.state.RoomSelectTeamState();
                     break;
-                case 6:
+                case AbsRoomState.MVP_VOTE:
                     _state = new script.avalon.ext.com.avalon.state.RoomMVPVoteState();
                     break;
-				case 7:
+				case AbsRoomState.EXPEDITION:
 					_state = new script.avalon.ext.com.avalon.state.RoomExpeditionState();
 					break;
-				case 8:
+				case AbsRoomState.ASSASSINATE:
 					_state = new script.avalon.ext.com.avalon.state.RoomAssassinateState();
 					break;
                 default:
