@@ -17,7 +17,6 @@ namespace com.avalon.commander
             Player player = new Player();
             player.copyFrom(playerData);
           
-            // Despite its name, this variable holds the Lobby.
             Lobby lobby = App.getLobby(m_AppId);
             
             lobby.addPlayer(player);
