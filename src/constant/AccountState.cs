@@ -1,3 +1,5 @@
+using com.avalon.state;
+
 namespace com.avalon.constant
 {
     /// <summary>
@@ -6,10 +8,10 @@ namespace com.avalon.constant
     /// </summary>
     public static class AccountState
     {
-        public const int NORMAL = 0; // AbsPlayerState.IDLE: not speaking; PlayerSpeakOverInIdleCommander sets 0 and the idle-speak button tests NORMAL
-        public const int SITDOWN = 7; // AbsPlayerState.IN_GAME: in game and not queued for the mic (PlayerState.DECIDE, and 7 from PlayerLineDownCommander), where the mic-queue click lines up
-        public const int SPEAKING = 10; // AbsPlayerState.LINE_UP: queued for the mic (PlayerState.MIC_WAIT from PlayerLineUpCommander), where the mic-queue click lines down
-        public const int IN_GAME = 7;
-        public const int ON_GO = 8; // AbsPlayerState.EXPEDITION: a team member on the expedition (PlayerState.PROVIDING from StartExpedtionCommander)
+        public const int NORMAL = AbsPlayerState.IDLE; // not speaking; PlayerSpeakOverInIdleCommander sets 0 and the idle-speak button tests NORMAL
+        public const int SITDOWN = AbsPlayerState.IN_GAME; // in game and not queued for the mic (PlayerState.DECIDE, and 7 from PlayerLineDownCommander), where the mic-queue click lines up
+        public const int SPEAKING = AbsPlayerState.LINE_UP; // queued for the mic (PlayerState.MIC_WAIT from PlayerLineUpCommander), where the mic-queue click lines down
+        public const int IN_GAME = AbsPlayerState.IN_GAME;
+        public const int ON_GO = AbsPlayerState.EXPEDITION; // a team member on the expedition (PlayerState.PROVIDING from StartExpedtionCommander)
     }
 }

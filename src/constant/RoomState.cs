@@ -1,3 +1,5 @@
+using com.avalon.state;
+
 namespace com.avalon.constant
 {
     /// <summary>
@@ -6,21 +8,21 @@ namespace com.avalon.constant
     /// </summary>
     public static class RoomState
     {
-        public const int IDLE = 0;
-        public const int PREPARE = 1;
-        public const int FAIRY = 2; // AbsRoomState.FAIRY_CHECK (FairyCheckStartCommander)
-        public const int TEAM = 3; // AbsRoomState.SPEAKING_IN_TURN (StartSpeakingInTurnCommander)
-        public const int VOTE = 4;
-        public const int SELECT_TEAM = 5;
-        public const int MVP = 6; // AbsRoomState.MVP_VOTE (GameoverCommander)
-        public const int EXPEDITION = 7;
-        public const int PROVIDING = 7; // AbsRoomState.EXPEDITION (StartExpedtionCommander)
-        public const int ASSASSIN_VOTE = 8; // AbsRoomState.ASSASSINATE (StartAssassinateCommander)
+        public const int IDLE = AbsRoomState.IDLE;
+        public const int PREPARE = AbsRoomState.PREPARE;
+        public const int FAIRY = AbsRoomState.FAIRY_CHECK; // set by FairyCheckStartCommander
+        public const int TEAM = AbsRoomState.SPEAKING_IN_TURN; // set by StartSpeakingInTurnCommander
+        public const int VOTE = AbsRoomState.VOTE;
+        public const int SELECT_TEAM = AbsRoomState.SELECT_TEAM;
+        public const int MVP = AbsRoomState.MVP_VOTE; // set by GameoverCommander
+        public const int EXPEDITION = AbsRoomState.EXPEDITION;
+        public const int PROVIDING = AbsRoomState.EXPEDITION; // set by StartExpedtionCommander
+        public const int ASSASSIN_VOTE = AbsRoomState.ASSASSINATE; // set by StartAssassinateCommander
 
         public static class ID
         {
-            public const int READY = 0; // AbsRoomState.IDLE: between games, where players get ready; RecordDialogMediator closes then
-            public const int PLAYING = 3; // AbsRoomState.SPEAKING_IN_TURN: the phase in which SPEAK_IN_GAME comes, whose speaker AvatarMediator shows
+            public const int READY = AbsRoomState.IDLE; // between games, where players get ready; RecordDialogMediator closes then
+            public const int PLAYING = AbsRoomState.SPEAKING_IN_TURN; // the phase in which SPEAK_IN_GAME comes, whose speaker AvatarMediator shows
         }
     }
 }

@@ -1,3 +1,5 @@
+using com.avalon.state;
+
 namespace com.avalon.constant
 {
     /// <summary>
@@ -6,10 +8,10 @@ namespace com.avalon.constant
     /// </summary>
     public enum RoomStateType
     {
-        IDLE = 0,
-        PREPARE = 1, // AbsPlayerState.IN_IDLE_SPEAK (also AbsRoomState.PREPARE): speaking in an idle room (PlayerState.SPEAKING from PlayerSpeakInIdleCommander)
-        SPEAKING = 1, // AbsPlayerState.IN_IDLE_SPEAK: the speaker in turn (PlayerState.SPEAKING from BeginSpeakCommander)
-        SHOOT = 7, // AbsPlayerState.IN_GAME: in game and not queued, who may queue for the mic (PlayerState.DECIDE; PlayerLineDownCommander sets 7)
-        LINEUP = 10 // AbsPlayerState.LINE_UP: queued for the mic (PlayerState.MIC_WAIT)
+        IDLE = AbsPlayerState.IDLE,
+        PREPARE = AbsPlayerState.IN_IDLE_SPEAK, // speaking in an idle room (the same id as AbsRoomState.PREPARE; PlayerState.SPEAKING from PlayerSpeakInIdleCommander)
+        SPEAKING = AbsPlayerState.IN_IDLE_SPEAK, // the speaker in turn (PlayerState.SPEAKING from BeginSpeakCommander)
+        SHOOT = AbsPlayerState.IN_GAME, // in game and not queued, who may queue for the mic (PlayerState.DECIDE; PlayerLineDownCommander sets 7)
+        LINEUP = AbsPlayerState.LINE_UP // queued for the mic (PlayerState.MIC_WAIT)
     }
 }

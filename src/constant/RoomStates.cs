@@ -1,3 +1,5 @@
+using com.avalon.state;
+
 namespace com.avalon.constant
 {
     /// <summary>
@@ -6,14 +8,14 @@ namespace com.avalon.constant
     /// </summary>
     public enum RoomStates
     {
-        WAITING = 0, // AbsRoomState.IDLE
-        COUNTING = 1, // AbsRoomState.PREPARE
-        FIND_ROLE = 2, // AbsRoomState.FAIRY_CHECK
-        ON_MEETING = 3, // AbsRoomState.SPEAKING_IN_TURN
-        VOTING = 4, // AbsRoomState.VOTE
-        SELECTING = 5, // AbsRoomState.SELECT_TEAM
-        MVP_VOTING = 6, // AbsRoomState.MVP_VOTE
-        EXPEDTIONING = 7, // AbsRoomState.EXPEDITION
-        ASSASINING = 8 // AbsRoomState.ASSASSINATE
+        WAITING = AbsRoomState.IDLE,
+        COUNTING = AbsRoomState.PREPARE,
+        FIND_ROLE = AbsRoomState.FAIRY_CHECK,
+        ON_MEETING = AbsRoomState.SPEAKING_IN_TURN,
+        VOTING = AbsRoomState.VOTE,
+        SELECTING = AbsRoomState.SELECT_TEAM,
+        MVP_VOTING = AbsRoomState.MVP_VOTE,
+        EXPEDTIONING = AbsRoomState.EXPEDITION,
+        ASSASINING = AbsRoomState.ASSASSINATE
     }
 }
